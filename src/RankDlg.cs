@@ -1,0 +1,11 @@
+using UnityEngine;
+using Enums;
+using UnityEngine.UI;
+
+public class RankDlg : BaseDlg
+{
+
+    public RankDlg()
+    {
+    }
+}
