@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using _Project.Scripts.AssetBundleTools;
 
 
 /// <summary>

@@ -16,8 +16,8 @@ public class BaseBoss : MonoBehaviour
     {
         // Levels past the end of a table reuse its last entry; with 10 entries, levelId 15 reads
         // index 9. BossSkin is clamped the same way.
-        boss.Id = Constants.BossId[AppData.Instance.levelId > Constants.BossId.Length - 1 ? Constants.BossId.Length - 1 : AppData.Instance.levelId];
-        bossSkinType = Constants.BossSkin[AppData.Instance.levelId > Constants.BossSkin.Length - 1 ? Constants.BossSkin.Length - 1 : AppData.Instance.levelId]; ;
+        boss.Id = Constants.Default.BossId[AppData.Instance.levelId > Constants.Default.BossId.Length - 1 ? Constants.Default.BossId.Length - 1 : AppData.Instance.levelId];
+        bossSkinType = Constants.Default.BossSkin[AppData.Instance.levelId > Constants.Default.BossSkin.Length - 1 ? Constants.Default.BossSkin.Length - 1 : AppData.Instance.levelId]; ;
         //改模型
         var skinName = "CiWei";
         switch (bossSkinType)
@@ -56,7 +56,7 @@ public class BaseBoss : MonoBehaviour
         // ResourceManager cache. Otherwise GetResource returns null.
         UIMgr.Instance.DlgObject().GetComponent<GameDlg>().guanka.sprite = ResourceManager.Instance.GetResource<Sprite>("guanka_" + skinName);
         // The child named by bossId is removed before the new model is created under bossSkin.
-        Destroy(GameObject.Find("bossSkin/" + AppData.Instance.bossId));
+        Destroy(GameObject.Find("bossSkin/" + UIMgr.Instance.bossId));
         boss.tanKeObj = Instantiate(ResourceManager.Instance.GetResource<GameObject>(skinName), GameObject.Find("bossSkin").transform);
     }
 

@@ -5,7 +5,7 @@ using UnityEngine;
 /// </summary>
 public class BaseLayer : MonoBehaviour
 {
-    public Enums.LayerId id = Enums.LayerId.None;//层界面 Id
+    public Enums.LayerId id = Enums.LayerId.LayerNone;//层界面 Id
     protected object _param;
 
     public virtual void OnShow(object obj)

@@ -7,7 +7,7 @@ using IXTADOR.Core;
 /// <summary>
 /// Boss类
 /// </summary>
-public class BossItem : Pooled_BehaviorUnit
+public partial class BossItem : Pooled_BehaviorUnit
 {
     /// <summary>
     /// Boss当前状态

@@ -21,7 +21,7 @@ public class BossStart : MonoBehaviour
             // Places the boss path 70 units ahead of the close-up point's z.
             MonoSingleton<BossInPoint>.Instance.obj.position = new Vector3(0f, 0f, MonoSingleton<Player>.Instance.closeupPoint.position.z + 70f);
             MonoSingleton<Player>.Instance.startBoss = true;
-            RunDlg._instance.ShowBossInfo();
+            RunDlg._instance.ShowBossInfo(true);
         }
     }
 

@@ -343,7 +343,7 @@ public class Box : MonoBehaviour
 					if (test && AppData.Instance.curMaxTankLevel - 3 > fromDragOnPic.id && !isUp)
 					{
 						isUp = false;
-				MonoSingleton<UIMgr>.Instance.ShowDlg (DlgId.DlgMergeCompleteUp, new Dictionary<string, object>
+				MonoSingleton<UIMgr>.Instance.ShowDlg (DlgId.DlgAdvanced, new Dictionary<string, object>
 						{
 							{ "id", fromDragOnPic.id },
 							{ "upgrade", upgrade },

@@ -287,7 +287,7 @@ public class DragOnPic : BaseImage, IBeginDragHandler, IDragHandler, IEndDragHan
 			bool isShow = Random.Range(0f, 1f) < -1f;
 			if (isShow && AppData.Instance.curMaxTankLevel > 3) {
 				target.transform.parent.parent.transform.GetComponent<Box>().StopGiftBoxCoroutine();
-				MonoSingleton<UIMgr>.Instance.ShowDlg(Enums.DlgId.CompareDlg, new Dictionary<string, object>() {
+				MonoSingleton<UIMgr>.Instance.ShowDlg(Enums.DlgId.DlgAdvanced, new Dictionary<string, object>() {
 					{"id", dragOnPic.id},
 					{"upgrade", upgrade},
 					{"callback", action}

@@ -577,7 +577,7 @@ public class MainLayer : BaseLayer
     public void ShowCurExp()
     {
         curExp.maxValue = Mathf.Pow(2.2f, AppData.Instance.playerLevel - 1) * 6;
-        curExp.value = AppData.Instance.curLevelExp;
+        curExp.value = (float)AppData.Instance.curLevelExp;
         curPlayerLevel.text = AppData.Instance.playerLevel.ToString();
     }
 

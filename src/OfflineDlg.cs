@@ -29,7 +29,7 @@ public class OfflineDlg : BaseDlg
 		// owned tanks. A non-string argument throws on the cast.
 		if ((string)obj == "1") 
 		{
-			tempCoin = AppData.Instance.averageProfit * AppData.Instance.switchTime;
+			tempCoin = (double)AppData.Instance.averageProfit * AppData.Instance.switchTime;
 		}
 		else
 		{

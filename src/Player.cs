@@ -432,7 +432,7 @@ public class Player : MonoSingleton<Player>
             // modulo.
             if (time0 % Attribute.Instance.nowShootingSpeed == 0)
             {
-                SoundManager.Instance.Play(Enums.SoundId.Shooting, wait: false, sourceNum: 6);
+                SoundManager.Instance.Play(Enums.SoundId.Shooting, false, null, 6);
                 time0 = 0;
                 BulletPool._instance.Create(shootingInfo.bulletPoint);
             }
@@ -673,7 +673,7 @@ public class Player : MonoSingleton<Player>
             if (obj.transform.localPosition.y <= 0.1f)
             {
                 SDKTool.Instainnce.Vibrations(100, true);
-                SoundManager.Instance.Play(Enums.SoundId.DownGround, wait: false, sourceNum: 6);
+                SoundManager.Instance.Play(Enums.SoundId.DownGround, false, null, 6);
                 groundBool = true;
                 speedZ_2 = speedZ;
                 // The first bounce starts at 0.15 and the second at 0.08, so each rebound is lower
@@ -746,7 +746,7 @@ public class Player : MonoSingleton<Player>
 
     public void ChangeJump(float _jumpSpeed)
     {
-        SoundManager.Instance.Play(Enums.SoundId.Jump, wait: false, sourceNum: 6);
+        SoundManager.Instance.Play(Enums.SoundId.Jump, false, null, 6);
         s1 = obj.transform.position.z;
         rotation_x = 0;
         // A jump sets forward speed to 18 until landing puts it back to speedZ; this ends any
@@ -825,7 +825,7 @@ public class Player : MonoSingleton<Player>
         }
         else
         {
-            SoundManager.Instance.Play(Enums.SoundId.Bomb, wait: false, sourceNum: 6);
+            SoundManager.Instance.Play(Enums.SoundId.Bomb, false, null, 6);
             bombEffect.SetActive(true);
             tankModel.SetActive(false);
             peopleObj.SetActive(false);
@@ -839,7 +839,7 @@ public class Player : MonoSingleton<Player>
     public IEnumerator ShowMaine2()
     {
         yield return new WaitForSeconds(0.5f);
-        SoundManager.Instance.Play(Enums.SoundId.Bomb, wait: false, sourceNum: 6);
+        SoundManager.Instance.Play(Enums.SoundId.Bomb, false, null, 6);
         bombEffect.SetActive(true);
         tankModel.SetActive(false);
         peopleObj.SetActive(false);
@@ -879,7 +879,7 @@ public class Player : MonoSingleton<Player>
         moveZ = false;
         shootingInfo.shooting = false;
         yield return new WaitForSeconds(0.5f);
-        SoundManager.Instance.Play(Enums.SoundId.Bomb, wait: false, sourceNum: 6);
+        SoundManager.Instance.Play(Enums.SoundId.Bomb, false, null, 6);
         bombEffect.SetActive(true);
         tankModel.SetActive(false);
         peopleObj.SetActive(false);

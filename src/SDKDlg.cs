@@ -151,8 +151,8 @@ public class SDKDlg : IDispatchBehavior
         activityRedCircle = dlgObject.Find("Acvitity/redCircle");
         technology = dlgObject.Find("TanksTechnology");
         leval = dlgObject.Find("TanksLevel");
-        // The task badge is shown when isLingQu is set.
-        if(AppData.Instance.isLingQu)
+        // The task badge is shown when showRedTask is set.
+        if(AppData.Instance.showRedTask)
         {
             taskRedCircle.gameObject.SetActive(true);
         }
@@ -247,7 +247,7 @@ public class SDKDlg : IDispatchBehavior
                 UMStatistics((int)UmType.mainSceneSkinHidBtn);
                 // Hiding the skin screen also returns MainTanks to view 0; the airport-manager
                 // variant below uses view 1.
-                MainTanks.instance.ShowType(0,false);
+                MainTanks.Instance.ShowType(0,false);
                 break;
             case ButtonType.mainSceneManagerShow:
                 UMStatistics((int)UmType.mainSceneManagerShow);
@@ -309,7 +309,7 @@ public class SDKDlg : IDispatchBehavior
             // Reuses the mainSceneSkinHidBtn id, so both hide buttons are counted as one event.
             case ButtonType.mainSceneManagerSkinHidBtn:
                 UMStatistics((int)UmType.mainSceneSkinHidBtn);
-                MainTanks.instance.ShowType(1, false);
+                MainTanks.Instance.ShowType(1, false);
                 break;
             case ButtonType.peopleAd:
                 // This panel's show event is also sent from AdPlayer.OnEnable, under a different

@@ -16,6 +16,17 @@ public class SDKTool : MonoBehaviour
     /// </summary>
     public  static SDKTool Instainnce;
 
+    /// <summary>
+    /// 友盟统计自定义事件id
+    /// </summary>
+    public static class Event_ID_self
+    {
+        public const int id16 = 16;
+        public const int id64 = 64;
+        public const int id106 = 106;
+        public const int id107 = 107;
+    }
+
     [Header("版本号")]
     public Text version;
 

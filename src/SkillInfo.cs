@@ -1,4 +1,3 @@
-using Lazy;
 using System;
 using UnityEngine;
 

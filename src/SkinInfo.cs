@@ -62,7 +62,7 @@ public class SkinInfo : MonoSingleton<SkinInfo>
     public GameObject bulletBG;
     private void OnEnable()
     {
-        if (MonoSingleton<UIMgr>.Instance.skinType == SkinType.decorate)
+        if (MonoSingleton<UIMgr>.Instance.skinType == SkinType.peoploe)
         {
             ChangeName(UIItemType.peopleItem, AppData.Instance.peopleId);
             MonoSingleton<MainTanks>.Instance.ShowType(2);

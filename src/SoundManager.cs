@@ -84,7 +84,7 @@ public class SoundManager : MonoSingleton<SoundManager>
         if (info == null)
             return;
 
-        if (info.type == SoundType.BackGround)
+        if (info.type == SoundType.SoundMusic)
         {
             // The clip is swapped only when the name differs, so requesting the current track does
             // not restart it.

@@ -312,6 +312,14 @@ public class UIMgr : MonoSingleton<UIMgr>
         }
     }
 
+    /// <summary>
+    /// 对话框根节点
+    /// </summary>
+    public GameObject DlgObject()
+    {
+        return _dlgRoot.gameObject;
+    }
+
     public bool IsShowDlg()
     {
         return _showDlgs.Find(obj => obj.gameObject.activeSelf) != null;

@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using DG.Tweening;
 using JalveTia.Pool;
-using JalveTia.Utility;
 
 /// <summary>
 /// A pooled weapon whose behaviour depends on index: 0 is thrown with physics, 1 flies forward with

@@ -220,6 +220,19 @@ namespace Enums
         LayerMain
     }
 
+    public enum BossSkinType
+    {
+        CiWei,
+        HongLong,
+        HongYing,
+        SheLong,
+        TouKui,
+        HeiLong,
+        YanZi,
+        MaDi,
+        UFO
+    }
+
     public enum BossState
     {
         Idle,

@@ -1,8 +1,11 @@
+using System;
+
 namespace Net
 {
     /// <summary>
     /// Calls the server accepts, sent in the "rpc" field of every HTTP request.
     /// </summary>
+    [Serializable]
     public enum RPC
     {
         /// <summary>
@@ -12,6 +15,10 @@ namespace Net
         /// <summary>
         /// 获取排行榜
         /// </summary>
-        GetRank
+        GetRank,
+        /// <summary>
+        /// Fixed at 201 so the id is preserved across builds.
+        /// </summary>
+        RPCLogin = 201,
     }
 }
