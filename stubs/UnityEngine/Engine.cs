@@ -48,6 +48,13 @@ namespace UnityEngine
 
         internal static void AddRoot(GameObject g) { if (!roots.Contains(g) && g.scene != Scene.Prefabs) roots.Add(g); }
 
+        /// <summary>Roots built for a scene enter it together, then wake in order, as a loaded scene's objects do.</summary>
+        public static void Place(params GameObject[] built)
+        {
+            foreach (GameObject g in built) { g.scene = Scene.Active; AddRoot(g); }
+            foreach (GameObject g in built) ActivationChanged(g, false);
+        }
+
         /// <summary>Makes a new root object a prefab asset: outside every scene, never woken or updated.</summary>
         public static GameObject Prefab(GameObject g)
         {
