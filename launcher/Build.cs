@@ -99,7 +99,6 @@ namespace Launcher
                         yield return f;
         }
 
-        static string Key(Type t, FieldInfo f) { return t.Name + "." + f.Name; }
 
         static bool Has(Dictionary<string, int> d, Type t, FieldInfo f, out int v)
         {
@@ -109,11 +108,14 @@ namespace Launcher
             return false;
         }
 
-        static bool Skipped(Type t, FieldInfo f)
+        static bool Skipped(Type t, FieldInfo f) { return Key(t, f, Skip.Contains) != null; }
+
+        /// <summary>The table key ("Type.field", the type or one of its bases) that the test accepts.</summary>
+        static string Key(Type t, FieldInfo f, Func<string, bool> known)
         {
             for (Type b = t; b != null && b.Assembly == game; b = b.BaseType)
-                if (Skip.Contains(b.Name + "." + f.Name)) return true;
-            return false;
+                if (known(b.Name + "." + f.Name)) return b.Name + "." + f.Name;
+            return null;
         }
 
         /// <summary>Fills every empty serialized field of a UnityEngine.Object type, and the lists the table counts.</summary>
@@ -136,7 +138,7 @@ namespace Launcher
                 object v = f.GetValue(target);
                 if (typeof(Object).IsAssignableFrom(ft))
                 {
-                    if ((Object)v == null) f.SetValue(target, Make(ft, f.Name, owner, Key(type, f), depth));
+                    if ((Object)v == null) f.SetValue(target, Make(ft, f.Name, owner, Key(type, f, k => Off.Contains(k) || Extra.ContainsKey(k)), depth));
                 }
                 else if (et != null)
                 {
@@ -146,7 +148,7 @@ namespace Launcher
                     Array items = Array.CreateInstance(et, n);
                     for (int i = 0; i < n; i++)
                         items.SetValue(list != null && i < list.Count && list[i] != null && !(list[i] is Object && (Object)list[i] == null) ? list[i]
-                            : typeof(Object).IsAssignableFrom(et) ? Make(et, f.Name + i, owner, Key(type, f), depth)
+                            : typeof(Object).IsAssignableFrom(et) ? Make(et, f.Name + i, owner, Key(type, f, k => Off.Contains(k) || Extra.ContainsKey(k)), depth)
                             : et == typeof(Color) ? Color.white : et == typeof(string) ? "" : Activator.CreateInstance(et), i);
                     if (ft.IsArray) f.SetValue(target, items);
                     else
@@ -179,9 +181,9 @@ namespace Launcher
             if (typeof(Texture).IsAssignableFrom(t)) return new Texture2D(8, 8) { name = name };
             if (typeof(ScriptableObject).IsAssignableFrom(t) || t.IsAbstract) return null;
             GameObject g = Child(owner.transform, name);
-            if (Off.Contains(key)) g.SetActive(false);
+            if (key != null && Off.Contains(key)) g.SetActive(false);
             Type[] extra;
-            if (Extra.TryGetValue(key, out extra))
+            if (key != null && Extra.TryGetValue(key, out extra))
                 foreach (Type e in extra)
                 {
                     Component x = Add(g, e);

@@ -62,17 +62,15 @@ namespace Launcher
             Count("MainTanks.typeList", 3);
             Count("MainTanks.cannons", 13);
             Count("MainTanks.inAnim", 2);
-            Count("SkinInfo.bulletSpriteList", Bullets);
-            Count("TopLeft.redList", 3);
             Count("StatusBarDlg.red", 2);
-            Count("LayoutBox.boxes", 12);
             Count("Player.tankeModelList", Tanks);
             Count("Player.tankeMaterialList", Tanks);
             Count("TaskInfo.iconList", 6);
-            Count("MainLayer.quickSprites", 2);
             Count("TurntTipInfo.imgList", 8);
             Build.Handlers["RewardTip.CloseBtn"] = "closeTipBtn";
             Build.Skip.Add("UIAnimPool.uiAnimItemPrefab");
+            PadTables();
+            DailyTables();
             WorldTables();
             Build.Skip.Add("MainLayer.runDlg");
             Build.Skip.Add("App.runDlg");
@@ -83,11 +81,6 @@ namespace Launcher
             Build.Extra["UIMgr.turntable"] = new[] { typeof(Turntable) };
             Build.Extra["UIMgr.taskInfo"] = new[] { typeof(TaskInfo) };
             Build.Extra["UIMgr.chooseTanke"] = new[] { typeof(ChooseTanke) };
-            Build.Extra["MainLayer.airportManager"] = new[] { typeof(AirportManager) };
-            Build.Extra["MainLayer.delArea"] = new[] { typeof(DelArea) };
-            Build.Extra["MainLayer.topLeft"] = new[] { typeof(TopLeft) };
-            Build.Extra["MainLayer.skinInfo"] = new[] { typeof(SkinInfo) };
-            Build.Off.Add("MainLayer.skinInfo");
         }
 
         static void Count(string key, int n) { Build.Counts[key] = n; }
@@ -180,6 +173,8 @@ namespace Launcher
             main.gameObject.SetActive(false);
             main.id = LayerId.LayerMain;
             main.runDlg = run.gameObject;
+            PadFirst(main, canvas);
+            DailyFirst(main, canvas);
             Build.Fill(main);
             Build.Fill(run);
             Build.Fill(tip);
