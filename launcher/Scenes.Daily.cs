@@ -20,5 +20,10 @@ namespace Launcher
         static void DailyFirst(MainLayer main, Transform canvas)
         {
         }
+
+        /// <summary>Before a dialog prefab is filled.</summary>
+        static void DailyDialog(BaseDlg dlg)
+        {
+        }
     }
 }

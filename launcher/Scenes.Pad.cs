@@ -19,5 +19,10 @@ namespace Launcher
         static void PadFirst(MainLayer main, Transform canvas)
         {
         }
+
+        /// <summary>Before a dialog prefab is filled.</summary>
+        static void PadDialog(BaseDlg dlg)
+        {
+        }
     }
 }

@@ -26,6 +26,16 @@ namespace Launcher
             Build.Skip.Add("BossPool.bossPrefab");
         }
 
+        /// <summary>Before a dialog prefab is filled.</summary>
+        static void WorldDialog(BaseDlg dlg)
+        {
+        }
+
+        /// <summary>Before MainLayer and the scene's RunDlg are filled.</summary>
+        static void WorldFirst(MainLayer main, RunDlg run, Transform canvas)
+        {
+        }
+
         /// <summary>A road segment as the bundles and the scene hold it.</summary>
         static GameObject RoadPrefab(string name, params Type[] extra)
         {

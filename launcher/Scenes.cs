@@ -44,6 +44,9 @@ namespace Launcher
                 GameObject d = Build.Root(t.Name);
                 BaseDlg dlg = (BaseDlg)Build.Add(d, t);
                 dlg.id = dialogIds[t];
+                PadDialog(dlg);
+                DailyDialog(dlg);
+                WorldDialog(dlg);
                 Build.Fill(dlg);
                 Build.Prefab("Prefabs/UIs/Dlgs/" + t.Name, d);
             }
@@ -175,6 +178,7 @@ namespace Launcher
             main.runDlg = run.gameObject;
             PadFirst(main, canvas);
             DailyFirst(main, canvas);
+            WorldFirst(main, run, canvas);
             Build.Fill(main);
             Build.Fill(run);
             Build.Fill(tip);
