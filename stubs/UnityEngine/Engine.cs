@@ -46,7 +46,7 @@ namespace UnityEngine
         /// <summary>Raised once a frame after Update and the coroutines (tweens, the SDK's answers).</summary>
         public static event Action AfterUpdate;
 
-        internal static void AddRoot(GameObject g) { if (!roots.Contains(g) && g.scene != Scene.Prefabs) roots.Add(g); }
+        internal static void AddRoot(GameObject g) { if (RootIndex(g) < 0 && g.scene != Scene.Prefabs) roots.Add(g); }
 
         /// <summary>Roots built for a scene enter it together, then wake in order, as a loaded scene's objects do.</summary>
         public static void Place(params GameObject[] built)
@@ -58,12 +58,19 @@ namespace UnityEngine
         /// <summary>Makes a new root object a prefab asset: outside every scene, never woken or updated.</summary>
         public static GameObject Prefab(GameObject g)
         {
-            roots.Remove(g);
+            RemoveRoot(g);
             g.scene = Scene.Prefabs;
             return g;
         }
-        internal static void RemoveRoot(GameObject g) { roots.Remove(g); }
-        internal static int RootIndex(GameObject g) { return roots.IndexOf(g); }
+        internal static void RemoveRoot(GameObject g) { Unlist(roots, g); }
+        internal static int RootIndex(GameObject g) { return roots.FindIndex(x => ReferenceEquals(x, g)); }
+
+        /// <summary>Removes this very object (a destroyed object equals every other destroyed one, as in Unity).</summary>
+        internal static void Unlist<T>(List<T> list, T item) where T : class
+        {
+            int i = list.FindIndex(x => ReferenceEquals(x, item));
+            if (i >= 0) list.RemoveAt(i);
+        }
 
         /// <summary>Every live object in hierarchy order (scene roots, then DontDestroyOnLoad ones).</summary>
         public static IEnumerable<GameObject> AllObjects(bool includeInactive)
@@ -96,7 +103,7 @@ namespace UnityEngine
             {
                 s.enabledSent = true;
                 Messages.Send(c, "OnEnable");
-                if (!s.started && !pendingStart.Contains(c)) pendingStart.Add(c);
+                if (!s.started) pendingStart.Add(c);
             }
         }
 
@@ -155,15 +162,15 @@ namespace UnityEngine
                     g.SetActiveRaw(true);
                 }
                 foreach (GameObject x in g.Walk(true).Reverse().ToArray()) Kill(x);
-                if (g.transform.parent != null) g.transform.parent.children.Remove(g.transform);
-                roots.Remove(g);
+                if (g.transform.parent != null) Unlist(g.transform.parent.children, g.transform);
+                RemoveRoot(g);
                 return;
             }
             Component c = (Component)o;
             if (c is Transform) { DestroyNow(c.gameObject); return; }
             Sleep(c);
             Finish(c);
-            c.gameObject.components.Remove(c);
+            Unlist(c.gameObject.components, c);
         }
 
         static void Kill(GameObject g)

@@ -391,18 +391,19 @@ namespace UnityEngine
     /// <summary>Finds Unity's messages (Update, OnTriggerEnter, ...) by name, whatever their access, as Unity does.</summary>
     static class Messages
     {
-        static readonly Dictionary<string, MethodInfo> cache = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<Type, Dictionary<string, MethodInfo>> cache = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 
         internal static MethodInfo Find(Type type, string name)
         {
-            string key = type.FullName + ":" + name;
+            Dictionary<string, MethodInfo> known;
+            if (!cache.TryGetValue(type, out known)) cache[type] = known = new Dictionary<string, MethodInfo>();
             MethodInfo m;
-            if (cache.TryGetValue(key, out m)) return m;
+            if (known.TryGetValue(name, out m)) return m;
             for (Type t = type; t != null && m == null && t != typeof(MonoBehaviour); t = t.BaseType)
                 m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
                     .Where(x => x.Name == name && x.GetParameters().Length <= 1 && !x.IsGenericMethod)
                     .OrderBy(x => x.GetParameters().Length).FirstOrDefault();
-            return cache[key] = m;
+            return known[name] = m;
         }
 
         internal static bool Has(Component c, string name) { return Find(c.GetType(), name) != null; }

@@ -57,7 +57,7 @@ namespace UnityEngine
         {
             Vector3 wp = position, ws = lossyScale;
             Quaternion wr = rotation;
-            if (parentTr != null) parentTr.children.Remove(this);
+            if (parentTr != null) Engine.Unlist(parentTr.children, this);
             else Engine.RemoveRoot(go);
             parentTr = p;
             if (p != null) p.children.Add(this);
@@ -81,11 +81,11 @@ namespace UnityEngine
             if (a != null && b != null) { a.sizeDelta = b.sizeDelta; a.pivot = b.pivot; }
         }
 
-        public int GetSiblingIndex() { return parentTr == null ? Engine.RootIndex(go) : parentTr.children.IndexOf(this); }
+        public int GetSiblingIndex() { return parentTr == null ? Engine.RootIndex(go) : parentTr.children.FindIndex(x => ReferenceEquals(x, this)); }
         public void SetSiblingIndex(int index)
         {
             if (parentTr == null) return;
-            parentTr.children.Remove(this);
+            Engine.Unlist(parentTr.children, this);
             parentTr.children.Insert(Math.Max(0, Math.Min(index, parentTr.children.Count)), this);
         }
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
