@@ -21,7 +21,10 @@ namespace Game.Tests
             return Start(lang, null, file);
         }
 
-        /// <summary>Commands typed one by one on standard input; "sleep S" waits S real seconds before the next.</summary>
+        /// <summary>
+        /// Commands typed one by one on standard input; "sleep S" waits until the start has taken
+        /// every command typed so far, then S real seconds, before the next.
+        /// </summary>
         public string Type(params string[] lines)
         {
             Directory.CreateDirectory(Data);
@@ -45,19 +48,24 @@ namespace Game.Tests
             using (Process proc = Process.Start(p))
             {
                 System.Threading.Tasks.Task<string> err = proc.StandardError.ReadToEndAsync();
-                System.Threading.Tasks.Task<string> output = proc.StandardOutput.ReadToEndAsync();
+                System.Text.StringBuilder output = new System.Text.StringBuilder();
                 if (typed != null)
                 {
                     foreach (string line in typed)
                     {
-                        if (line.StartsWith("sleep ")) System.Threading.Thread.Sleep((int)(double.Parse(line.Substring(6)) * 1000));
-                        else proc.StandardInput.WriteLine(line);
+                        if (!line.StartsWith("sleep ")) { proc.StandardInput.WriteLine(line); continue; }
+                        proc.StandardInput.WriteLine("show App");
+                        proc.StandardInput.Flush();
+                        string echo;
+                        while ((echo = proc.StandardOutput.ReadLine()) != null && echo != "App") output.AppendLine(echo);
+                        System.Threading.Thread.Sleep((int)(double.Parse(line.Substring(6)) * 1000));
                     }
                     proc.StandardInput.Close();
                 }
+                output.Append(proc.StandardOutput.ReadToEnd());
                 proc.WaitForExit();
                 Log = err.Result;
-                return output.Result;
+                return output.ToString();
             }
         }
 
