@@ -108,11 +108,14 @@ namespace Launcher
             return null;
         }
 
+        /// <summary>As Unity's ExecuteEvents: a handler's exception is logged and the event goes on.</summary>
         static void Send<T>(GameObject handler, Action<T> call)
         {
             if (handler == null) return;
             foreach (T h in handler.GetComponents<T>())
-                if (((Behaviour)(object)h).isActiveAndEnabled) call(h);
+                if (((Behaviour)(object)h).isActiveAndEnabled)
+                    try { call(h); }
+                    catch (Exception e) { Debug.LogException(e); }
         }
 
         void Tap(GameObject target)
@@ -195,6 +198,7 @@ namespace Launcher
             if (toggle != null) s.Append(toggle.isOn ? " [on]" : " [off]");
             Slider slider = g.GetComponent<Slider>();
             if (slider != null) s.Append(" value=").Append(slider.value.ToString("0.##", CultureInfo.InvariantCulture));
+            foreach (AudioSource a in g.GetComponents<AudioSource>().Where(a => a.isPlaying)) s.Append(" playing=").Append(a.clip.name);
             output.WriteLine(s);
             for (int i = 0; i < g.transform.childCount; i++)
                 if (g.transform.GetChild(i).gameObject.activeSelf) Print(g.transform.GetChild(i).gameObject, depth + 1);

@@ -67,6 +67,7 @@ namespace Launcher
             List<GameObject> roots = new List<GameObject>();
 
             GameObject tanks = Build.Root("MainTanks");
+            DailyGame(tanks.transform);
             Build.Fill(Build.Add<MainTanks>(tanks));
             roots.Add(tanks);
 

@@ -413,7 +413,7 @@ public class Turntable : MonoSingleton<Turntable> {
                 MainTanks.Instance.ShowType(1, false);
                 peopleInfo.SetActive(true);
             } else {
-                showIndex = 5;
+                showIndex = 6;
                 str = "恭喜获得50钻石";
             }
         }
@@ -430,7 +430,7 @@ public class Turntable : MonoSingleton<Turntable> {
                 ShowPeople.Instance.Info(AppData.Instance.peopleId);
                 MainTanks.Instance.RandomNum(AppData.Instance.peopleId, AppData.Instance.animationId);
             } else {
-                showIndex = 5;
+                showIndex = 7;
                 str = "恭喜获得50钻石";
             }
         }

@@ -15,7 +15,7 @@ namespace IXTADOR.KTAdSdk
         {
             if (initialised) return;
             initialised = true;
-            OnInit(new DlgData());
+            Debug.Log("KTAdSdk OnInit " + GetType().Name + ": " + OnInit(new DlgData()));
         }
 
         public virtual bool OnInit(DlgData dlgData) { return true; }

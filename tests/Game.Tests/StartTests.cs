@@ -62,7 +62,7 @@ namespace Game.Tests
         public void AdPaysOnSuccessAndShowsTipOnFailure()
         {
             Play play = new Play();
-            string shown = play.Run("wait 3; tap AdDiaBtn; wait 0.1; show RewardTip/tipText; tap closeTipBtn; wait 3; show MainLayer/diamondsCount;"
+            string shown = play.Run("wait 3; tap AdDiaBtn; wait 0.1; show RewardTip/infoObj/tipText; tap closeTipBtn; wait 3; show MainLayer/diamondsCount;"
                 + " ad fail; tap AdDiaBtn; wait 0.1; show TipDlg; wait 3; show MainLayer/diamondsCount");
             Assert.Contains("tipText \"恭喜获得20钻石\"", shown);
             Assert.Contains("tip \"广告播放失败！\"", shown);
