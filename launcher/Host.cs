@@ -16,7 +16,7 @@ namespace Launcher
     /// Commands, one a line: wait S | tap PATH | drag FROM TO (TO "-": nothing) | swipe DX DY [S] |
     /// back | focus off|on | quit | ad ok|fail | show [PATH] | # comment.
     /// PATH is a /-separated tail of a hierarchy path ("(Clone)" may be left out); the first active
-    /// match in hierarchy order is taken.
+    /// match in hierarchy order is taken (PATH#N: the Nth).
     /// </summary>
     public class Host
     {
@@ -81,8 +81,11 @@ namespace Launcher
 
         public static GameObject Lookup(string path)
         {
+            // "PATH#N": the Nth active match (items cloned from one template share a name).
+            int hash = path.LastIndexOf('#'), n = 1;
+            if (hash > 0 && int.TryParse(path.Substring(hash + 1), out n)) path = path.Substring(0, hash);
             string[] parts = path.Trim('/').Split('/');
-            return Engine.AllObjects(false).FirstOrDefault(g => Matches(g.transform, parts));
+            return Engine.AllObjects(false).Where(g => Matches(g.transform, parts)).Skip(Math.Max(n, 1) - 1).FirstOrDefault();
         }
 
         static GameObject Find(string path)

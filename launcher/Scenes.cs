@@ -129,8 +129,8 @@ namespace Launcher
             Build.Add<Image>(tank);
             Build.Fill(Build.Add<DragOnPic>(tank));
             Build.Prefab("TankUIPrefabs/Tank", tank);
-            GameObject gift = Build.Root("GiftBox");
-            Build.Add<Image>(gift);
+            GameObject gift = Build.Root("GiftBox", typeof(Canvas), typeof(Animation));
+            Build.Add<Image>(gift).sprite = Build.Asset<Sprite>("GiftBox");
             DragOnPic giftPic = Build.Fill(Build.Add<DragOnPic>(gift));
             giftPic.id = -1;
             Build.Prefab("TankUIPrefabs/GiftBox", gift);
