@@ -1,6 +1,5 @@
 // The main screen's parking pad and its shop and offers: what MainLayer's pad (AirportManager,
 // LayoutBox, Box, DragOnPic, DelArea, the showcase) and the shop dialogs hold.
-using System;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -12,8 +11,8 @@ namespace Launcher
         {
             Count("LayoutBox.boxes", 4);
             Count("MainLayer.quickSprites", 2);
-            Build.Extra["Box.tankCoin"] = new[] { typeof(Text) };
             Build.Off.Add("AirportManager.boxItem");
+            Build.Extra["Box.tankCoin"] = new[] { typeof(Text) };
             Build.Extra["MainLayer.getTankCoin"] = new[] { typeof(Animator) };
             Build.Extra["TankShopItem.tankImg"] = new[] { typeof(Animator) };
             Build.Extra["MergeDlg.hide"] = new[] { typeof(Text) };
@@ -50,7 +49,6 @@ namespace Launcher
         /// <summary>Before a dialog prefab is filled.</summary>
         static void PadDialog(BaseDlg dlg)
         {
-            // The new tank's holder: its second child (name and stats) shows once the reveal ends.
             // Reward rows, which the dialog shows or hides through each text's parent.
             if (dlg is UpgradeDlg)
                 foreach (string row in new[] { "coin", "diamonds" })
@@ -65,6 +63,7 @@ namespace Launcher
                 Set(item.GetComponent<TankShopItem>(), "adBtn", Build.Child(item.transform, "AdBtn"));
                 Set(dlg, "item", Build.Fill(item.GetComponent<TankShopItem>()));
             }
+            // The new tank's holder: its second child (name and stats) shows once the reveal ends.
             if (dlg is MergeDlg) foreach (string part in new[] { "tank", "info" }) Build.Child(Build.Child(dlg.transform, "plane").transform, part);
         }
     }
