@@ -82,10 +82,6 @@ namespace Launcher
             content.sizeDelta = new Vector2(Page * 28, 300);
             choose.lv.transform.localPosition = new Vector3(-Page / 2, -250, 0);
             choose.tankeName.transform.localPosition = new Vector3(Page / 2, -250, 0);
-            // The tank's stats panel the carousel and MergeDlg show.
-            Attribute stats = Build.Add<Attribute>(Build.Child(canvas, "Attribute"));
-            stats.date = tankConfig;
-            Build.Fill(stats);
 
             Caption(wheel.transform, captions[typeof(Turntable)]);
             Caption(tasks.transform, captions[typeof(TaskInfo)]);
@@ -101,11 +97,6 @@ namespace Launcher
                 g.target2 = Build.Child(pad, "boxes1");
             });
             Guide<GuideStartBtn>(main.transform, GuideId.StartBtn, GuideId.SynthesisTank, g => g.target = Build.Child(main.transform, "StartBtn"));
-            // What a merge under the guide needs of the pad: slots tagged "Box", a drop area that lights up.
-            for (int i = 0; i < Build.Counts["LayoutBox.boxes"]; i++) Nest(pad, "boxes" + i + "/airPort").tag = "Box";
-            Build.Child(main.transform, "delArea", typeof(Image));
-            OutPoint lifted = Build.Add<OutPoint>(Build.Child(main.transform, "OutPoint"));
-            lifted.outPointParent = Build.Child(lifted.transform, "outPointParent").transform;
         }
 
         const float Page = 400;

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -42,11 +43,12 @@ namespace Game.Tests
             System.Func<string, string> offer = taps =>
             {
                 Play play = Saved(app => { app["curMaxTankLevel"] = 6; app["gailv"] = 99; app["airIds"] = new JArray(-2, -2, -2, -2); });
-                return Pads(play.Run("wait 3; tap BuyTankBtn; wait 0.1; " + taps + "; wait 0.1; show layoutBox"))[0];
+                // Past the merge guide an empty slot is picked at random, so only the contents count.
+                return string.Join(",", Pads(play.Run("wait 3; tap BuyTankBtn; wait 0.1; " + taps + "; wait 0.1; show layoutBox"))[0].Split(',').OrderBy(x => x));
             };
-            Assert.Equal("6,-,-,-", offer("tap AdvancedDlg/AdReceiveBtn"));
-            Assert.Equal("1,-,-,-", offer("wait 3.1; tap AdvancedDlg/HideBtn"));
-            Assert.Equal("1,-,-,-", offer("ad fail; tap AdvancedDlg/AdReceiveBtn; wait 3.1; tap AdvancedDlg/HideBtn"));
+            Assert.Equal("-,-,-,6", offer("tap AdvancedDlg/AdReceiveBtn"));
+            Assert.Equal("-,-,-,1", offer("wait 3.1; tap AdvancedDlg/HideBtn"));
+            Assert.Equal("-,-,-,1", offer("ad fail; tap AdvancedDlg/AdReceiveBtn; wait 3.1; tap AdvancedDlg/HideBtn"));
         }
 
         [Fact]
@@ -85,7 +87,12 @@ namespace Game.Tests
                 + " wait 6; show layoutBox; show Dlg");
             Assert.Contains("Airdrop [button]\nerror: show MainLayer/Airdrop", shown.Replace("\r", ""));
             Assert.Contains("wenben", shown);
-            Assert.Equal(new[] { "A,A,A,A", "1,1,1,1" }, Pads(shown));
+            // Past the merge guide gift boxes (G) take slots every 20 s too; the crates (A) fill the rest and open into tanks.
+            List<string> pads = Pads(shown);
+            Assert.DoesNotContain("-", pads[0]);
+            Assert.Contains("A", pads[0]);
+            Assert.DoesNotContain("A", pads[1]);
+            Assert.DoesNotContain("-", pads[1]);
             Assert.DoesNotContain("AirdropDlg", shown);
 
             play.Edit(app => { app["diamonds"] = 5; app["airIds"] = new JArray(-2, -2, -2, -2); });
@@ -109,8 +116,8 @@ namespace Game.Tests
         public void MainScreenAdsPayTwentyDiamondsAndTwoHeartsThroughTheRewardTip()
         {
             Play play = new Play();
-            string shown = play.Run("wait 3; tap AdReliveCoinBtn; wait 0.1; show RewardTip/tipText; tap closeTipBtn; wait 3; show MainLayer/reliveCoinCount;"
-                + " tap AdDiaBtn; wait 0.1; show RewardTip/tipText; show MainLayer/diamondsCount; tap closeTipBtn; wait 3; show MainLayer/diamondsCount; focus off");
+            string shown = play.Run("wait 3; tap AdReliveCoinBtn; wait 0.1; show RewardTip/infoObj/tipText; tap closeTipBtn; wait 3; show MainLayer/reliveCoinCount;"
+                + " tap AdDiaBtn; wait 0.1; show RewardTip/infoObj/tipText; show MainLayer/diamondsCount; tap closeTipBtn; wait 3; show MainLayer/diamondsCount; focus off");
             Assert.Contains("tipText \"恭喜获得2颗复活爱心\"", shown);
             Assert.Contains("reliveCoinCount \"2\"", shown);
             Assert.Contains("tipText \"恭喜获得20钻石\"", shown);
