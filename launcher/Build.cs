@@ -26,6 +26,8 @@ namespace Launcher
         public static readonly Dictionary<string, string> Handlers = new Dictionary<string, string>();
         /// <summary>Children made for these fields ("Type.field") are saved inactive.</summary>
         public static readonly HashSet<string> Off = new HashSet<string>();
+        /// <summary>Fields ("Type.field") that point at a component of the owner's own object (added if missing).</summary>
+        public static readonly HashSet<string> Own = new HashSet<string>();
         /// <summary>The one object of each singleton type built so far; fields of that type point at it.</summary>
         static readonly Dictionary<Type, Component> singles = new Dictionary<Type, Component>();
 
@@ -138,7 +140,9 @@ namespace Launcher
                 object v = f.GetValue(target);
                 if (typeof(Object).IsAssignableFrom(ft))
                 {
-                    if ((Object)v == null) f.SetValue(target, Make(ft, f.Name, owner, Key(type, f, k => Off.Contains(k) || Extra.ContainsKey(k)), depth));
+                    if ((Object)v == null && Key(type, f, Own.Contains) != null)
+                        f.SetValue(target, ft == typeof(GameObject) ? owner.gameObject : (object)(owner.GetComponent(ft) ?? Add(owner.gameObject, ft)));
+                    else if ((Object)v == null) f.SetValue(target, Make(ft, f.Name, owner, Key(type, f, k => Off.Contains(k) || Extra.ContainsKey(k)), depth));
                 }
                 else if (et != null)
                 {
@@ -180,7 +184,9 @@ namespace Launcher
             if (t == typeof(AnimationClip)) return Asset<AnimationClip>(name);
             if (typeof(Texture).IsAssignableFrom(t)) return new Texture2D(8, 8) { name = name };
             if (typeof(ScriptableObject).IsAssignableFrom(t) || t.IsAbstract) return null;
-            GameObject g = Child(owner.transform, name);
+            // The inspector's object for a field is often named as the field with a capital (closeBtn: CloseBtn).
+            Transform same = owner.transform.Cast<Transform>().FirstOrDefault(c => string.Equals(c.name, name, StringComparison.OrdinalIgnoreCase));
+            GameObject g = same != null ? same.gameObject : Child(owner.transform, name);
             if (key != null && Off.Contains(key)) g.SetActive(false);
             Type[] extra;
             if (key != null && Extra.TryGetValue(key, out extra))

@@ -58,7 +58,7 @@ namespace Launcher
         /// <summary>The list counts the code indexes, and the fields a scene wires itself.</summary>
         static void Tables()
         {
-            Build.Counts.Clear(); Build.Skip.Clear(); Build.Extra.Clear(); Build.Off.Clear(); Build.Handlers.Clear();
+            Build.Counts.Clear(); Build.Skip.Clear(); Build.Extra.Clear(); Build.Off.Clear(); Build.Own.Clear(); Build.Handlers.Clear();
             Count("ShowPlayer.tanks", Tanks);
             Count("ShowPeople.peopleList", People);
             Count("MainTanks.anim", People);

@@ -168,7 +168,7 @@ public class ReliveDlg : BaseDlg
                 // Stops the countdown so it cannot end the run during the 0.5 s revive animation.
                 countDown = false;
                 reliveBtn.enabled = false;
-                UIAnimPool._instance.Create(2, RunDlg._instance.aiXinImg.position, aiXinList, 1, 1, Back);
+                UIAnimPool._instance.Create(2, RunDlg._instance.aiXinImg.position, aiXinList, 1, 1, Back, false);
                 if (AppData.Instance.reliveCoin > 0)
                 {
                     AppData.Instance.reliveCoin--;

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): plain physics, no physics engine. Rigidbodies
 // integrate velocity, gravity and the forces the code adds; colliders are world-space boxes tested
-// each fixed step, and trigger and collision messages go to both sides, as Unity sends them.
+// each fixed step, and trigger and collision messages go to both sides, as Unity sends them. The only
+// response: a moving body is pushed out of a still solid collider (a tank resting on the road).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -152,6 +153,10 @@ namespace UnityEngine
             {
                 bool trigger = p.Item1.isTrigger || p.Item2.isTrigger;
                 if (!trigger && Kinematic(p.Item1) && Kinematic(p.Item2)) continue;
+                if (!trigger && Kinematic(p.Item1) != Kinematic(p.Item2))
+                {
+                    if (Kinematic(p.Item2)) Separate(p.Item1, p.Item2); else Separate(p.Item2, p.Item1);
+                }
                 string stage = touching.Contains(p) ? "Stay" : "Enter";
                 Send(p.Item1, p.Item2, trigger, stage);
             }
@@ -159,6 +164,24 @@ namespace UnityEngine
                 if (!now.Contains(p) && p.Item1 && p.Item2 && p.Item1.gameObject.activeInHierarchy && p.Item2.gameObject.activeInHierarchy)
                     Send(p.Item1, p.Item2, p.Item1.isTrigger || p.Item2.isTrigger, "Exit");
             touching = now;
+        }
+
+        /// <summary>Moves the body of a out of b along the axis of least overlap and stops it on that axis.</summary>
+        static void Separate(Collider a, Collider b)
+        {
+            Bounds x = a.bounds, y = b.bounds;
+            Vector3 d = x.center - y.center, push = Vector3.zero;
+            int axis = 0;
+            for (int i = 0; i < 3; i++)
+            {
+                push[i] = x.extents[i] + y.extents[i] - Math.Abs(d[i]);
+                if (push[i] < push[axis]) axis = i;
+            }
+            Rigidbody r = a.attachedRigidbody;
+            Vector3 move = Vector3.zero;
+            move[axis] = d[axis] < 0 ? -push[axis] : push[axis];
+            r.transform.position += move;
+            if (r.velocity[axis] * move[axis] < 0) { Vector3 v = r.velocity; v[axis] = 0; r.velocity = v; }
         }
 
         static bool Kinematic(Collider c) { Rigidbody r = c.attachedRigidbody; return r == null || r.isKinematic; }
