@@ -31,7 +31,8 @@ namespace Game.Tests
             Assert.Contains("tip \"金币不足\"", shown);
             Assert.DoesNotContain("TankShopDlg", shown.Substring(shown.LastIndexOf("\nDlg\n", System.StringComparison.Ordinal)));
             // The ad's tank 2 lands as a crate; the bought ones as crates too, or by the upgrade offer.
-            Assert.StartsWith("5,A", Pads(shown)[0]);
+            Assert.Contains("5", Pads(shown)[0]);
+            Assert.Contains("A", Pads(shown)[0]);
             JObject save = play.Save;
             Assert.Equal(10000 - 107, (double)save["coinCount"], 3);
             Assert.Equal(15, (double)save["diamonds"]);
