@@ -425,6 +425,7 @@ public class MainLayer : BaseLayer
                     {
                         AppData.Instance.curQuickTime = Constants.Default.Second1800Time;
                     }
+                    QuickRate();
                 });
                
                 break;

@@ -51,7 +51,8 @@ namespace UnityEngine.UI
     {
         public enum Type { Simple, Sliced, Tiled, Filled }
         public Sprite sprite;
-        public float fillAmount = 1;
+        [SerializeField] float m_FillAmount = 1;
+        public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
         public Type type;
         public void SetNativeSize()
         {

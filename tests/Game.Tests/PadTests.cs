@@ -158,10 +158,10 @@ namespace Game.Tests
             Assert.Contains("coinCount \"60\"", shown);
             Assert.Contains("tankCoin \"+12\"", shown);
 
-            play.Edit(app => { app["coinCount"] = 0; app["curQuickTime"] = 600; app["quickRate"] = 2; });
-            shown = play.Run("wait 33; show MainLayer/coinCount; show MainLayer/doubleTime");
-            Assert.Contains("coinCount \"120\"", shown);
-            Assert.Contains("doubleTime \"09:2", shown);
+            play.Edit(app => app["coinCount"] = 0);
+            shown = play.Run("wait 3; tap QuickBtn; wait 30; show MainLayer/coinCount; show MainLayer/doubleTime");
+            Assert.Contains("coinCount \"108\"", shown);
+            Assert.Contains("doubleTime \"02:0", shown);
         }
 
         [Fact]
