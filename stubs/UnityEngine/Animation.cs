@@ -78,13 +78,11 @@ namespace UnityEngine
         }
         /// <summary>A trigger or a bool set true moves to the state of its name.</summary>
         public void SetTrigger(string name) { Play(name); }
-        public void ResetTrigger(string name) { }
         public void SetBool(string name, bool value)
         {
             bools[name] = value;
             if (value) Play(name);
         }
-        public bool GetBool(string name) { bool v; return bools.TryGetValue(name, out v) && v; }
         public bool IsInTransition(int layerIndex) { return false; }
 
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
@@ -128,7 +126,6 @@ namespace UnityEngine
         public bool IsPlaying(string name) { return playing != null && playing.name == name; }
         public void Stop() { playing = null; }
         public void Stop(string name) { if (IsPlaying(name)) playing = null; }
-        public AnimationState this[string name] { get { return playing != null && playing.name == name ? playing : new AnimationState { name = name }; } }
 
         void Update()
         {

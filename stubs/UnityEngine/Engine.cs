@@ -266,10 +266,6 @@ namespace UnityEngine
         {
             invocations.RemoveAll(i => i.owner == (Object)owner && (method == null || i.method == method));
         }
-        internal static bool IsInvoking(MonoBehaviour owner, string method)
-        {
-            return invocations.Any(i => i.owner == (Object)owner && i.method == method);
-        }
 
         static void RunInvocations()
         {

@@ -18,11 +18,11 @@ namespace UnityEngine
         FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
     }
 
+    /// <summary>A body of mass 1.</summary>
     public class Rigidbody : Component
     {
         public bool useGravity = true;
         public bool isKinematic;
-        public float mass = 1;
         public Vector3 velocity;
         public RigidbodyConstraints constraints;
 
@@ -32,9 +32,9 @@ namespace UnityEngine
             float dt = Time.fixedDeltaTime;
             switch (mode)
             {
-                case ForceMode.Force: velocity += force * dt / mass; break;
+                case ForceMode.Force: velocity += force * dt; break;
                 case ForceMode.Acceleration: velocity += force * dt; break;
-                case ForceMode.Impulse: velocity += force / mass; break;
+                case ForceMode.Impulse: velocity += force; break;
                 default: velocity += force; break;
             }
         }
@@ -90,14 +90,6 @@ namespace UnityEngine
         public Vector3 size = Vector3.one;
         protected override Vector3 LocalCenter { get { return center; } }
         protected override Vector3 LocalSize { get { return size; } }
-    }
-
-    public class SphereCollider : Collider
-    {
-        public Vector3 center;
-        public float radius = 0.5f;
-        protected override Vector3 LocalCenter { get { return center; } }
-        protected override Vector3 LocalSize { get { return Vector3.one * radius * 2; } }
     }
 
     /// <summary>No mesh here: the unit box of its transform.</summary>

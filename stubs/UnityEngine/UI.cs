@@ -68,7 +68,6 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         [SerializeField] string m_Text = "";
-        public int fontSize = 14;
         public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
     }
 
