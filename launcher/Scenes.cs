@@ -16,12 +16,7 @@ namespace Launcher
         public const string First = "Load", Game = "Game";
         const int Tanks = 27, People = 14, Bullets = 12, Dances = 10, Scenes6 = 6;
 
-        static readonly Type[] dialogs =
-        {
-            typeof(StatusBarDlg), typeof(TipDlg), typeof(GetCoinDlg), typeof(AdvancedDlg), typeof(TankShopDlg),
-            typeof(MergeDlg), typeof(UpgradeDlg), typeof(OfflineDlg), typeof(AirdropDlg), typeof(QuickenDlg),
-            typeof(ReliveDlg), typeof(ResultDlg), typeof(SetDlg), typeof(ExitDlg), typeof(SignInDlg), typeof(SkillTipDlg),
-        };
+        /// <summary>The dialog prefabs under Resources "Prefabs/UIs/Dlgs" and their ids (RunDlg is a scene dialog).</summary>
         static readonly Dictionary<Type, DlgId> dialogIds = new Dictionary<Type, DlgId>
         {
             { typeof(StatusBarDlg), DlgId.StatusBarDlg }, { typeof(TipDlg), DlgId.DlgTip }, { typeof(GetCoinDlg), DlgId.DlgGetCoin },
@@ -29,7 +24,7 @@ namespace Launcher
             { typeof(UpgradeDlg), DlgId.DlgUpgrade }, { typeof(OfflineDlg), DlgId.DlgOffline }, { typeof(AirdropDlg), DlgId.DlgAirdrop },
             { typeof(QuickenDlg), DlgId.DlgQuick }, { typeof(ReliveDlg), DlgId.DlgRelive }, { typeof(ResultDlg), DlgId.DlgResult },
             { typeof(SetDlg), DlgId.DlgSet }, { typeof(ExitDlg), DlgId.DlgExit }, { typeof(SignInDlg), DlgId.SignInDlg },
-            { typeof(SkillTipDlg), DlgId.DlgSkillTip }, { typeof(RunDlg), DlgId.DlgRun },
+            { typeof(SkillTipDlg), DlgId.DlgSkillTip },
         };
 
         /// <summary>Everything the host holds before the first scene loads, then that scene.</summary>
@@ -39,16 +34,16 @@ namespace Launcher
             Tables();
             Configs();
             Assets();
-            foreach (Type t in dialogs)
+            foreach (KeyValuePair<Type, DlgId> t in dialogIds)
             {
-                GameObject d = Build.Root(t.Name);
-                BaseDlg dlg = (BaseDlg)Build.Add(d, t);
-                dlg.id = dialogIds[t];
+                GameObject d = Build.Root(t.Key.Name);
+                BaseDlg dlg = (BaseDlg)Build.Add(d, t.Key);
+                dlg.id = t.Value;
                 PadDialog(dlg);
                 DailyDialog(dlg);
                 WorldDialog(dlg);
                 Build.Fill(dlg);
-                Build.Prefab("Prefabs/UIs/Dlgs/" + t.Name, d);
+                Build.Prefab("Prefabs/UIs/Dlgs/" + t.Key.Name, d);
             }
             SceneManager.Register(First, BuildFirst);
             SceneManager.Register(Game, BuildGame);
