@@ -77,6 +77,7 @@ public class AirportManager : MonoBehaviour
         if (box)
         {
             box.SetId(id);
+            SaveAirInfo();
         }
         return true;
     }

@@ -86,6 +86,7 @@ public class GetDiamonds : MonoBehaviour
     {
         // The diamond total label updates only when the flying-diamonds effect calls AddDiamonds.
         UIAnimPool._instance.Create(0, diamondsObj.position, MainLayer.intiii.diamondsImg.gameObject, 10, 20f, AddDiamonds, true);
+        AppData.Instance.adDian--;
         AppData.Instance.SaveData();
         Info();
     }

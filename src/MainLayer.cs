@@ -212,6 +212,8 @@ public class MainLayer : BaseLayer
     void Start()
     {
         ShowBtn(0);
+        QuickRate();
+        ProfitRate();
     }
 
     void Update()

@@ -238,9 +238,6 @@ public class ResultDlg : BaseDlg
         huidiao = false;
         uiBombAnim.gameObject.SetActive(false);
         addDiamond.gameObject.SetActive(false);
-        // Coins won are added to the saved total before any button is pressed. Get and Return only
-        // animate the amount; they never add it again.
-        AppData.Instance.coinCount += MonoSingleton<Player>.Instance.getCoin;
         coinNum.text = MainLayer.intiii.SetNumGUI(AppData.Instance.coinCount);
         diamondNum.text = MainLayer.intiii.SetNumGUI(AppData.Instance.diamonds);
         addDiamondNum.text = "+" + MonoSingleton<Player>.Instance.getDiamondsNum.ToString();
@@ -514,8 +511,8 @@ public class ResultDlg : BaseDlg
                     //增加金币动画
                     if (MonoSingleton<Player>.Instance.getCoin !=0)
                     {
-                    // On a loss, the coins were already added in OnEnable, so this only animates
-                    // them. With no coins, the dialog closes at once without waiting for Add.
+                    // On a loss, the flying coins pay the run's coins. With no coins, the dialog
+                    // closes at once without waiting for Add.
                     UIAnimPool._instance.Create(1, transform.position, topIconList[1], 10, MonoSingleton<Player>.Instance.getCoin, RefreshNum, true);
                         StartCoroutine(Add());
                     }

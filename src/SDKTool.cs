@@ -337,7 +337,7 @@ public class SDKTool : MonoBehaviour
     /// </summary>
     public void Vibrations(int time = 100,bool isVibrations = true)
     {
-        AndroidSDKControll.Ins.Vibrations(time,isVibrations);
+        AndroidSDKControll.Ins.Vibrations(time,isVibrations && AppData.Instance.isShock);
     }
 
     public void GetAppVersion()

@@ -151,11 +151,8 @@ public class TankShopItem : MonoBehaviour
                             {
                                 tankCoin.SetTrigger("Tank");
                                 tankImg.GetComponent<Animator>().SetTrigger("Shock");
-                                // The purchase count is incremented before the deduction, so the
-                                // amount charged is one step higher than the price that was shown
-                                // and checked.
-                                AppData.Instance.coinRatesDic[_info.id]++;
                                 AppData.Instance.coinCount -= (100 * Mathf.Pow(_info.id > 1 ? 1.175f : 1.07f, AppData.Instance.coinRatesDic[_info.id]));
+                                AppData.Instance.coinRatesDic[_info.id]++;
                                 Add();
                             }                                                 
                         }
@@ -205,8 +202,8 @@ public class TankShopItem : MonoBehaviour
                             {
                                 tankCoin.SetTrigger("Tank");
                                 tankImg.GetComponent<Animator>().SetTrigger("Shock");
-                                AppData.Instance.coinRatesDic[_info.id]++;
                                 AppData.Instance.coinCount -= (100 * Mathf.Pow(_info.id > 1 ? 1.175f : 1.07f, AppData.Instance.coinRatesDic[_info.id]));
+                                AppData.Instance.coinRatesDic[_info.id]++;
                                 Add();
                             }
                         }
@@ -229,8 +226,8 @@ public class TankShopItem : MonoBehaviour
                             {
                                 tankCoin.SetTrigger("Tank");
                                 tankImg.GetComponent<Animator>().SetTrigger("Shock");
-                                AppData.Instance.coinRatesDic[_info.id]++;
                                 AppData.Instance.coinCount -=( Mathf.Pow(3.1f,_info.id - 2) * 1600) * (Mathf.Pow(_info.id > 1 ? 1.175f : 1.07f, AppData.Instance.coinRatesDic[_info.id]));
+                                AppData.Instance.coinRatesDic[_info.id]++;
                                 Add();
                             }                         
                         }

@@ -370,6 +370,7 @@ public class Turntable : MonoSingleton<Turntable> {
             if (AppData.Instance.curQuickTime >= 1800) {
                 AppData.Instance.curQuickTime = 1800;
             }
+            UIMgr.Instance.GetLayer<MainLayer>(Enums.LayerId.LayerMain).QuickRate();
             str = "恭喜获得双倍加速150s";
         }
         if (index == 3) {
@@ -394,6 +395,7 @@ public class Turntable : MonoSingleton<Turntable> {
         if (index == 4) {
             showIndex = 3;
             AppData.Instance.ProfitRateTime += 60;
+            UIMgr.Instance.GetLayer<MainLayer>(Enums.LayerId.LayerMain).ProfitRate();
             str = "恭喜获得5倍收益60s";
         }
         if (index == 5) {

@@ -88,8 +88,9 @@ public class UIAnimPool : BaseBehavior
 	}
 
 	/// <summary>
-	/// count must be above zero: dvTemp divides by it, and each icon credits coin / count. For
-	/// example, count 5 and coin 100 gives 20 per icon, and 100 in total once every icon arrives.
+	/// count must be above zero: dvTemp divides by it, and each icon credits a whole share of coin,
+	/// the last one the rest. For example, count 5 and coin 100 gives 20 per icon, and 100 in total
+	/// once every icon arrives.
 	/// </summary>
 	public void Create(int _id,Vector3 startPos,GameObject endPos,int count,double coin,Action ac=null,bool addreliveCoin=true)
 	{
@@ -116,6 +117,7 @@ public class UIAnimPool : BaseBehavior
 			obj.transform.localRotation = Quaternion.Euler(0,0,0);
 			obj.transform.position = startPos+new Vector3(0,0,-10);
 			
+			double share = j == count - 1 ? coin - Math.Floor(coin / count) * (count - 1) : Math.Floor(coin / count);
 			float dis = UnityEngine.Random.Range(0.5f, 1.2f);
 			if (addreliveCoin==false)
 			{
@@ -179,18 +181,18 @@ public class UIAnimPool : BaseBehavior
 					//播放音效、消失
 					if (_id == 1)
 					{
-						AppData.Instance.coinCount += coin / count;
+						AppData.Instance.coinCount += share;
 					}
 					if (_id == 0)
 					{
-						AppData.Instance.diamonds += coin / count;
+						AppData.Instance.diamonds += share;
 					}
 
 					if (_id == 2)
 					{
 						if (addreliveCoin == true)
 						{
-							AppData.Instance.reliveCoin += coin / count;
+							AppData.Instance.reliveCoin += share;
 						}
 					}
 					

@@ -27,6 +27,10 @@ namespace Game.Tests
             Assert.True((bool)save["isMusicOn"]);
             Assert.False((bool)save["isEffectOn"]);
             Assert.False((bool)save["isShock"]);
+            play.Edit(app => { app["levelId"] = 2; app["showLevel"] = 2; });
+            play.Run("wait 3; tap StartBtn; wait 10.5; focus off");
+            Assert.Contains("SDK getVibrations 100 False", play.Log);
+            Assert.DoesNotContain("SDK getVibrations 100 True", play.Log);
         }
 
         [Fact]
@@ -72,6 +76,18 @@ namespace Game.Tests
             Assert.Equal(0, (int)s["turntableNum"]);
             Assert.True((int)s["airdropCount"] > 0 || (float)s["curQuickTime"] > 0 || (float)s["ProfitRateTime"] > 0 || (double)s["reliveCoin"] == 3
                 || (double)s["coinCount"] >= 19000 || (bool)s["peopleOk"][1] || (bool)s["bulletOk"][1] || (bool)s["animationOk"][1]);
+
+            // The boosts it wins start at once: double speed, and five times the income counting down.
+            bool quick = false, profit = false;
+            for (int i = 0; i < 40 && !(quick && profit); i++)
+            {
+                Play spin = new Play();
+                spin.Run("wait 4; tap TurntableBtn; wait 0.2; tap FreeBtn; wait 9; focus off");
+                JObject won = spin.Save;
+                if ((float)won["curQuickTime"] > 0) { quick = true; Assert.Equal(2, (float)won["quickRate"]); }
+                if ((float)won["ProfitRateTime"] > 0) { profit = true; Assert.Equal(5, (int)won["tankProfitRate"]); Assert.True((float)won["ProfitRateTime"] < 60); }
+            }
+            Assert.True(quick && profit);
         }
 
         [Fact]

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
@@ -51,9 +52,10 @@ namespace Game.Tests
         public void BuyTankTakesThePriceAndParksItOrTipsOrOffers()
         {
             Play play = new Play();
-            string shown = play.Run("wait 3; show MainLayer/cost; tap BuyTankBtn; tap BuyTankBtn; wait 0.1; show layoutBox; focus off");
+            string shown = play.Run("wait 3; show MainLayer/cost; tap BuyTankBtn; tap BuyTankBtn; wait 0.1; show layoutBox; quit");
             Assert.Contains("cost \"100\"", shown);
             Assert.Equal("1,1,1,-", Pads(shown)[0]);
+            Assert.Equal(new[] { 1, 1, 1, -2 }, Ids(play));
             Assert.Equal(10000 - 100 - 107, (double)play.Save["coinCount"], 3);
 
             play.Edit(app => app["airIds"] = new JArray(1, 1, 1, 1));
@@ -162,6 +164,13 @@ namespace Game.Tests
             shown = play.Run("wait 3; tap QuickBtn; wait 30; show MainLayer/coinCount; show MainLayer/doubleTime");
             Assert.Contains("coinCount \"108\"", shown);
             Assert.Contains("doubleTime \"02:0", shown);
+
+            // A saved boost ends: no time left pays plain, 30 s of five times pays five times, then plain.
+            play.Edit(app => { app["coinCount"] = 0; app["quickRate"] = 2; app["curQuickTime"] = 0; app["ProfitRateTime"] = 30; });
+            long[] coins = Regex.Matches(play.Run("wait 33; show MainLayer/coinCount; wait 30; show MainLayer/coinCount"), "coinCount \"(\\d+)\"")
+                .Cast<Match>().Select(m => long.Parse(m.Groups[1].Value)).ToArray();
+            Assert.True(coins[0] > 200);
+            Assert.True(coins[1] - coins[0] <= 60);
         }
 
         [Fact]

@@ -102,6 +102,7 @@ namespace Game.Tests
             Assert.Contains("Lose", shown);
             Assert.Contains("curLevel \"第3关\"", shown);
             Assert.Equal(2, (int)play.Save["levelId"]);
+            Assert.Contains("SDK getVibrations 100 True", play.Log);
         }
 
         [Fact]
@@ -135,20 +136,23 @@ namespace Game.Tests
             Assert.Contains("curLevel \"第2关\"", play.Run("wait 3; show MainLayer/curLevel"));
             Assert.Equal(1, (int)play.Save["levelId"]);
             Assert.Equal(1, (int)play.Save["showLevel"]);
-            Assert.Equal(1, (double)play.Save["diamonds"], 6);
+            Assert.Equal(1, (double)play.Save["diamonds"]);
         }
 
         [Fact]
-        public void ResultPaysTheRunsCoinsAtOnceAndDoubleGivesFiveTimesTheDiamonds()
+        public void ResultPaysTheRunsCoinsOnceAndDoubleGivesFiveTimes()
         {
             // An empty pad, so no idle income mixes in (the eggs pay from the saved average profit).
-            Play play = At(0, app => { Unlocked(app); app["airIds"] = new JArray(-2, -2, -2, -2); app["averageProfit"] = 10; });
-            string shown = play.Run(Level0 + "wait 24; show ResultDlg/addCoinNum; focus off");
+            Action<JObject> empty = app => { Unlocked(app); app["airIds"] = new JArray(-2, -2, -2, -2); app["averageProfit"] = 10; };
+            Play play = At(0, empty);
+            string shown = play.Run(Level0 + "wait 24; show ResultDlg/addCoinNum; tap GetBtn; wait 3; focus off");
             long coins = long.Parse(Regex.Match(shown, "addCoinNum \"\\+(\\d+)\"").Groups[1].Value);
             Assert.True(coins > 0);
             Assert.Equal(10000 + coins, (double)play.Save["coinCount"]);
-            Play twice = At(5, Unlocked);
-            twice.Run("wait 3; tap StartBtn; wait 28; tap DoubleBtn; wait 3; focus off");
+            Play twice = At(5, empty);
+            shown = twice.Run("wait 3; tap StartBtn; wait 28; show ResultDlg/addCoinNum; tap DoubleBtn; wait 3; focus off");
+            coins = long.Parse(Regex.Match(shown, "addCoinNum \"\\+(\\d+)\"").Groups[1].Value);
+            Assert.Equal(10000 + 5 * coins, (double)twice.Save["coinCount"]);
             Assert.Equal(5, (double)twice.Save["diamonds"]);
             Assert.Equal(6, (int)twice.Save["levelId"]);
         }

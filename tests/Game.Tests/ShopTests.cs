@@ -34,7 +34,7 @@ namespace Game.Tests
             Assert.Contains("5", Pads(shown)[0]);
             Assert.Contains("A", Pads(shown)[0]);
             JObject save = play.Save;
-            Assert.Equal(10000 - 107, (double)save["coinCount"], 3);
+            Assert.Equal(10000 - 100, (double)save["coinCount"], 3);
             Assert.Equal(15, (double)save["diamonds"]);
         }
 
@@ -71,10 +71,12 @@ namespace Game.Tests
         [Fact]
         public void NotEnoughDiamondsShowsTheDailyCountAndPaysTwentyByAd()
         {
-            Play play = Saved(app => { app["coinCount"] = 50; app["adDian"] = 2; });
+            Play play = Saved(app => { app["coinCount"] = 50; app["adDian"] = 1; });
             string shown = play.Run("wait 3; tap BuyTankBtn; wait 0.1; tap GetCoinDlg/ReceiveBtn; wait 0.1; show getDiamonds/wenben;"
-                + " tap getDiamonds/AdBtn; wait 3; show MainLayer/diamondsCount; focus off");
-            Assert.Contains("wenben \"免费领取(2/3)\"", shown);
+                + " tap getDiamonds/AdBtn; wait 3; show getDiamonds/wenben; tap getDiamonds/AdBtn; wait 0.1; show getDiamonds; wait 3; show MainLayer/diamondsCount; focus off");
+            Assert.Contains("wenben \"免费领取(1/3)\"", shown);
+            Assert.Contains("wenben \"免费领取(0/3)\"", shown);
+            Assert.Contains("No [button]", shown);
             Assert.Contains("diamondsCount \"20\"", shown);
             Assert.Equal(20, (double)play.Save["diamonds"], 3);
         }
@@ -133,7 +135,7 @@ namespace Game.Tests
         [Fact]
         public void ShopPricesTheTwoLevelsBelowTheSecondBestAndUnownedOnesInDiamonds()
         {
-            // Top level 6: levels 3 and 4 and those above 6 cost diamonds, the rest coins (charged one purchase higher).
+            // Top level 6: levels 3 and 4 and those above 6 cost diamonds, the rest coins.
             Play play = Saved(app =>
             {
                 app["curMaxTankLevel"] = 6;
@@ -148,7 +150,7 @@ namespace Game.Tests
             Assert.Contains("tankCost \"40\"\n  costImg sprite=diamImg", items[1]);
             Assert.Contains("tankCost \"47.6K\"\n  costImg sprite=coinImg", items[2]);
             Assert.Contains("tankCost \"70\"\n  costImg sprite=diamImg", items[3]);
-            Assert.Equal(10000 - 1600 * 1.175, (double)play.Save["coinCount"], 1);
+            Assert.Equal(10000 - 1600, (double)play.Save["coinCount"], 1);
             Assert.Equal(10, (double)play.Save["diamonds"]);
         }
 
