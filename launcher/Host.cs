@@ -6,6 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using com.cloud.sdk.controls;
+using IXTADOR.KTAdSdk;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -14,7 +15,7 @@ namespace Launcher
 {
     /// <summary>
     /// Commands, one a line: wait S | tap PATH | drag FROM TO (TO "-": nothing) | swipe DX DY [S] |
-    /// back | focus off|on | quit | ad ok|fail | show [PATH] | # comment.
+    /// back | focus off|on | quit | ad ok|fail | sdk NAME | show [PATH] | # comment.
     /// PATH is a /-separated tail of a hierarchy path ("(Clone)" may be left out); the first active
     /// match in hierarchy order is taken (PATH#N: the Nth).
     /// </summary>
@@ -56,6 +57,7 @@ namespace Launcher
                     case "focus": Engine.Broadcast("OnApplicationFocus", w[1] == "on"); break;
                     case "quit": Application.Quit(); Quit = true; break;
                     case "ad": SDKController.AdOk = w[1] == "ok"; break;
+                    case "sdk": IDispatchBehavior.Dispatch((ButtonType)Enum.Parse(typeof(ButtonType), w[1])); break;
                     case "show": Show(w.Length > 1 ? Find(w[1]) : null); break;
                     default: throw new ArgumentException("unknown command");
                 }

@@ -2,6 +2,7 @@
 // (UIMgr, its layers and panels, the managers) and "Game" (the showcase and the world of a run).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using Enums;
@@ -98,7 +99,11 @@ namespace Launcher
             List<string> head;
             List<List<string>> rows = Csv(name, out head);
             T imported = ScriptableObject.CreateInstance<T>();
+            // The editor's importer read the tables whatever the machine's culture.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
             imported.ReSetData(head, rows);
+            CultureInfo.CurrentCulture = culture;
             imported.name = name;
             // The imported asset, as the player loads it: OnEnable runs with its data.
             T asset = UnityEngine.Object.Instantiate(imported);

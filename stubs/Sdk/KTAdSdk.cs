@@ -1,6 +1,6 @@
 // Stand-in for the IXTADOR.KTAdSdk dialog dispatcher: the behaviour base whose OnInit the
-// dispatcher calls when the object starts, the (empty) dialog data, and the button events SDKDlg
-// handles.
+// dispatcher calls when the object starts and whose OnDlgEvent gets the SDK dialogs' button
+// events, the (empty) dialog data, and the button events SDKDlg handles.
 using System;
 using UnityEngine;
 
@@ -21,6 +21,12 @@ namespace IXTADOR.KTAdSdk
         public virtual bool OnInit(DlgData dlgData) { return true; }
 
         public virtual bool OnDlgEvent(Enum eventType, object lParam = null, object rParam = null) { return true; }
+
+        /// <summary>A button event of the SDK's own dialogs, sent to every dispatch behaviour in the scene.</summary>
+        public static void Dispatch(ButtonType button)
+        {
+            foreach (IDispatchBehavior behavior in FindObjectsOfType<IDispatchBehavior>()) behavior.OnDlgEvent(button, button);
+        }
     }
 
     public class DlgData { }

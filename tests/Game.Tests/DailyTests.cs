@@ -76,18 +76,6 @@ namespace Game.Tests
             Assert.Equal(0, (int)s["turntableNum"]);
             Assert.True((int)s["airdropCount"] > 0 || (float)s["curQuickTime"] > 0 || (float)s["ProfitRateTime"] > 0 || (double)s["reliveCoin"] == 3
                 || (double)s["coinCount"] >= 19000 || (bool)s["peopleOk"][1] || (bool)s["bulletOk"][1] || (bool)s["animationOk"][1]);
-
-            // The boosts it wins start at once: double speed, and five times the income counting down.
-            bool quick = false, profit = false;
-            for (int i = 0; i < 40 && !(quick && profit); i++)
-            {
-                Play spin = new Play();
-                spin.Run("wait 4; tap TurntableBtn; wait 0.2; tap FreeBtn; wait 9; focus off");
-                JObject won = spin.Save;
-                if ((float)won["curQuickTime"] > 0) { quick = true; Assert.Equal(2, (float)won["quickRate"]); }
-                if ((float)won["ProfitRateTime"] > 0) { profit = true; Assert.Equal(5, (int)won["tankProfitRate"]); Assert.True((float)won["ProfitRateTime"] < 60); }
-            }
-            Assert.True(quick && profit);
         }
 
         [Fact]
@@ -270,6 +258,11 @@ namespace Game.Tests
             Assert.Equal(60, app.ProfitRateTime, 1);
             Assert.True(app.peopleOk[1] && app.bulletOk[1] && app.animationOk[1]);
             Assert.Equal(new[] { 1, 1, 1 }, new[] { app.peopleId, app.bulletId, app.animationId });
+            // The boosts won start at once: double speed, and five times the income counting down.
+            host.Execute("wait 1");
+            Assert.Equal(2, app.quickRate);
+            Assert.Equal(5, app.tankProfitRate);
+            Assert.True(app.ProfitRateTime < 60);
 
             // With every skin owned, the skin slots pay diamonds instead: 100 for a character, 50 for a bullet or a dance.
             foreach (List<bool> owned in new[] { app.peopleOk, app.bulletOk, app.animationOk })

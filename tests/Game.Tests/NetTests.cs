@@ -126,13 +126,13 @@ namespace Game.Tests
 
             UnityEngine.Debug.Out = log;
             foreach (ButtonType b in new[] { ButtonType.fishingSceneShow, ButtonType.mainSceneTaskBtn, ButtonType.mainSceneTanksLevel, ButtonType.peopleAdGetBtn, ButtonType.winDlgToMainScene, ButtonType.mainSceneManagerSkinHidBtn })
-                dlg.OnDlgEvent(b, b);
+                host.Execute("sdk " + b);
             Assert.Equal(new[] { "2 ", "29 ", "36 ", "63 广告获得皮肤界面广告获得", "66 胜利界面下一关", "17 " },
                 log.ToString().Split('\n').Where(l => l.StartsWith("SDK uMStatistics ")).Select(l => l.Substring("SDK uMStatistics ".Length)));
 
-            dlg.OnDlgEvent(ButtonType.fishingSceneOpen, ButtonType.fishingSceneOpen);
+            host.Execute("sdk fishingSceneOpen");
             Assert.Equal("Game", SceneManager.GetActiveScene().name);
-            dlg.OnDlgEvent(ButtonType.tuichu, ButtonType.tuichu);
+            host.Execute("sdk tuichu");
             Assert.True(host.Quit);
         }
     }
