@@ -35,6 +35,13 @@ namespace Launcher
             GameObject airdrop = Build.Child(main.transform, "Airdrop");
             airdrop.SetActive(false);
             Set(main, "airdrop", airdrop);
+            // Each boost's timer stands under its point, which MainLayer hides when the time runs out.
+            foreach (string[] p in new[] { new[] { "quickPoint", "doubleTime" }, new[] { "profitPoint", "fiveTime" } })
+            {
+                GameObject point = Build.Child(main.transform, p[0]);
+                Set(main, p[0], point);
+                Set(main, p[1], Build.Child(point.transform, p[1], typeof(Text)).GetComponent<Text>());
+            }
             // The shop is a scene dialog under Dlg: buying refreshes it before it was ever opened.
             GameObject shop = UnityEngine.Object.Instantiate(Resources.Load<GameObject>("Prefabs/UIs/Dlgs/TankShopDlg"), canvas.Find("Dlg"));
             shop.name = "TankShopDlg";

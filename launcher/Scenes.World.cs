@@ -13,6 +13,12 @@ namespace Launcher
     {
         const int Levels = 27, RoadsPerLevel = 2, Obstacles = 35;
 
+        /// <summary>
+        /// The segments that levels lay for sure, in level order (Road: levels below 6 their own, a boss
+        /// level its reward road); obstacle type n stands on segment n of this list, a lap further on each round.
+        /// </summary>
+        static readonly string[] laid = { "0_0", "0_1", "1_0", "1_1", "2_0", "2_1", "3_0", "3_1", "4_0", "5_0", "5_1", "9_1", "14_1", "19_0" };
+
         /// <summary>Layer and tag ("layer:tag") of each obstacle type's prefab, as PlayerTrigger and BulletItem test them.</summary>
         static readonly string[] obstacleKinds =
         {
@@ -155,14 +161,15 @@ namespace Launcher
         }
 
         /// <summary>
-        /// A segment of a level: a golden egg, a brick and a door (or a ramp and an egg) in the lane, one
-        /// obstacle type aside; level 2 starts with a block that slides into the lane, level 3 with a hammer rising in it.
+        /// A segment of a level: a golden egg, a brick and a door (or a ramp, a gap it jumps and an egg) in
+        /// the lane, its obstacle types aside; level 2 starts with a block that slides into the lane, level 3
+        /// with a hammer rising in it.
         /// </summary>
         static RoadItem LevelRoad(int level, int i)
         {
             RoadItem road = RoadPrefab("Road" + level + "_" + i);
-            int n = level * RoadsPerLevel + i;
-            if (n < Obstacles) Mark(road, (ObsType)n, n % 2 == 0 ? -2.4f : 2.4f, 0);
+            for (int n = Array.IndexOf(laid, level + "_" + i); n >= 0 && n < Obstacles; n += laid.Length)
+                Mark(road, (ObsType)n, n % 2 == 0 ? -2.4f : 2.4f, 20 * (n / laid.Length));
             if (level == 2 && i == 0) Mark(road, ObsType.Item2, 1, 10, true);
             else if (level == 3 && i == 0) Mark(road, ObsType.DaChui, 0, 10);
             else if (i == 0)
@@ -179,6 +186,13 @@ namespace Launcher
             else
             {
                 Box(road.transform, "TiaoBan", new Vector3(0, 0, -10), new Vector3(3, 0.4f, 3), false);
+                // Past the ramp the ground has a gap that the ramp's jump clears; a tank that steers round
+                // the ramp drives into the DieItem in it and falls.
+                Transform ground = road.transform.Find("Ground");
+                ground.localPosition = new Vector3(0, -1, -29);
+                ground.GetComponent<BoxCollider>().size = new Vector3(12, 1, 42);
+                Box(road.transform, "Ground", new Vector3(0, -1, 24), new Vector3(12, 1, 52), false);
+                Box(road.transform, "DieItem", new Vector3(0, -0.5f, -4.5f), new Vector3(12, 1, 4));
                 Mark(road, ObsType.Item13, 0, 20);
             }
             return road;
@@ -229,7 +243,7 @@ namespace Launcher
 
         /// <summary>
         /// The manifest "Android" and its bundles: "models" (boss skins and their badges), "road_L"
-        /// (the segments of level L: RoadL_0, RoadL_1) and "roadgold" (the golden-egg roads).
+        /// (the segments level L lays) and "roadgold" (the golden-egg roads).
         /// </summary>
         static void Bundles()
         {
@@ -243,10 +257,20 @@ namespace Launcher
                 for (int e = 0; e < 3; e++) Mark(road, ObsType.Item13, 0, -45 + e * 5);
                 return (UnityEngine.Object)road.gameObject;
             }).ToArray());
+            // A level's bundle, which ResourceManager reads before the Game scene, holds what the level lays:
+            // its own two segments, from level 6 the presets of levels 11-17, on a boss level the reward
+            // roads (road_4 and road_16 serve the levels from 27).
+            Dictionary<string, UnityEngine.Object> roads = Enumerable.Range(0, Levels * RoadsPerLevel)
+                .Select(n => (UnityEngine.Object)LevelRoad(n / RoadsPerLevel, n % RoadsPerLevel).gameObject).ToDictionary(r => r.name);
+            string[] rewards = { "Road4_0", "Road9_1", "Road14_1", "Road19_0", "Road24_0" };
+            string[] presets = Enumerable.Range(11 * RoadsPerLevel, 7 * RoadsPerLevel).Select(n => "Road" + n / RoadsPerLevel + "_" + n % RoadsPerLevel).ToArray();
             for (int l = 0; l < Levels; l++)
             {
                 names.Add("road_" + l);
-                AssetBundle.Register("road_" + l, Enumerable.Range(0, RoadsPerLevel).Select(i => (UnityEngine.Object)LevelRoad(l, i).gameObject).ToArray());
+                IEnumerable<string> held = new[] { "Road" + l + "_0", "Road" + l + "_1" };
+                if (l >= 6) held = held.Concat(presets);
+                if ((l + 1) % 5 == 0) held = held.Concat(rewards);
+                AssetBundle.Register("road_" + l, held.Distinct().Select(r => roads[r]).ToArray());
             }
             AssetBundle.Register("Android", new AssetBundleManifest(names.ToArray()));
         }

@@ -161,7 +161,7 @@ namespace Game.Tests
             Assert.Contains("tankCoin \"+12\"", shown);
 
             play.Edit(app => app["coinCount"] = 0);
-            shown = play.Run("wait 3; tap QuickBtn; wait 30; show MainLayer/coinCount; show MainLayer/doubleTime");
+            shown = play.Run("wait 3; tap QuickBtn; wait 30; show MainLayer/coinCount; show quickPoint/doubleTime");
             Assert.Contains("coinCount \"108\"", shown);
             Assert.Contains("doubleTime \"02:0", shown);
 

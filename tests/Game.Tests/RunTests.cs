@@ -75,6 +75,10 @@ namespace Game.Tests
             // The side block of level 0 stands at the left bound; half way there the tank passes it.
             Assert.Contains("toEnd \"还差75%就到终点\"", new Play().Run("wait 3; tap StartBtn; wait 5; tap CloseTeachBtn; swipe -300 0; wait 6; show ReliveDlg/toEnd"));
             Assert.Contains("error", new Play().Run("wait 3; tap StartBtn; wait 5; tap CloseTeachBtn; swipe -150 0; wait 6; show ReliveDlg/toEnd"));
+            // The laser beside the first road of level 19 lights up as the tank comes near and kills one steered into it.
+            shown = At(19).Run("wait 3; tap StartBtn; wait 3; swipe 300 0; wait 3; show obs_F/Item14(Clone)_0; wait 3; show ReliveDlg");
+            Assert.Contains("teXiao", shown);
+            Assert.Contains("ReliveDlg(Clone)", shown);
         }
 
         [Fact]
@@ -122,6 +126,12 @@ namespace Game.Tests
 
             shown = At(2, Unlocked).Run("wait 3; tap StartBtn; wait 18; show ResultDlg/Lose");
             Assert.Contains("Lose", shown);
+
+            // Steered round a ramp, the tank falls into the gap past it; revived, it jumps the gap and wins.
+            shown = At(1, app => { Unlocked(app); app["reliveCoin"] = 1; }).Run("wait 3; tap StartBtn; wait 4; tap closeBtn; swipe 300 0; wait 16; show ReliveDlg/toEnd;"
+                + " tap ReliveBtn; wait 24; show ResultDlg/Win");
+            Assert.Contains("toEnd \"还差34%就到终点\"", shown);
+            Assert.Contains("Win", shown);
         }
 
         [Fact]

@@ -109,7 +109,7 @@ namespace Game.Tests
         public void QuickButtonAddsBoostTimeByAdThatCountsDown()
         {
             Play play = new Play();
-            string shown = play.Run("wait 3; tap QuickBtn; wait 0.1; show MainLayer/doubleTime; wait 60; show MainLayer/doubleTime; focus off");
+            string shown = play.Run("wait 3; tap QuickBtn; wait 0.1; show quickPoint/doubleTime; wait 60; show quickPoint/doubleTime; focus off");
             Assert.Contains("doubleTime \"02:29\"", shown);
             Assert.Contains("doubleTime \"01:29\"", shown);
             Assert.InRange((double)play.Save["curQuickTime"], 89, 90);
@@ -158,7 +158,7 @@ namespace Game.Tests
         public void BoostTimeIsCappedAtHalfAnHour()
         {
             Play play = Saved(app => app["curQuickTime"] = 1750);
-            string shown = play.Run("wait 3; tap QuickBtn; wait 0.1; show MainLayer/doubleTime; focus off");
+            string shown = play.Run("wait 3; tap QuickBtn; wait 0.1; show quickPoint/doubleTime; focus off");
             Assert.Contains("doubleTime \"29:59\"", shown);
             Assert.InRange((double)play.Save["curQuickTime"], 1799, 1800);
         }
