@@ -260,17 +260,16 @@ namespace Launcher
             // A level's bundle, which ResourceManager reads before the Game scene, holds what the level lays:
             // its own two segments, from level 6 the presets of levels 11-17, on a boss level the reward
             // roads (road_4 and road_16 serve the levels from 27).
-            Dictionary<string, UnityEngine.Object> roads = Enumerable.Range(0, Levels * RoadsPerLevel)
-                .Select(n => (UnityEngine.Object)LevelRoad(n / RoadsPerLevel, n % RoadsPerLevel).gameObject).ToDictionary(r => r.name);
+            List<UnityEngine.Object> roads = Enumerable.Range(0, Levels * RoadsPerLevel)
+                .Select(n => (UnityEngine.Object)LevelRoad(n / RoadsPerLevel, n % RoadsPerLevel).gameObject).ToList();
             string[] rewards = { "Road4_0", "Road9_1", "Road14_1", "Road19_0", "Road24_0" };
-            string[] presets = Enumerable.Range(11 * RoadsPerLevel, 7 * RoadsPerLevel).Select(n => "Road" + n / RoadsPerLevel + "_" + n % RoadsPerLevel).ToArray();
             for (int l = 0; l < Levels; l++)
             {
                 names.Add("road_" + l);
-                IEnumerable<string> held = new[] { "Road" + l + "_0", "Road" + l + "_1" };
-                if (l >= 6) held = held.Concat(presets);
-                if ((l + 1) % 5 == 0) held = held.Concat(rewards);
-                AssetBundle.Register("road_" + l, held.Distinct().Select(r => roads[r]).ToArray());
+                IEnumerable<UnityEngine.Object> held = roads.GetRange(l * RoadsPerLevel, RoadsPerLevel);
+                if (l >= 6) held = held.Concat(roads.GetRange(11 * RoadsPerLevel, 7 * RoadsPerLevel));
+                if ((l + 1) % 5 == 0) held = held.Concat(roads.Where(r => rewards.Contains(r.name)));
+                AssetBundle.Register("road_" + l, held.Distinct().ToArray());
             }
             AssetBundle.Register("Android", new AssetBundleManifest(names.ToArray()));
         }

@@ -99,6 +99,7 @@ public class UIAnimPool : BaseBehavior
 		// Spreads the icons evenly round a circle: with count 4 the step is π/2, so the four
 		// offsets point at 0°, 90°, 180° and 270°.
 		float dvTemp = 2 * Mathf.PI / count;
+		double each = Math.Floor(coin / count);
 		
 		for (int j = 0; j < count; j++)
 		{
@@ -117,7 +118,7 @@ public class UIAnimPool : BaseBehavior
 			obj.transform.localRotation = Quaternion.Euler(0,0,0);
 			obj.transform.position = startPos+new Vector3(0,0,-10);
 			
-			double share = j == count - 1 ? coin - Math.Floor(coin / count) * (count - 1) : Math.Floor(coin / count);
+			double share = j == count - 1 ? coin - each * (count - 1) : each;
 			float dis = UnityEngine.Random.Range(0.5f, 1.2f);
 			if (addreliveCoin==false)
 			{

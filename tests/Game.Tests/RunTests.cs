@@ -154,14 +154,13 @@ namespace Game.Tests
         {
             // An empty pad, so no idle income mixes in (the eggs pay from the saved average profit).
             Action<JObject> empty = app => { Unlocked(app); app["airIds"] = new JArray(-2, -2, -2, -2); app["averageProfit"] = 10; };
+            Func<string, long> added = shown => long.Parse(Regex.Match(shown, "addCoinNum \"\\+(\\d+)\"").Groups[1].Value);
             Play play = At(0, empty);
-            string shown = play.Run(Level0 + "wait 24; show ResultDlg/addCoinNum; tap GetBtn; wait 3; focus off");
-            long coins = long.Parse(Regex.Match(shown, "addCoinNum \"\\+(\\d+)\"").Groups[1].Value);
+            long coins = added(play.Run(Level0 + "wait 24; show ResultDlg/addCoinNum; tap GetBtn; wait 3; focus off"));
             Assert.True(coins > 0);
             Assert.Equal(10000 + coins, (double)play.Save["coinCount"]);
             Play twice = At(5, empty);
-            shown = twice.Run("wait 3; tap StartBtn; wait 28; show ResultDlg/addCoinNum; tap DoubleBtn; wait 3; focus off");
-            coins = long.Parse(Regex.Match(shown, "addCoinNum \"\\+(\\d+)\"").Groups[1].Value);
+            coins = added(twice.Run("wait 3; tap StartBtn; wait 28; show ResultDlg/addCoinNum; tap DoubleBtn; wait 3; focus off"));
             Assert.Equal(10000 + 5 * coins, (double)twice.Save["coinCount"]);
             Assert.Equal(5, (double)twice.Save["diamonds"]);
             Assert.Equal(6, (int)twice.Save["levelId"]);
