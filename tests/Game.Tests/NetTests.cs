@@ -114,10 +114,10 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void SdkDlgEventsSendTheirIdsQuitAndLoadTheGameScene()
+        public void SdkDlgEventsSendTheirIdsQuitAndReloadTheGameSceneWhereARunStarts()
         {
-            StringWriter log = new StringWriter();
-            Launcher.Host host = LauncherScene.Boot();
+            StringWriter log = new StringWriter(), shown = new StringWriter();
+            Launcher.Host host = LauncherScene.Boot(shown);
             SDKDlg dlg = UnityEngine.Object.FindObjectOfType<SDKDlg>();
             Text blink = dlg.transform.Find("task/task/redXian").GetComponent<Text>();
             Color before = blink.color;
@@ -130,10 +130,13 @@ namespace Game.Tests
             Assert.Equal(new[] { "2 ", "29 ", "36 ", "63 广告获得皮肤界面广告获得", "66 胜利界面下一关", "17 " },
                 log.ToString().Split('\n').Where(l => l.StartsWith("SDK uMStatistics ")).Select(l => l.Substring("SDK uMStatistics ".Length)));
 
-            host.Execute("sdk fishingSceneOpen");
-            Assert.Equal("Game", SceneManager.GetActiveScene().name);
             host.Execute("sdk tuichu");
             Assert.True(host.Quit);
+            host.Execute("sdk fishingSceneOpen");
+            Assert.Equal("Game", SceneManager.GetActiveScene().name);
+            foreach (string line in new[] { "wait 3", "tap StartBtn", "wait 5", "show RunDlg/CloseTeachBtn" })
+                host.Execute(line);
+            Assert.Equal("CloseTeachBtn [button]\n", shown.ToString());
         }
     }
 }

@@ -23,7 +23,7 @@ namespace JalveTia.Comp {
             if (_target == null) {
                 GameObject _cObj = new GameObject(name);
                 _target = _cObj.AddComponent<T>();
-                m_singletons.Add(name, _target);
+                m_singletons[name] = _target;
             }
             return _target as T;
         }
