@@ -16,6 +16,9 @@ namespace Launcher
             Build.Extra["MainLayer.getTankCoin"] = new[] { typeof(Animator) };
             Build.Extra["TankShopItem.tankImg"] = new[] { typeof(Animator) };
             Build.Extra["MergeDlg.hide"] = new[] { typeof(Text) };
+            // The merge particle is a template (saved inactive); each clone removes itself.
+            Build.Off.Add("Box.mergePlanePartic");
+            Build.Extra["Box.mergePlanePartic"] = new[] { typeof(DestroyParticle) };
         }
 
         /// <summary>Before MainLayer is filled: the pad's objects the scene places itself.</summary>

@@ -78,8 +78,9 @@ public class AirportManager : MonoBehaviour
         {
             box.SetId(id);
             SaveAirInfo();
+            return true;
         }
-        return true;
+        return false;
     }
 
     

@@ -1,6 +1,7 @@
 #region usings
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using DG.Tweening;
 using Enums;
 using UnityEngine;
@@ -521,9 +522,8 @@ public class Box : MonoBehaviour
             var k = num / 1000.0;
 			bool flag = false;//防止数字超出15位
 			char temp;
-            // ToString follows the current culture. If the decimal separator is not '.', the whole
-            // string is kept.
-            string tempp = k.ToString();
+            // Printed with '.' whatever the device's culture.
+            string tempp = k.ToString(CultureInfo.InvariantCulture);
 			for (int i = 0; i < tempp.Length; i++)
 			{
 				temp = tempp[i];
@@ -542,7 +542,7 @@ public class Box : MonoBehaviour
             var k = num / 1000000.0;
 			bool flag = false;//防止数字超出15位
 			char temp;
-            string tempp = k.ToString();
+            string tempp = k.ToString(CultureInfo.InvariantCulture);
 			for (int i = 0; i < tempp.Length; i++)
 			{
 				temp = tempp[i];
@@ -561,7 +561,7 @@ public class Box : MonoBehaviour
             var k = num / 1000000000.0;
 			bool flag = false;//防止数字超出15位
 			char temp;
-            string tempp = k.ToString();
+            string tempp = k.ToString(CultureInfo.InvariantCulture);
 			for (int i = 0; i < tempp.Length; i++)
 			{
 				temp = tempp[i];
@@ -582,7 +582,7 @@ public class Box : MonoBehaviour
             var k = num / 999999995904.0;
 			bool flag = false;//防止数字超出15位
 			char temp;
-            string tempp = k.ToString();
+            string tempp = k.ToString(CultureInfo.InvariantCulture);
 			for (int i = 0; i < tempp.Length; i++)
 			{
 				temp = tempp[i];
@@ -602,7 +602,7 @@ public class Box : MonoBehaviour
             var k = num / 999999986991104.0;
 			bool flag = false;//防止数字超出15位
 			char temp;
-            string tempp = k.ToString();
+            string tempp = k.ToString(CultureInfo.InvariantCulture);
 			for (int i = 0; i < tempp.Length; i++)
 			{
 				temp = tempp[i];
@@ -622,7 +622,7 @@ public class Box : MonoBehaviour
             var k = num / 999999984306749440.0;
 			bool flag = false;//防止数字超出15位
 			char temp;
-            string tempp = k.ToString();
+            string tempp = k.ToString(CultureInfo.InvariantCulture);
 			for (int i = 0; i < tempp.Length; i++)
 			{
 				temp = tempp[i];
@@ -642,7 +642,7 @@ public class Box : MonoBehaviour
             var k = num / 1.0000000200408773e+21;
 			bool flag = false;//防止数字超出15位
 			char temp;
-            string tempp = k.ToString();
+            string tempp = k.ToString(CultureInfo.InvariantCulture);
 			for (int i = 0; i < tempp.Length; i++)
 			{
 				temp = tempp[i];
@@ -662,7 +662,7 @@ public class Box : MonoBehaviour
             var k = num / 1.0000000138484279e+24;
 			bool flag = false;//防止数字超出15位
 			char temp;
-            string tempp = k.ToString();
+            string tempp = k.ToString(CultureInfo.InvariantCulture);
 			for (int i = 0; i < tempp.Length; i++)
 			{
 				temp = tempp[i];
@@ -682,7 +682,7 @@ public class Box : MonoBehaviour
             var k = num / 9.999999884841548e+26;
 			bool flag = false;//防止数字超出15位
 			char temp;
-            string tempp = k.ToString();
+            string tempp = k.ToString(CultureInfo.InvariantCulture);
 			for (int i = 0; i < tempp.Length; i++)
 			{
 				temp = tempp[i];

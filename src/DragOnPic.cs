@@ -147,8 +147,7 @@ public class DragOnPic : BaseImage, IBeginDragHandler, IDragHandler, IEndDragHan
 					}
 				} else if (target.transform.parent.tag == "Box") {
 					if (target.GetComponent<BaseImage>() && target.GetComponent<BaseImage>().id == id && id < MonoSingleton<ConfigManager>.Instance.tankConfig.infos.Count) {
-						// Two equal tanks of id 30 are swapped and never merged; this returns
-						// early and skips the save and refresh.
+						// Two equal tanks of id 30 are swapped and never merged.
 						if (id == 30) {
 							transform.SetParent(target.transform.parent);
 							transform.localPosition = Vector3.zero;
@@ -156,6 +155,9 @@ public class DragOnPic : BaseImage, IBeginDragHandler, IDragHandler, IEndDragHan
 
 							target.transform.SetParent(myParent);
 							target.transform.localPosition = Vector3.zero;
+							AirportManager.Instance.SaveAirInfo();
+							cg.blocksRaycasts = true;
+							MainLayer.intiii.OnRefresh();
 							return;
 						}
 
@@ -204,7 +206,7 @@ public class DragOnPic : BaseImage, IBeginDragHandler, IDragHandler, IEndDragHan
 				transform.SetParent(target.transform);
 				transform.localPosition = Vector3.zero;
 				transform.gameObject.SetActive(false);
-				Destroy(this);
+				Destroy(gameObject);
 				// Sell value is 3.1^(id-2)*1600 scaled by a rate raised to coinRatesDic[id]: 1.175
 				// above id 1, otherwise 1.07.
 				MonoSingleton<UIMgr>.Instance.GetLayer<MainLayer>(Enums.LayerId.LayerMain).DelAreaPlane(Mathf.Pow(3.1f, id - 2) * 1600 *  Mathf.Pow(id > 1 ? 1.175f : 1.07f, (float)AppData.Instance.coinRatesDic[id]));

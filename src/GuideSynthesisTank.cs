@@ -45,13 +45,18 @@ public class GuideSynthesisTank : BaseGuide
 
     public override void Disable()
     {
+        StopAllCoroutines();
         GuideFinger.SetActive(false);
         tip.SetActive(false);
         GuideFinger.transform.SetParent(backGround.transform);
-        target.transform.SetParent(lastTargetRoot.transform);
-        // target2 is put back under target's saved parent, so both are expected to start under the
-        // same parent.
-        target2.transform.SetParent(lastTargetRoot.transform);
+        // The targets were lifted only if ListenerTargetMove got past its wait.
+        if (lastTargetRoot)
+        {
+            target.transform.SetParent(lastTargetRoot.transform);
+            // target2 is put back under target's saved parent, so both are expected to start under
+            // the same parent.
+            target2.transform.SetParent(lastTargetRoot.transform);
+        }
         base.Disable();
     }
 

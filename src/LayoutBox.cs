@@ -36,7 +36,8 @@ public class LayoutBox : MonoBehaviour {
 
 		// Example: 7 boxes give maxCol 3 and maxRow 3, so the last row holds 1 box at x 0.
 		maxCol = filterBoxes.Count / 3 + (filterBoxes.Count % 3 == 0 ? 0 : 1);
-		// With no active boxes maxCol is 0 and this division throws.
+		// With no active boxes there is nothing to lay out.
+		if (maxCol == 0) return;
 		maxRow = filterBoxes.Count / maxCol + (filterBoxes.Count % maxCol == 0 ? 0 : 1);
 
 		for (int i = 0; i < filterBoxes.Count; i++) {

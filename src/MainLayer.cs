@@ -4,6 +4,7 @@ using Enums;
 using System;
 using UnityEngine.UI;
 using System.Collections.Generic;
+using System.Globalization;
 using DG.Tweening;
 
 public class MainLayer : BaseLayer
@@ -605,7 +606,7 @@ public class MainLayer : BaseLayer
             var d = num / 1000;
             bool flag = false;
             char temp;
-            var str2 = d.ToString();
+            var str2 = d.ToString(CultureInfo.InvariantCulture);
             for (int i = 0; i < str2.Length; i++)
             {
                 temp = str2[i];
@@ -627,7 +628,7 @@ public class MainLayer : BaseLayer
             var d = num / 1000000;
             bool flag = false;
             char temp;
-            var str2 = d.ToString();
+            var str2 = d.ToString(CultureInfo.InvariantCulture);
             for (int i = 0; i < str2.Length; i++)
             {
                 temp = str2[i];
@@ -649,7 +650,7 @@ public class MainLayer : BaseLayer
             var d = num / 1000000000;
             bool flag = false;
             char temp;
-            var str2 = d.ToString();
+            var str2 = d.ToString(CultureInfo.InvariantCulture);
             for (int i = 0; i < str2.Length; i++)
             {
                 temp = str2[i];
@@ -671,7 +672,7 @@ public class MainLayer : BaseLayer
             var d = num / 9.99999995904e+11;
             bool flag = false;
             char temp;
-            var str2 = d.ToString();
+            var str2 = d.ToString(CultureInfo.InvariantCulture);
             for (int i = 0; i < str2.Length; i++)
             {
                 temp = str2[i];
@@ -693,7 +694,7 @@ public class MainLayer : BaseLayer
             var d = num / 9.99999986991104e+14;
             bool flag = false;
             char temp;
-            var str2 = d.ToString();
+            var str2 = d.ToString(CultureInfo.InvariantCulture);
             for (int i = 0; i < str2.Length; i++)
             {
                 temp = str2[i];
@@ -715,7 +716,7 @@ public class MainLayer : BaseLayer
             var d = num / 9.999999843067494e+17;
             bool flag = false;
             char temp;
-            var str2 = d.ToString();
+            var str2 = d.ToString(CultureInfo.InvariantCulture);
             for (int i = 0; i < str2.Length; i++)
             {
                 temp = str2[i];
@@ -737,7 +738,7 @@ public class MainLayer : BaseLayer
             var d = num / 1.0000000200408773e+21;
             bool flag = false;
             char temp;
-            var str2 = d.ToString();
+            var str2 = d.ToString(CultureInfo.InvariantCulture);
             for (int i = 0; i < str2.Length; i++)
             {
                 temp = str2[i];
@@ -759,7 +760,7 @@ public class MainLayer : BaseLayer
             var d = num / 1.0000000138484279e+24;
             bool flag = false;
             char temp;
-            var str2 = d.ToString();
+            var str2 = d.ToString(CultureInfo.InvariantCulture);
             for (int i = 0; i < str2.Length; i++)
             {
                 temp = str2[i];
@@ -781,7 +782,7 @@ public class MainLayer : BaseLayer
             var d = num / 9.999999884841548e+26;
             bool flag = false;
             char temp;
-            var str2 = d.ToString();
+            var str2 = d.ToString(CultureInfo.InvariantCulture);
             for (int i = 0; i < str2.Length; i++)
             {
                 temp = str2[i];

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using DG.Tweening;
 using UnityEngine.UI;
@@ -124,13 +125,13 @@ public class OfflineDlg : BaseDlg
     {
 
         string numGUI = string.Empty;
-        // Each branch copies characters of d.ToString() until the one after '.'. A whole quotient
-        // has no '.', so 5000 gives "5K".
+        // Each branch copies characters of d (printed with '.' whatever the device's culture) until
+        // the one after '.'. A whole quotient has no '.', so 5000 gives "5K".
         if (num >= 1000 && num < 1000000)
         {
             double d = num / 1000;
             bool bool001 = false;
-            foreach (char item in d.ToString())
+            foreach (char item in d.ToString(CultureInfo.InvariantCulture))
             {
                 if (bool001)
                 {
@@ -152,7 +153,7 @@ public class OfflineDlg : BaseDlg
         {
             double d = num / 1000000;
             bool bool001 = false;
-            foreach (char item in d.ToString())
+            foreach (char item in d.ToString(CultureInfo.InvariantCulture))
             {
                 if (bool001)
                 {
@@ -174,7 +175,7 @@ public class OfflineDlg : BaseDlg
         {
             double d = num / 1000000000;
             bool bool001 = false;
-            foreach (char item in d.ToString())
+            foreach (char item in d.ToString(CultureInfo.InvariantCulture))
             {
                 if (bool001)
                 {
@@ -196,7 +197,7 @@ public class OfflineDlg : BaseDlg
         {
             double d = num / 1000000000000f;
             bool bool001 = false;
-            foreach (char item in d.ToString())
+            foreach (char item in d.ToString(CultureInfo.InvariantCulture))
             {
                 if (bool001)
                 {
@@ -218,7 +219,7 @@ public class OfflineDlg : BaseDlg
         {
             double d = num / 1000000000000000f;
             bool bool001 = false;
-            foreach (char item in d.ToString())
+            foreach (char item in d.ToString(CultureInfo.InvariantCulture))
             {
                 if (bool001)
                 {
@@ -240,7 +241,7 @@ public class OfflineDlg : BaseDlg
         {
             double d = num / 1000000000000000000f;
             bool bool001 = false;
-            foreach (char item in d.ToString())
+            foreach (char item in d.ToString(CultureInfo.InvariantCulture))
             {
                 if (bool001)
                 {
@@ -262,7 +263,7 @@ public class OfflineDlg : BaseDlg
         {
             double d = num / 1000000000000000000000f;
             bool bool001 = false;
-            foreach (char item in d.ToString())
+            foreach (char item in d.ToString(CultureInfo.InvariantCulture))
             {
                 if (bool001)
                 {
@@ -284,7 +285,7 @@ public class OfflineDlg : BaseDlg
         {
             double d = num / 1000000000000000000000000f;
             bool bool001 = false;
-            foreach (char item in d.ToString())
+            foreach (char item in d.ToString(CultureInfo.InvariantCulture))
             {
                 if (bool001)
                 {
@@ -306,7 +307,7 @@ public class OfflineDlg : BaseDlg
         {
             double d = num / (1000000000000000000000000000f);
             bool bool001 = false;
-            foreach (char item in d.ToString())
+            foreach (char item in d.ToString(CultureInfo.InvariantCulture))
             {
                 if (bool001)
                 {

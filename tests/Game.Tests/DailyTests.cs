@@ -154,6 +154,10 @@ namespace Game.Tests
             Assert.Equal("GuideFinger", lines[6]);
             Assert.StartsWith("error: show guideStartBtn/backGround", lines[7]);
             Assert.Equal(new[] { 0, 1, 2, 3 }, play.Save["completeGuids"].ToObject<int[]>());
+
+            // A merge before the merge guide has lifted the slots leaves them on the pad.
+            shown = new Play().Run("wait 4; tap BuyTankBtn; drag boxes1/airPort/Tank boxes0/airPort/Tank; wait 1; show layoutBox");
+            Assert.Equal("2,-,-,-", PadTests.Pads(shown)[0]);
         }
 
         // ------------------------------------------------------------ rules

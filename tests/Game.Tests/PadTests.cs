@@ -246,7 +246,7 @@ namespace Game.Tests
         [Fact]
         public void OfflineEarningsAreCappedAtNinetyMinutesOfTheParkedTanksProfit()
         {
-            // Two level 3 tanks earn 1 + 2 x 18 = 37 a second.
+            // Two level 3 tanks earn 1 + 2 x 18 = 37 a second; a comma-decimal device still cuts at the point.
             Play play = Saved(app =>
             {
                 app["outTime"] = (ulong)app["outTime"] - 3 * 3600;
@@ -254,7 +254,7 @@ namespace Game.Tests
                 app["airIds"] = new JArray(3, 3, -2, -2);
                 app["coinCount"] = 0;
             });
-            string shown = play.Run("wait 3; show OfflineDlg/offlineCoin; tap OfflineDlg/HideBtn; wait 3; focus off");
+            string shown = play.Run("wait 3; show OfflineDlg/offlineCoin; tap OfflineDlg/HideBtn; wait 3; focus off", "fr_FR.UTF-8");
             Assert.Contains("offlineCoin \"199.8K\"", shown);
             Assert.Equal(5400 * 37, (double)play.Save["coinCount"], 3);
             Assert.Equal(37, (long)play.Save["averageProfit"]);
