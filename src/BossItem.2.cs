@@ -374,9 +374,8 @@ public partial class BossItem : Pooled_BehaviorUnit
         Debug.LogError("播放1..." + stateinfo.IsName(aniName));
         while (true)
         {
+            stateinfo = anim.GetCurrentAnimatorStateInfo(0);
             Debug.Log("播放2..." + stateinfo.IsName(aniName));
-            // stateinfo is read once before the loop, so the loop only sees the state captured at
-            // the start.
             if (stateinfo.IsName(aniName) && stateinfo.normalizedTime > 1.0f)//播放时间大于1.0代表当前动画播放完毕
             {
                 if (act != null)
@@ -806,7 +805,7 @@ public partial class BossItem : Pooled_BehaviorUnit
     /// </summary>
     private void DaChui()
     {
-        WeaponPool._instance.Create(5, moveObj);
+        WeaponPool._instance.Create(5, daChuiPoint);
     }
 
     /// <summary>

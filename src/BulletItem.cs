@@ -104,7 +104,7 @@ public class BulletItem : Pooled_BehaviorUnit
 
         // When the player dies every live bullet returns itself on its own next update, each
         // removing one entry from the shared list.
-        if (MonoSingleton<Player>.Instance != null && MonoSingleton<Player>.Instance.dieBool)
+        else if (MonoSingleton<Player>.Instance != null && MonoSingleton<Player>.Instance.dieBool)
         {
             BulletPool._instance.bulletItemList.Remove(BulletPool._instance.bulletItemList[BulletPool._instance.bulletItemList.Count - 1]);
             goCountDown = false;

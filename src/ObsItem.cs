@@ -195,7 +195,7 @@ public class ObsItem:Pooled_BehaviorUnit
             {
                 //第二次回收赋值上一次的坐标
                 item10ChildList[i].localPosition = v3List[i];
-                item10ChildList[i].transform.SetParent(item11Info.obj.transform);
+                item10ChildList[i].transform.SetParent(item11Info.obj.transform, false);
                 item10ChildList[i].localRotation = quList[i];
             }
         }

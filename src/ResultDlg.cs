@@ -337,7 +337,7 @@ public class ResultDlg : BaseDlg
                     });
                 }
                    
-                    tweenPath.onPause();
+                    tweenPath.onPause?.Invoke();
             }).SetEase(Ease.Linear);
         }
         else

@@ -208,6 +208,7 @@ public class Road : BaseBehavior
                 bulletItemList[i].restore();
             }
         }
+        bulletItemList = new List<BuildingItem>();
         roadItemList = new List<RoadItem>();
 
 
@@ -314,7 +315,7 @@ public class Road : BaseBehavior
         _poolName = "Pool_" + _roadName;
         if (test)
         {
-            _roadName = "Pool_test";
+            _poolName = "Pool_test";
             this.m_roadPool = Singletons.Get<Pool_Comp>(this._poolName);
             this.m_roadPool.getList<RoadItem>().setTemplate(this.testRoad);
         }
@@ -340,9 +341,7 @@ public class Road : BaseBehavior
                 }
                 else
                 {
-                    // This draws a new random level, so the loaded prefab can differ from the
-                    // level whose name chose the pool above.
-                    obj1 = MonoSingleton<ResourceManager>.Instance.GetResource<GameObject>(checkpointInfo.checkpoint[Random.Range(11, 18)].roadName[index]);
+                    obj1 = MonoSingleton<ResourceManager>.Instance.GetResource<GameObject>(_roadName);
                 }
             }
             this.m_roadPool.getList<RoadItem>().setTemplate(obj1);

@@ -28,6 +28,8 @@ public class RoadInitialization : MonoSingleton<RoadInitialization>
     /// Counts OnEnable calls; zero marks the first enable, which Start already covers.
     /// </summary>
     public int index=0;
+    // Set once the recording pass has run; an enable before that records instead of restoring.
+    bool recorded = false;
     [Header("车队结束后停靠的点")]
     public List<Transform> carEndPointList;
     [Header("结束时候摄像机停留的位置中间")]
@@ -60,7 +62,7 @@ public class RoadInitialization : MonoSingleton<RoadInitialization>
         // then would index empty lists; Start does the recording pass instead.
         if (index != 0)
         {
-            StartCoroutine(StartInitialization(false)); 
+            StartCoroutine(StartInitialization(!recorded)); 
         }  
         index++;
     }
@@ -78,6 +80,10 @@ public class RoadInitialization : MonoSingleton<RoadInitialization>
         // The 0.1 s wait runs before anything is read or written, so the recording pass sees
         // children as they are a tenth of a second after Start.
         yield return new WaitForSeconds(0.1f);
+        if (first)
+        {
+            recorded = true;
+        }
         // A group left unassigned is skipped, so any of the five groups may be null.
         if (shape != null)
         {

@@ -195,8 +195,7 @@ public class RoadItem: Pooled_BehaviorUnit
 					else
 					{
 						// Item33 keeps its negative root scale and mirrors children 0 and 2 to
-						// match. The negative branch takes child 2's magnitude from child 0.
-						// Children 0 and 2 must exist.
+						// match. Children 0 and 2 must exist.
 						if (obsItem.transform.localScale.x < 0)
 						{
 							obsItem.transform.GetChild(0).transform.localScale =
@@ -205,7 +204,7 @@ public class RoadItem: Pooled_BehaviorUnit
 									obsItem.transform.GetChild(0).transform.localScale.z);
 
 							obsItem.transform.GetChild(2).transform.localScale =
-								new Vector3(-Mathf.Abs(obsItem.transform.GetChild(0).transform.localScale.x),
+								new Vector3(-Mathf.Abs(obsItem.transform.GetChild(2).transform.localScale.x),
 									obsItem.transform.GetChild(2).transform.localScale.y,
 									obsItem.transform.GetChild(2).transform.localScale.z);
 						}

@@ -238,7 +238,7 @@ public class RunDlg : BaseDlg
         CloseTeachBtn.gameObject.SetActive(false);
 
         isMove = true;
-        isTeachStart = false;
+        isTeachStart = true;
         isRestore = false;
 
         TeachObj.SetActive(false);
@@ -772,6 +772,7 @@ public class RunDlg : BaseDlg
                 str = "Tips:建议使用27级坦克！";
             }
             bossTipText.text = str;
+            bossTipText.gameObject.SetActive(true);
         }
         else
         {

@@ -12,6 +12,7 @@ public class WheelMove : MonoBehaviour
     public Material material;
 
     float offset = 0;
+    float materialOffset = 0;
 
     /// <summary>
     /// 轮子 正旋转变化速度
@@ -43,6 +44,7 @@ public class WheelMove : MonoBehaviour
         if(material!=null)
         {
             offset = 0f;
+            materialOffset = 0f;
             // The offset is reset on enable because the shared material keeps its offset between
             // uses.
             material.mainTextureOffset = v2;
@@ -78,11 +80,10 @@ public class WheelMove : MonoBehaviour
         offset += speed1;
         transform.localRotation = Quaternion.Euler(offset, 0, 0);
 
-        // The value is wrapped to keep float precision. At 9999 the rotation jumps by 9999 mod
-        // 360, which equals 279 degrees.
+        // The value is wrapped by whole turns to keep float precision, so the wheel does not jump.
         if (offset >= 9999)
         {
-            offset = 0;
+            offset %= 360;
         }
     }
 
@@ -93,20 +94,20 @@ public class WheelMove : MonoBehaviour
     {
         if(zheng)
         {
-            offset += (Time.deltaTime * speed2);
+            materialOffset += (Time.deltaTime * speed2);
         }
         else
         {
-            offset -= (Time.deltaTime * speed2);
+            materialOffset -= (Time.deltaTime * speed2);
         }
 
-        material.mainTextureOffset = new Vector2(offset, 0f);
+        material.mainTextureOffset = new Vector2(materialOffset, 0f);
 
         // Wrapping to zero can cause a visible texture jump unless the texture tiles at integer
         // offsets.
-        if (offset >= 9999 || offset <= -9999)
+        if (materialOffset >= 9999 || materialOffset <= -9999)
         {
-            offset = 0;
+            materialOffset = 0;
         }
     }
 }

@@ -33,9 +33,11 @@ namespace Game.Tests
         public void StartLaysTheLevelsRoadsAndPlaysTheIntroThenTheTutorials()
         {
             Play play = new Play();
-            string shown = play.Run("wait 3; tap StartBtn; wait 1; show StatusBarDlg; show Road; wait 3; show RunDlg; wait 2; show RunDlg/percent;"
+            string shown = play.Run("wait 3; tap StartBtn; wait 1; show StatusBarDlg; show RunDlg/PauseBtn; show Road; wait 3; show RunDlg; wait 2; show RunDlg/percent;"
                 + " tap CloseTeachBtn; wait 2; show RunDlg/percent");
             Assert.Contains("error: show StatusBarDlg: no active object", shown);
+            // No pause during the intro: the button comes with control after ready-go.
+            Assert.Contains("error: show RunDlg/PauseBtn: no active object", shown);
             Assert.Contains("Road0_0(Clone)", shown);
             Assert.Contains("Road0_1(Clone)", shown);
             Assert.Contains("RoadEnd(Clone)", shown);
@@ -143,6 +145,7 @@ namespace Game.Tests
             Assert.Contains("currentPoint \"第2关\"", shown);
             Assert.Contains("addDiamondNum \"+1\"", shown);
             Assert.Contains("StatusBarDlg(Clone)", shown);
+            Assert.DoesNotContain("error inside a tween callback", play.Log);
             Assert.Contains("curLevel \"第2关\"", play.Run("wait 3; show MainLayer/curLevel"));
             Assert.Equal(1, (int)play.Save["levelId"]);
             Assert.Equal(1, (int)play.Save["showLevel"]);
