@@ -578,8 +578,7 @@ namespace SDK
                 Debug.Log("控制器为空....");
                 return;
             }
-            // Calls the native "getIsNetwork" with the type argument, not a shop method.
-            jc.CallStatic("getIsNetwork", type);
+            jc.CallStatic("jumpShop", type);
         }
 
         /// <summary>

@@ -220,7 +220,7 @@ namespace SDK
         public void IsBanner(string str)
         {
             Debug.Log("IsBanner----> str :" + str);
-            if (str == "ture")
+            if (str == "true")
             {
                 SDKTool.Instainnce.isBanner = true;
             }
@@ -233,7 +233,7 @@ namespace SDK
         public void IsInterstitial(string str)
         {
             Debug.Log("IsInterstitial----> str :" + str);
-            if (str == "ture")
+            if (str == "true")
             {
                 SDKTool.Instainnce.isInterstitial = true;
             }
@@ -245,7 +245,7 @@ namespace SDK
         public void IsVideo(string str)
         {
             Debug.Log("IsVideo----> str :" + str);
-            if (str == "ture")
+            if (str == "true")
             {
                 SDKTool.Instainnce.isVideo = true;
             }
@@ -257,7 +257,7 @@ namespace SDK
         public void IsScreenVide(string str)
         {
             Debug.Log("IsScreenVide----> str :" + str);
-            if (str == "ture")
+            if (str == "true")
             {
                 SDKTool.Instainnce.isScreenVide = true;
             }
@@ -269,7 +269,7 @@ namespace SDK
         public void IsFPS(string str)
         {
             Debug.Log("IsFPS----> str :" + str);
-            if (str == "ture")
+            if (str == "true")
             {
                 SDKTool.Instainnce.isFPS = true;
             }
@@ -281,7 +281,7 @@ namespace SDK
         public void IsNetwork(string str)
         {
             Debug.Log("IsNetwork----> str :" + str);
-            if (str == "ture")
+            if (str == "true")
             {
                 SDKTool.Instainnce.isNetwork = true;
             }

@@ -84,8 +84,8 @@ namespace com.cloud.sdk.controls
 
         public static bool isFPS() { return false; }
         public static bool getIsNetwork() { return false; }
-        /// <summary>What AndroidSDKControll.JumpShop calls: no store on this device.</summary>
-        public static void getIsNetwork(string type) { Log("getIsNetwork", type); }
+        /// <summary>The store jump: no store on this device.</summary>
+        public static void jumpShop(string type) { Log("jumpShop", type); }
         public static void jumpApk() { Log("jumpApk"); }
         /// <summary>The installed version: the game's own (Macros.version).</summary>
         public static string getAppVersion() { return "2.4.0"; }
