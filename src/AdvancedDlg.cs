@@ -70,8 +70,7 @@ public class AdvancedDlg : BaseDlg
     public void Info(int id) 
     {
         curTank.sprite = Resources.Load<Sprite>(string.Format("TankSprites/{0}", id));
-        // Reads the name from planeId, not from id.
-        curName.text = MonoSingleton<ConfigManager>.Instance.tankConfig.GetTankInfo(planeId).name;
+        curName.text = MonoSingleton<ConfigManager>.Instance.tankConfig.GetTankInfo(id).name;
     }
 
     private void ShowBtn()

@@ -79,7 +79,7 @@ public class AirdropDlg : BaseDlg
                 if (isFourPlane)
                 {
                     SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400002", () => {
-                        SDKTool.Instainnce.UMStatistics(10, "空投界面5倍收益视频获取");
+                        SDKTool.Instainnce.UMStatistics(13, "空投界面4辆坦克视频获取");
                         AppData.Instance.airdropCount += 4;
                         UIMgr.Instance.ShowDlg(Enums.DlgId.DlgTip, "4台战机");
                         OnHide();
@@ -89,7 +89,7 @@ public class AirdropDlg : BaseDlg
                 {
                     SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400003", () =>
                     {
-                        SDKTool.Instainnce.UMStatistics(13, "空投界面4辆坦克视频获取");
+                        SDKTool.Instainnce.UMStatistics(10, "空投界面5倍收益视频获取");
                         AppData.Instance.airdropCount += 4;
                         UIMgr.Instance.ShowDlg(Enums.DlgId.DlgTip, "4台战机");
                         OnHide();

@@ -44,7 +44,7 @@ public class MainTanks : MonoSingleton<MainTanks>
     [Header("是否旋转")]
     public bool rotateBool = true;
     [Header("播放的动作id")]
-    int animIndex = 0;
+    public int animIndex = 0;
 
     // Start is called before the first frame update
     void Start()

@@ -38,7 +38,7 @@ public class ScrollHelper : MonoBehaviour, UnityEngine.EventSystems.IBeginDragHa
   public  List<CTankItem> skinInfoList;
     private void Awake()
     {
-
+        sRect = GetComponent<ScrollRect>();
     }
 
     /// <summary>
@@ -63,9 +63,10 @@ public class ScrollHelper : MonoBehaviour, UnityEngine.EventSystems.IBeginDragHa
         // Integer division with pageCount 1 gives the last page index. With 5 children it is 4, so
         // pages sit at 0, 0.25, 0.5, 0.75 and 1.
         pageIndex = listItem.transform.childCount / pageCount - 1;
+        listPageValue = new List<float>() { 0 };
         if (listItem!=null&&listItem.transform.childCount != 0)
         {
-            // Each enable appends the pages again after the initial 0.
+            // Each enable lays the pages out again after the initial 0.
             for (int i = 1; i <= pageIndex; i++)
             {
                 listPageValue.Add(i / pageIndex);
@@ -76,7 +77,8 @@ public class ScrollHelper : MonoBehaviour, UnityEngine.EventSystems.IBeginDragHa
 
     public IEnumerator ToTarPage(int tarIndex)
     {
-        m_targetPos = tarIndex;
+        nowindex = tarIndex;
+        m_targetPos = listPageValue[tarIndex];
         // High smoothing for a single frame makes the jump to the target nearly instant, then it
         // drops back to normal speed.
         smooting = highSpeed;

@@ -91,12 +91,12 @@ public class SignInDlg : BaseDlg
             // day index 3.
             case "AdBtn":
                 SDKTool.Instainnce.UMStatistics(18, "签到双倍领取");
-                // On day index 1 this branch skips the ad and does not call AddPlayer, so
-                // character 12 is only unlocked through OkBtn.
+                // On day index 1 this branch skips the ad and unlocks character 12 as OkBtn does.
                 if (AppData.Instance.yesDay == 1)
                 {
                     Debug.Log(111);
                     AddDiamonds();
+                    AddPlayer();
                     return;
                 }
                 if (AppData.Instance.yesDay == 0)
@@ -115,11 +115,13 @@ public class SignInDlg : BaseDlg
                 {
                     addNum = 50;
                 }
-                // The reward and the claimed flag are set only inside the ad-completion callback.
+                // The reward, the claimed flag and the day's character are set only inside the
+                // ad-completion callback.
                 SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400005", () =>
                 {
                     UIAnimPool._instance.Create(0, dayItemList[AppData.Instance.yesDay].transform.position, diamondsObj, 10, addNum*5, AddDiamonds, true);
                     AddDiamonds();
+                    AddPlayer();
                 });
 
                 break;

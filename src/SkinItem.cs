@@ -202,7 +202,7 @@ public class SkinItem : MonoBehaviour
         }
         if (uIItemType == UIItemType.animItem)
         {
-            if (index == AppData.Instance.animationId && MonoSingleton<ShowPeople>.Instance.index == index)
+            if (index == AppData.Instance.animationId && MonoSingleton<MainTanks>.Instance.animIndex == index && MonoSingleton<ShowPeople>.Instance.index == AppData.Instance.peopleId)
             {
                 return;
             }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -276,9 +277,9 @@ public class TankShopItem : MonoBehaviour
             double tnum = num / 1000;
             bool _istrue = false;
             // Copies characters up to and including the first digit after '.'. This truncates
-            // rather than rounds, and it depends on the culture using '.' as the decimal
-            // separator.
-            foreach (var x in tnum.ToString())
+            // rather than rounds; the digits are written culture-invariant, so '.' is the
+            // decimal separator.
+            foreach (var x in tnum.ToString(CultureInfo.InvariantCulture))
             {
                 if (_istrue)
                 {
@@ -297,7 +298,7 @@ public class TankShopItem : MonoBehaviour
         {
             double tnum = num / 1000000;
             bool _istrue = false;
-            foreach (var x in tnum.ToString())
+            foreach (var x in tnum.ToString(CultureInfo.InvariantCulture))
             {
                 if (_istrue)
                 {
@@ -316,7 +317,7 @@ public class TankShopItem : MonoBehaviour
         {
             double tnum = num / 1000000000;
             bool _istrue = false;
-            foreach (var x in tnum.ToString())
+            foreach (var x in tnum.ToString(CultureInfo.InvariantCulture))
             {
                 if (_istrue)
                 {
@@ -335,7 +336,7 @@ public class TankShopItem : MonoBehaviour
         {
             double tnum = num / 1000000000000f;
             bool _istrue = false;
-            foreach (var x in tnum.ToString())
+            foreach (var x in tnum.ToString(CultureInfo.InvariantCulture))
             {
                 if (_istrue)
                 {
@@ -354,7 +355,7 @@ public class TankShopItem : MonoBehaviour
         {
             double tnum = num / 1000000000000000f;
             bool _istrue = false;
-            foreach (var x in tnum.ToString())
+            foreach (var x in tnum.ToString(CultureInfo.InvariantCulture))
             {
                 if (_istrue)
                 {
@@ -373,7 +374,7 @@ public class TankShopItem : MonoBehaviour
         {
             double tnum = num / 1000000000000000000f;
             bool _istrue = false;
-            foreach (var x in tnum.ToString())
+            foreach (var x in tnum.ToString(CultureInfo.InvariantCulture))
             {
                 if (_istrue)
                 {
@@ -392,7 +393,7 @@ public class TankShopItem : MonoBehaviour
         {
             double tnum = num / 1000000000000000000000f;
             bool _istrue = false;
-            foreach (var x in tnum.ToString())
+            foreach (var x in tnum.ToString(CultureInfo.InvariantCulture))
             {
                 if (_istrue)
                 {
@@ -411,7 +412,7 @@ public class TankShopItem : MonoBehaviour
         {
             double tnum = num / 1000000000000000000000000f;
             bool _istrue = false;
-            foreach (var x in tnum.ToString())
+            foreach (var x in tnum.ToString(CultureInfo.InvariantCulture))
             {
                 if (_istrue)
                 {
@@ -430,7 +431,7 @@ public class TankShopItem : MonoBehaviour
         {
             double tnum = num / 1000000000000000000000000000f;
             bool _istrue = false;
-            foreach (var x in tnum.ToString())
+            foreach (var x in tnum.ToString(CultureInfo.InvariantCulture))
             {
                 if (_istrue)
                 {

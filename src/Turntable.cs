@@ -325,7 +325,7 @@ public class Turntable : MonoSingleton<Turntable> {
             if(_end >= end) {
                 _end = end;
                 turnBool = false;
-                turnInfo.localRotation = Quaternion.Euler(0, 0, _end);
+                turnInfo.localRotation = Quaternion.Euler(0, 0, -_end);
                 turntableItemList[index].Play();
             }
         }

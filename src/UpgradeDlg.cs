@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
@@ -111,14 +112,14 @@ public class UpgradeDlg : BaseDlg
         MonoSingleton<SoundManager>.Instance.Play(Enums.SoundId.UIBtn, false, null, 6);
         switch (btn.name)
         {
-            // The coin branch tests levelId, while the amount and the display use playerLevel.
+            // The coin branch tests playerLevel, as the amount and the display do.
             case "GetBtn"://普通领取
                 #region 过10级 领取金币
-                if (AppData.Instance.levelId >= 10)
+                if (AppData.Instance.playerLevel >= 10)
                 {
-                    // The bonus is cast to int and added to coinCount; the same expression is
-                    // passed unchanged as a float to CoinCollect on the next line.
-                    AppData.Instance.coinCount += (int)(Mathf.Pow(3.3f, AppData.Instance.playerLevel- 10) * 400000);
+                    // The bonus is added to coinCount as a double, so it keeps its size past the int
+                    // range; the same expression is passed as a float to CoinCollect on the next line.
+                    AppData.Instance.coinCount += (double)(Mathf.Pow(3.3f, AppData.Instance.playerLevel- 10) * 400000);
                     MonoSingleton<UIMgr>.Instance.GetLayer<MainLayer>(Enums.LayerId.LayerMain).CoinCollect(Mathf.Pow(3.3f, AppData.Instance.playerLevel - 10) * 400000);
                     MainLayer.intiii.coinCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.coinCount);
                     MainLayer.intiii.diamondsCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.diamonds);
@@ -135,9 +136,13 @@ public class UpgradeDlg : BaseDlg
                 SDKTool.Instainnce.UMStatistics(7, "玩家升级奖励广告领取");
                 SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400006", () => {
                     // The video reward adds five times the normal ticket amount, so level 7 gives
-                    // 4 * 5 = 20. The callback adds no coins; it only refreshes both counters and
-                    // closes the dialog.
+                    // 4 * 5 = 20. From level 10 the shown coins fly in through CoinCollect; then
+                    // both counters are refreshed and the dialog closes.
                     AppData.Instance.diamonds += Mathf.Ceil(AppData.Instance.playerLevel / 2f) * 5f;
+                    if (AppData.Instance.playerLevel >= 10)
+                    {
+                        MonoSingleton<UIMgr>.Instance.GetLayer<MainLayer>(Enums.LayerId.LayerMain).CoinCollect(Mathf.Pow(3.3f, AppData.Instance.playerLevel - 10) * 400000);
+                    }
                     MainLayer.intiii.coinCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.coinCount);
                     MainLayer.intiii.diamondsCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.diamonds);
                     OnHide();
@@ -165,7 +170,7 @@ public class UpgradeDlg : BaseDlg
             bool isAdd = false;
             // Copies the digits of the scaled value up to the decimal point plus one more
             // character, so 1.2345 becomes "1.2" and a whole 5 stays "5". Nothing is rounded.
-            foreach (var item in _num.ToString())
+            foreach (var item in _num.ToString(CultureInfo.InvariantCulture))
             {
                 if (isAdd)
                 {
@@ -184,7 +189,7 @@ public class UpgradeDlg : BaseDlg
         {
             double _num = num / 1000000;
             bool isAdd = false;
-            foreach (var item in _num.ToString())
+            foreach (var item in _num.ToString(CultureInfo.InvariantCulture))
             {
                 if (isAdd)
                 {
@@ -203,7 +208,7 @@ public class UpgradeDlg : BaseDlg
         {
             double _num = num / 1000000000;
             bool isAdd = false;
-            foreach (var item in _num.ToString())
+            foreach (var item in _num.ToString(CultureInfo.InvariantCulture))
             {
                 if (isAdd)
                 {
@@ -222,7 +227,7 @@ public class UpgradeDlg : BaseDlg
         {
             double _num = num / 1e12f;
             bool isAdd = false;
-            foreach (var item in _num.ToString())
+            foreach (var item in _num.ToString(CultureInfo.InvariantCulture))
             {
                 if (isAdd)
                 {
@@ -241,7 +246,7 @@ public class UpgradeDlg : BaseDlg
         {
             double _num = num / 1e15f;
             bool isAdd = false;
-            foreach (var item in _num.ToString())
+            foreach (var item in _num.ToString(CultureInfo.InvariantCulture))
             {
                 if (isAdd)
                 {
@@ -260,7 +265,7 @@ public class UpgradeDlg : BaseDlg
         {
             double _num = num / 1e18f;
             bool isAdd = false;
-            foreach (var item in _num.ToString())
+            foreach (var item in _num.ToString(CultureInfo.InvariantCulture))
             {
                 if (isAdd)
                 {
@@ -279,7 +284,7 @@ public class UpgradeDlg : BaseDlg
         {
             double _num = num / 1e21f;
             bool isAdd = false;
-            foreach (var item in _num.ToString())
+            foreach (var item in _num.ToString(CultureInfo.InvariantCulture))
             {
                 if (isAdd)
                 {
@@ -298,7 +303,7 @@ public class UpgradeDlg : BaseDlg
         {
             double _num = num / 1e24f;
             bool isAdd = false;
-            foreach (var item in _num.ToString())
+            foreach (var item in _num.ToString(CultureInfo.InvariantCulture))
             {
                 if (isAdd)
                 {
@@ -317,7 +322,7 @@ public class UpgradeDlg : BaseDlg
         {
             double _num = num / 1e27f;
             bool isAdd = false;
-            foreach (var item in _num.ToString())
+            foreach (var item in _num.ToString(CultureInfo.InvariantCulture))
             {
                 if (isAdd)
                 {

@@ -184,6 +184,14 @@ namespace Game.Tests
                 Assert.Equal(day == 1 ? 12 : day == 6 ? 13 : 0, (int)save["peopleId"]);
                 Assert.True((bool)save["nowDayHave"]);
             }
+            // The ad button gives the day's character too.
+            foreach (int day in new[] { 1, 6 })
+            {
+                play.Edit(app => { app["yesDay"] = day; app["nowDayHave"] = false; app["peopleId"] = 0; app["peopleOk"][12] = false; app["peopleOk"][13] = false; });
+                play.Run("wait 4; tap topLeft/SignInBtn; tap AdBtn; wait 3; focus off");
+                Assert.Equal(day == 1 ? 12 : 13, (int)play.Save["peopleId"]);
+                Assert.True((bool)play.Save["peopleOk"][day == 1 ? 12 : 13]);
+            }
         }
 
         [Fact]
@@ -282,6 +290,11 @@ namespace Game.Tests
                 host.Execute("wait 3");
                 Assert.Equal(i == 3 ? 100 : 50, app.diamonds);
             }
+
+            // The wheel stops turned the way it spun, with the won slot where the spin brought it.
+            do roll.Invoke(wheel, null); while (wheel.index % 4 == 0);
+            host.Execute("wait 10");
+            Assert.Equal((360 - 45 * wheel.index) % 360, wheel.turnInfo.localRotation.eulerAngles.z, 0);
         }
 
         [Fact]

@@ -108,6 +108,23 @@ namespace Game.Tests
             Assert.Equal(4, (int)save["curMaxTankLevel"]);
             Assert.Equal(new[] { 1, 2, 3, 4 }, save["tankIds"].ToObject<int[]>());
             Assert.Equal(5, save["airIds"].Count());
+
+            // From player level 10 the shown coins are paid too, on either button; at level 18 they pass the int range.
+            foreach (string btn in new[] { "GetBtn", "AdGetBtn" })
+            {
+                play.Edit(app =>
+                {
+                    app["airIds"] = new JArray(4, 4, -2, -2, -2);
+                    app["curMaxTankLevel"] = 4;
+                    app["playerLevel"] = 17;
+                    app["curLevelExp"] = 2e6;
+                    app["coinCount"] = 0;
+                });
+                shown = play.Run("wait 3; drag boxes0/airPort/Tank boxes1/airPort/Tank; wait 0.3; tap MergeDlg/HideBtn; wait 0.1; show coinRow/coin;"
+                    + " tap UpgradeDlg/" + btn + "; wait " + (btn == "GetBtn" ? "0.1" : "3") + "; show MainLayer/coinCount; focus off");
+                Assert.Equal("coin \"金币+5.6B\"\ncoinCount \"5.6B\"\n", shown);
+            }
+            Assert.InRange((double)play.Save["coinCount"], 5.62e9, 5.63e9);
         }
 
         [Fact]
