@@ -89,8 +89,9 @@ public class App : MonoSingleton<App> {
 
             AppData.Instance.endSwitchTime = Utils.GetDateTime(DateTime.Now);
             AppData.Instance.switchTime =
+                AppData.Instance.endSwitchTime > AppData.Instance.beginSwitchTime ?
                 AppData.Instance.endSwitchTime -
-                AppData.Instance.beginSwitchTime;
+                AppData.Instance.beginSwitchTime : 0;
             // Away time is capped at 1800 seconds. Leaving at 1000 and returning at 4000 gives
             // 3000, which is stored as 1800.
             if (AppData.Instance.switchTime >= 1800) {

@@ -277,7 +277,7 @@ public class AppData
 		// save.
 		if(outTime != 0)
 		{
-			outSpanTime = curTime - outTime;
+			outSpanTime = curTime > outTime ? curTime - outTime : 0;
 			// Offline time is subtracted from the countdowns and added to the daily-coin timer;
 			// totalTime is not clamped and can go negative.
 			totalTime -= outSpanTime;

@@ -66,7 +66,7 @@ public class LanguageConfig : BaseConfig
 		list.Clear();
 		foreach (List<string> info in data)
 		{
-			KeyUnit unit = new KeyUnit();
+			KeyUnit unit = new KeyUnit { values = new List<ValueUnit>() };
 			for (int i = 0; i < info.Count; i++)
 			{
 				if (i == 0)
@@ -74,8 +74,6 @@ public class LanguageConfig : BaseConfig
 					unit.key = info[i];
 					continue;
 				}
-				// A row with only a key column leaves values null, and InitDic would then throw on
-				// it.
 				if (unit.values == null)
 				{
 					unit.values = new List<ValueUnit>();

@@ -64,6 +64,7 @@ public class ResourceManager : MonoSingleton<ResourceManager> {
         // The platform bundle holds the manifest that lists all other bundles.
         AssetBundle assetBundle = AssetBundle.LoadFromFile(Path.Combine(Application.streamingAssetsPath, platformName));
         AssetBundleManifest manifest = assetBundle.LoadAsset<AssetBundleManifest>("AssetBundleManifest");
+        assetBundle.Unload(false);
         loadPercent = 0;
         // loadCount is set before the first request is queued, so Update never divides by zero.
         loadCount = manifest.GetAllAssetBundles().Length;
@@ -158,7 +159,7 @@ public class ResourceManager : MonoSingleton<ResourceManager> {
                     callback(spr);
                 }
             }
-            else
+            else if (callback != null)
             {
                 callback(null);
             }

@@ -71,6 +71,7 @@ public class SoundManager : MonoSingleton<SoundManager>
 
         musicAudio = musicRoot.AddComponent<AudioSource>();
         musicAudio.loop = true;
+        musicAudio.volume = volume;
 
         effectRoot = new GameObject("EffectRoot");
         effectRoot.transform.parent = transform;
@@ -119,6 +120,7 @@ public class SoundManager : MonoSingleton<SoundManager>
             if (temp == null)
             {
                 temp = effectRoot.AddComponent<AudioSource>();
+                temp.volume = volume;
                 effectAudios.Add(temp);
             }
 

@@ -52,6 +52,7 @@ public class UIAnimItem: Pooled_BehaviorUnit
 			if (time1>=120)
 			{
 				time1 = 0;
+				UIAnimPool._instance.uiAnimItemList.Remove(this);
 				restore();
 			}
 		}

@@ -53,6 +53,7 @@ public class UIAnimPool : BaseBehavior
 	{
 		for (int i = 0; i < uiAnimItemList.Count; ++i)
 		{
+			uiAnimItemList[i].transform.DOKill();
 			uiAnimItemList[i].restore();
 		}
 
@@ -65,6 +66,7 @@ public class UIAnimPool : BaseBehavior
 		{
 			for (int i = 0; i < uiAnimItemList.Count; ++i)
 			{
+				uiAnimItemList[i].transform.DOKill();
 				uiAnimItemList[i].restore();
 			}
 		}
@@ -131,7 +133,7 @@ public class UIAnimPool : BaseBehavior
 				size = 25f;
 				// 闪烁动画
 				Sequence _sequence2;
-				_sequence2 = DOTween.Sequence();
+				_sequence2 = DOTween.Sequence().SetTarget(obj.transform);
 				_sequence2.Append(obj.gameObject.transform.DOScale(size, 0.5f));
 				_sequence2.Append(obj.gameObject.transform.DOScale(size, 0.5f));
 				if (_id== 0 || _id == 2)
@@ -149,7 +151,7 @@ public class UIAnimPool : BaseBehavior
 
 				// 移动动画
 				Sequence _sequence;
-				_sequence = DOTween.Sequence();
+				_sequence = DOTween.Sequence().SetTarget(obj.transform);
 				_sequence.Append(obj.gameObject.transform.DOMove(
 					obj.gameObject.transform.position+
 					new Vector3(dis * (float)Math.Sin(i + dvTemp * j), 
@@ -205,6 +207,7 @@ public class UIAnimPool : BaseBehavior
 					// DOKill stops the endless rotation loop before the icon goes back to the
 					// pool, so it doesn't keep running on the pooled object.
 					obj.gameObject.transform.DOKill();
+					uiAnimItemList.Remove(obj);
 					obj.restore();
 				});
 			}

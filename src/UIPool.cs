@@ -156,8 +156,7 @@ public class UIPool : JalveTia.Comp.BaseBehavior
         {
             _UIItem.transform.localPosition = startV3;
         }
-        // All four components are zero, which is not the identity quaternion.
-        _UIItem.transform.localRotation = new Quaternion(0, 0, 0, 0);
+        _UIItem.transform.localRotation = Quaternion.identity;
 
         if (hide)
         {

@@ -29,7 +29,7 @@ namespace DG.Tweening
         internal float duration, elapsed;
         internal int loops = 1;
         internal Ease ease = Ease.OutQuad;
-        internal readonly Object target;
+        internal Object target;
         internal Sequence parent;
         int completedLoops;
         bool complete;
@@ -245,6 +245,8 @@ namespace DG.Tweening
         /// <summary>Restart loops; -1 loops forever.</summary>
         public static T SetLoops<T>(this T t, int loops) where T : Tween { t.loops = loops; return t; }
         public static T OnComplete<T>(this T t, TweenCallback action) where T : Tween { t.onComplete = action; return t; }
+        /// <summary>The object DOKill finds the tween by (a sequence has none until given one).</summary>
+        public static T SetTarget<T>(this T t, object target) where T : Tween { t.target = target as Object; return t; }
     }
 
     public static class TweenShortcuts

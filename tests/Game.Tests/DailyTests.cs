@@ -339,6 +339,32 @@ namespace Game.Tests
             LocalizationManager.Instance.ChangeLanguage(SystemLanguage.ChineseSimplified);
             host.Execute("tap SetUpBtn");
             Assert.Equal("设置", title.text);
+
+            // A row holding only its key loads as a key with no captions; the other rows load all the same.
+            LanguageConfig table = ScriptableObject.CreateInstance<LanguageConfig>();
+            table.ReSetData(new List<string> { "key", "ChineseSimplified", "English" },
+                new List<List<string>> { new List<string> { "blank" }, new List<string> { "set", "设置", "Settings" } });
+            table.OnEnable();
+            Assert.Equal("Settings", table.GetString("set", SystemLanguage.English));
+            Assert.Null(table.GetString("blank", SystemLanguage.English));
+        }
+
+        [Fact]
+        public void SavedVolumeReachesTheMusicAndEveryEffectSource()
+        {
+            Play play = new Play();
+            play.Run("wait 1; focus off");
+            play.Edit(app => app["volume"] = 0.25);
+            UnityEngine.Debug.Out = TextWriter.Null;
+            typeof(AppData).GetField("_sInstance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            Launcher.Host host = new Launcher.Host(play.Data, TextWriter.Null);
+            host.Boot();
+            host.Execute("wait 4");
+            SoundManager sound = SoundManager.Instance;
+            Assert.Equal(0.25f, sound.musicAudio.volume);
+            for (int i = 0; i < 8; i++) sound.Play(Enums.SoundId.Coin, false, null, -1);
+            Assert.True(sound.effectAudios.Count >= 8);
+            Assert.All(sound.effectAudios, a => Assert.Equal(0.25f, a.volume));
         }
     }
 }

@@ -42,6 +42,33 @@ namespace Game.Tests
             Assert.Equal(3, poolNode.GetComponentsInChildren<TankItem>(true).Length);
         }
 
+        [Fact]
+        public void FlyingIconsPayOnArrivalAndThoseRestoredInFlightPayNothing()
+        {
+            Launcher.Host host = LauncherScene.Boot();
+            UIAnimPool pool = UIAnimPool._instance;
+            GameObject counter = MainLayer.intiii.diamondsImg;
+            AppData app = AppData.Instance;
+            double before = app.diamonds;
+            pool.Create(0, Vector3.zero, counter, 4, 20);
+            host.Execute("wait 2");
+            Assert.Equal(before + 20, app.diamonds);
+            Assert.Empty(pool.uiAnimItemList);
+
+            pool.Create(0, Vector3.zero, counter, 4, 20);
+            List<UIAnimItem> flying = pool.uiAnimItemList.ToList();
+            host.Execute("wait 0.2");
+            pool.RestoreAll();
+            pool.Create(0, Vector3.zero, counter, 1, 10);
+            UIAnimItem again = pool.uiAnimItemList.Single();
+            Assert.Contains(again, flying);
+            Quaternion turned = flying.First(i => i != again).transform.rotation;
+            host.Execute("wait 2");
+            Assert.Equal(before + 30, app.diamonds);
+            Assert.Equal(turned, flying.First(i => i != again).transform.rotation);
+            Assert.Empty(pool.uiAnimItemList);
+        }
+
         class Staged : BaseBehavior
         {
             public readonly List<string> calls = new List<string>();

@@ -31,6 +31,11 @@ namespace Game.Tests
             play.Type("wait 3", "focus off", "sleep 2.5", "focus on", "focus off", "quit");
             ulong away = (ulong)play.Save["switchTime"];
             Assert.InRange(away, 2UL, 4UL);
+
+            // The clock set back an hour before the saved exit time: no time away, no offline earnings.
+            play.Edit(app => app["outTime"] = (ulong)app["outTime"] + 3600);
+            play.Run("wait 0.1; focus off");
+            Assert.Equal(0UL, (ulong)play.Save["outSpanTime"]);
         }
 
         [Fact]
