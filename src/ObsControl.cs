@@ -56,7 +56,7 @@ public class ObsControl : BaseBehavior
         createBullet.transform.SetParent(target);
         createBullet.transform.localScale = new Vector3(1, 1, 1);
         createBullet.transform.localPosition = new Vector3(0, 0, 0);
-        createBullet.transform.localRotation = new Quaternion(0, 0, 0, 1);
+        createBullet.transform.localRotation = Quaternion.identity;
         // Kept so DesObjAll can return every spawned obstacle to its pool.
         createObsList.Add(createBullet.gameObject);
         return createBullet;

@@ -27,7 +27,7 @@ public class TeXiaoPool : BaseBehavior
 	[Header("生成的子弹的列表2，只用一次")]
 	Vector3 v0 = Vector3.zero;
 	Vector3 v1 = new Vector3(1,1,1);
-	Quaternion qu = new Quaternion(0, 0, 0, 1);
+	Quaternion qu = Quaternion.identity;
 	string _name=string.Empty;
 
 	protected override void OnInitFirst()

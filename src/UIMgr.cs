@@ -2,6 +2,7 @@ using DG.Tweening;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -432,9 +433,8 @@ public class UIMgr : MonoSingleton<UIMgr>
         {
             double num1 = num / 1000;
             bool isJiao = false;
-            // The digit cut depends on ToString using '.' as the decimal separator; under a comma
-            // culture the full value is printed.
-            foreach (var item in num1.ToString())
+            // Printed with '.' whatever the device's culture, so the cut finds the point.
+            foreach (var item in num1.ToString(CultureInfo.InvariantCulture))
             {
                 if (isJiao)
                 {
@@ -453,7 +453,7 @@ public class UIMgr : MonoSingleton<UIMgr>
         {
             double num1 = num / 1000000;
             bool isJiao = false;
-            foreach (var item in num1.ToString())
+            foreach (var item in num1.ToString(CultureInfo.InvariantCulture))
             {
                 if (isJiao)
                 {
@@ -472,7 +472,7 @@ public class UIMgr : MonoSingleton<UIMgr>
         {
             double num1 = num / 1000000000;
             bool isJiao = false;
-            foreach (var item in num1.ToString())
+            foreach (var item in num1.ToString(CultureInfo.InvariantCulture))
             {
                 if (isJiao)
                 {
@@ -491,7 +491,7 @@ public class UIMgr : MonoSingleton<UIMgr>
         {
             double num1 = num / 9.99999995904e+11;
             bool isJiao = false;
-            foreach (var item in num1.ToString())
+            foreach (var item in num1.ToString(CultureInfo.InvariantCulture))
             {
                 if (isJiao)
                 {
@@ -510,7 +510,7 @@ public class UIMgr : MonoSingleton<UIMgr>
         {
             double num1 = num / 9.99999986991104e+14;
             bool isJiao = false;
-            foreach (var item in num1.ToString())
+            foreach (var item in num1.ToString(CultureInfo.InvariantCulture))
             {
                 if (isJiao)
                 {
@@ -529,7 +529,7 @@ public class UIMgr : MonoSingleton<UIMgr>
         {
             double num1 = num / 9.999999843067494e+17;
             bool isJiao = false;
-            foreach (var item in num1.ToString())
+            foreach (var item in num1.ToString(CultureInfo.InvariantCulture))
             {
                 if (isJiao)
                 {
@@ -548,7 +548,7 @@ public class UIMgr : MonoSingleton<UIMgr>
         {
             double num1 = num / 1.0000000200408773e+21;
             bool isJiao = false;
-            foreach (var item in num1.ToString())
+            foreach (var item in num1.ToString(CultureInfo.InvariantCulture))
             {
                 if (isJiao)
                 {
@@ -567,7 +567,7 @@ public class UIMgr : MonoSingleton<UIMgr>
         {
             double num1 = num / 1.0000000138484279e+24;
             bool isJiao = false;
-            foreach (var item in num1.ToString())
+            foreach (var item in num1.ToString(CultureInfo.InvariantCulture))
             {
                 if (isJiao)
                 {
@@ -586,7 +586,7 @@ public class UIMgr : MonoSingleton<UIMgr>
         {
             double num1 = num / 9.999999884841548e+26;
             bool isJiao = false;
-            foreach (var item in num1.ToString())
+            foreach (var item in num1.ToString(CultureInfo.InvariantCulture))
             {
                 if (isJiao)
                 {
