@@ -66,17 +66,18 @@ public class LanguageConfig : BaseConfig
 		list.Clear();
 		foreach (List<string> info in data)
 		{
-			KeyUnit unit = new KeyUnit { values = new List<ValueUnit>() };
+			KeyUnit unit = new KeyUnit();
 			for (int i = 0; i < info.Count; i++)
 			{
+				// Made at the key cell too, so a row holding only its key has an empty list.
+				if (unit.values == null)
+				{
+					unit.values = new List<ValueUnit>();
+				}
 				if (i == 0)
 				{
 					unit.key = info[i];
 					continue;
-				}
-				if (unit.values == null)
-				{
-					unit.values = new List<ValueUnit>();
 				}
 				ValueUnit temp = new ValueUnit
 				{
