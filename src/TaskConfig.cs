@@ -35,7 +35,7 @@ public class TaskConfig : BaseConfig
 			infos.Add(temp);
 		}
 	}
-	public Constants.TaskInfo2 GetTankInfo(int id)
+	public Constants.TaskInfo2 GetTaskInfo(int id)
 	{
         // Returns the first task with this id, or the type's default when none matches.
         Constants.TaskInfo2 result = infos.Find((item) =>

@@ -53,9 +53,9 @@ public class TaskItem : MonoBehaviour {
     public void Info(TaskType type,int _id) {
         TaskConfig config = ConfigManager.Instance.taskConfig;
         id = _id;
-        _allNum = config.GetTankInfo(id).needNum;
+        _allNum = config.GetTaskInfo(id).needNum;
         taskType = type;
-        icon.sprite = TaskInfo.Instance.iconList[config.GetTankInfo(id).iconId];
+        icon.sprite = TaskInfo.Instance.iconList[config.GetTaskInfo(id).iconId];
         icon.SetNativeSize();
         rankingNum.gameObject.SetActive(false);
         if (id < 5) {
@@ -110,12 +110,12 @@ public class TaskItem : MonoBehaviour {
             haveBtn.SetActive(false);
             noHaveBtn.SetActive(false);
         }
-        describe1.text = config.GetTankInfo(id).describe;
+        describe1.text = config.GetTaskInfo(id).describe;
         // The value is a float division; a needNum of 0 would make the fill NaN or infinite.
         sliderValue.fillAmount = _nowNum / _allNum;
         nowNum.text = _nowNum.ToString();
         allNum.text = _allNum.ToString();
-        _diamondsNum = config.GetTankInfo(id).diamonds;
+        _diamondsNum = config.GetTaskInfo(id).diamonds;
         diamondsNum.text = "x" + _diamondsNum.ToString();
     }
 

@@ -723,7 +723,7 @@ public class UIMgr : MonoSingleton<UIMgr>
         {
             if (!AppData.Instance.taskBool[i])
             {
-                if (AppData.Instance.dayHaveNum[i] >= ConfigManager.Instance.taskConfig.GetTankInfo(i).needNum)
+                if (AppData.Instance.dayHaveNum[i] >= ConfigManager.Instance.taskConfig.GetTaskInfo(i).needNum)
                 {
                     AppData.Instance.showRedTask = true;
                     dayRed = true;
@@ -761,7 +761,7 @@ public class UIMgr : MonoSingleton<UIMgr>
             }
             if (!AppData.Instance.taskBool[i])
             {
-                if (AppData.Instance.achHaveNum[_index] >= ConfigManager.Instance.taskConfig.GetTankInfo(i).needNum)
+                if (AppData.Instance.achHaveNum[_index] >= ConfigManager.Instance.taskConfig.GetTaskInfo(i).needNum)
                 {
                     AppData.Instance.showRedTask = true;
                     achievementRed = true;

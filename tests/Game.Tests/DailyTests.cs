@@ -310,7 +310,7 @@ namespace Game.Tests
             Engine.Step(2);
             for (int id = 5; id < 35; id++)
             {
-                int need = ConfigManager.Instance.taskConfig.GetTankInfo(id).needNum;
+                int need = ConfigManager.Instance.taskConfig.GetTaskInfo(id).needNum;
                 for (int i = 5; i < 35; i++) app.taskBool[i] = i != id;
                 foreach (int have in new[] { need - 1, need })
                 {
