@@ -69,7 +69,7 @@ public class App : MonoSingleton<App> {
         if (!focus) {
             // Saves the leave time first, so the away time can be computed on return even if the
             // app is killed in the background.
-            AppData.Instance.beginSwitchTime = Utils.GetDateTime(DateTime.Now);
+            AppData.Instance.beginSwitchTime = Utils.DateTimeToSeconds(DateTime.Now);
             AppData.Instance.SaveData();
             if (SoundManager.Instance.isMusicOn) {
                 SoundManager.Instance.musicAudio.Stop();
@@ -87,7 +87,7 @@ public class App : MonoSingleton<App> {
 
 
 
-            AppData.Instance.endSwitchTime = Utils.GetDateTime(DateTime.Now);
+            AppData.Instance.endSwitchTime = Utils.DateTimeToSeconds(DateTime.Now);
             AppData.Instance.switchTime =
                 AppData.Instance.endSwitchTime > AppData.Instance.beginSwitchTime ?
                 AppData.Instance.endSwitchTime -

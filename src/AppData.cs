@@ -54,7 +54,7 @@ public class AppData
 	public float curQuickTime;
 
 	/// <summary>
-	/// Read and written only through Utils.GetDateTime, so differences between two such values
+	/// Read and written only through Utils.DateTimeToSeconds, so differences between two such values
 	/// depend on how that helper encodes time.
 	/// </summary>
 	public ulong curTime;									//当前时间做了约定对应格式是20200324000000
@@ -271,8 +271,8 @@ public class AppData
 			avatarUrl = string.Format ("touxiang_{0}",UnityEngine.Random.Range(0, 8));
 		}
 		
-		curTime = Utils.GetDateTime(DateTime.Now);
-		beginSwitchTime = Utils.GetDateTime(DateTime.Now);
+		curTime = Utils.DateTimeToSeconds(DateTime.Now);
+		beginSwitchTime = Utils.DateTimeToSeconds(DateTime.Now);
 		// outTime is 0 only before the first SaveData, so the offline catch-up skips a brand-new
 		// save.
 		if(outTime != 0)
@@ -301,7 +301,7 @@ public class AppData
 	public void SaveData()
 	{
 		// Stamps the exit time that Init uses on the next launch to work out time spent offline.
-		outTime = Utils.GetDateTime (DateTime.Now);
+		outTime = Utils.DateTimeToSeconds (DateTime.Now);
 		PlayerPrefs.SetString("AppData", JsonUtility.ToJson(this));
 		PlayerPrefs.SetString("CoinRatesData", JsonConvert.SerializeObject(_coinRatesDic));
 		PlayerPrefs.Save();

@@ -28,14 +28,13 @@ public static class Utils {
     }
 
     //时间转换成秒数
-    public static ulong GetDateTime(System.DateTime timeTemp) {
+    public static ulong DateTimeToSeconds(System.DateTime timeTemp) {
         ulong seconds = 0;
         try {
-            System.DateTime startTime = timeTemp;
-            // Counts seconds from 1970-01-01 08:00. This is the same base dtVal2Bcd adds to, so
-            // the two convert back and forth. On an exception it returns 0.
-            System.DateTime endTime = new System.DateTime(1970, 1, 1, 8, 0, 0);
-            seconds = (ulong)(new System.TimeSpan(startTime.Ticks - endTime.Ticks).TotalSeconds);
+            // Counts seconds from 1970-01-01 08:00. This is the same base SecondsToDateTime adds to,
+            // so the two convert back and forth. On an exception it returns 0.
+            System.DateTime beginDateTime = new System.DateTime(1970, 1, 1, 8, 0, 0);
+            seconds = (ulong)(new System.TimeSpan(timeTemp.Ticks - beginDateTime.Ticks).TotalSeconds);
         } catch (Exception e) {
             Debug.Log("时间转换成秒数-Exception:" + e);
         }
@@ -43,9 +42,9 @@ public static class Utils {
     }
 
     //把秒值转换成日期
-    public static System.DateTime dtVal2Bcd(ulong dtVal) {
+    public static System.DateTime SecondsToDateTime(ulong dtVal) {
         System.DateTime beginDateTime = new System.DateTime(1970, 1, 1, 8, 0, 0);
-        beginDateTime = beginDateTime.AddSeconds((double)dtVal);
+        beginDateTime = beginDateTime.AddSeconds(dtVal);
         return beginDateTime;
     }
 
