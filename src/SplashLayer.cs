@@ -13,10 +13,10 @@ public class SplashLayer : BaseLayer {
 	public override void OnShow(object obj) {
 		base.OnShow(obj);
 
-		StartCoroutine(WaitForSeconds());
+		StartCoroutine(WaitForLoad());
 	}
 
-	IEnumerator WaitForSeconds() {
+	IEnumerator WaitForLoad() {
 		float timer = 0;
 
 		// The splash stays for at least one second even when loading finishes sooner.
