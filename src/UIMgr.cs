@@ -621,7 +621,7 @@ public class UIMgr : MonoSingleton<UIMgr>
             if (RunDlg._instance.playerDieBoss)
             {
                 MonoSingleton<MainTanks>.Instance.ShowType(0, true);
-                return true; ;
+                return true;
             }
             else
             {
