@@ -30,7 +30,7 @@ namespace Launcher
         static void WorldTables()
         {
             foreach (string list in new[] { "colorList1", "colorList2", "colorList3", "colorList4", "colorList5", "colorList6", "skyMaterial", "building", "cubeColorList" })
-                Count("Road." + list, Scenes6);
+                Count("Road." + list, SceneSkins);
             foreach (string c in new[] { "RunDlg.pos:3", "RunDlg.rightInf:2", "RunDlg.timeEffectList:2", "RunDlg.imgList:4", "ResultDlg.Lv_shows:3",
                 "ResultDlg.Lv_T:3", "ResultDlg.topIconList:2", "ResultDlg.fillAmount:6", "ResultDlg.lvIdList:5", "ResultDlg.bossList:2",
                 "CarFollowPoint.followPointList0:2", "CarFollowPoint.followPointList1:6", "RoadInitialization.carEndPointList:2",
@@ -304,7 +304,7 @@ namespace Launcher
                 Box(endless.transform, "NextRoad", Vector3.zero, new Vector3(12, 6, 1));
                 return endless.gameObject;
             }).ToList();
-            road.building = Prefabs("Building", Scenes6, typeof(BuildingItem));
+            road.building = Prefabs("Building", SceneSkins, typeof(BuildingItem));
             Build.Fill(road);
             roots.Add(road.gameObject);
 

@@ -15,7 +15,7 @@ namespace Launcher
     public static partial class Scenes
     {
         public const string First = "Load", Game = "Game";
-        const int Tanks = 27, People = 14, Bullets = 12, Dances = 10, Scenes6 = 6;
+        const int Tanks = 27, People = 14, Bullets = 12, Dances = 10, SceneSkins = 6;
 
         /// <summary>The dialog prefabs under Resources "Prefabs/UIs/Dlgs" and their ids (RunDlg is a scene dialog).</summary>
         static readonly Dictionary<Type, DlgId> dialogIds = new Dictionary<Type, DlgId>
