@@ -208,7 +208,7 @@ namespace UnityEngine
         internal static void StopCoroutine(MonoBehaviour owner, object which)
         {
             foreach (Routine r in routines)
-                if (r.owner == (Object)owner && (which == null || r.handle == which || r.stack.Contains(which))) r.done = true;
+                if (r.owner == owner && (which == null || r.handle == which || r.stack.Contains(which))) r.done = true;
         }
 
         static bool Ready(Routine r, string phase)
@@ -264,7 +264,7 @@ namespace UnityEngine
         }
         internal static void CancelInvoke(MonoBehaviour owner, string method)
         {
-            invocations.RemoveAll(i => i.owner == (Object)owner && (method == null || i.method == method));
+            invocations.RemoveAll(i => i.owner == owner && (method == null || i.method == method));
         }
 
         static void RunInvocations()

@@ -36,7 +36,7 @@ namespace UnityEngine.Events
                     foreach (MethodInfo x in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                         if (x.Name == p.method && x.GetParameters().Length <= 1) { m = x; break; }
                 if (m == null) { Debug.LogError("Missing method " + p.method + " on " + p.target); continue; }
-                object arg = (object)p.argument ?? dynamicArg;
+                object arg = p.argument ?? dynamicArg;
                 try { m.Invoke(p.target, m.GetParameters().Length == 0 ? null : new[] { arg }); }
                 catch (TargetInvocationException e) { Debug.LogException(e.InnerException); }
             }
