@@ -30,7 +30,7 @@ public class AdPlayer : MonoBehaviour {
     /// </summary>
     private void OnEnable()
     {
-        SDKTool.Instainnce.UMStatistics((int)UmType.peopleAd,"广告获得皮肤界面展示");
+        SDKTool.Instance.UMStatistics((int)UmType.peopleAd,"广告获得皮肤界面展示");
         closeBtn2.SetActive(false);
         oK.SetActive(false);
         adBtn.SetActive(true);
@@ -101,10 +101,10 @@ public class AdPlayer : MonoBehaviour {
         if (obj.name == "AdBtn")
         {
 
-            SDKTool.Instainnce.UMStatistics((int)UmType.peopleAdGetBtn,"广告获得皮肤界面广告获得");
+            SDKTool.Instance.UMStatistics((int)UmType.peopleAdGetBtn,"广告获得皮肤界面广告获得");
             // Hiding the button at once stops a second ad request while the first is showing.
             adBtn.SetActive(false);
-            SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "YOUR_AD_PLACEMENT_ID", AdBack);
+            SDKTool.Instance.ShowAd(AdType.Video.ToString(), "YOUR_AD_PLACEMENT_ID", AdBack);
         }
     }
 

@@ -62,7 +62,7 @@ public class AdvancedDlg : BaseDlg
         nextName.text = MonoSingleton<ConfigManager>.Instance.tankConfig.GetTankInfo(tempId).name;
         curName.text = MonoSingleton<ConfigManager>.Instance.tankConfig.GetTankInfo(planeId).name;
 
-        SDKTool.Instainnce.UMStatistics(20, "坦克购买升到最高等级界面展示");
+        SDKTool.Instance.UMStatistics(20, "坦克购买升到最高等级界面展示");
         nextLV.text = "Lv"+tempId.ToString();
         curLV.text = "Lv"+planeId.ToString();
     }
@@ -99,7 +99,7 @@ public class AdvancedDlg : BaseDlg
     public override void OnHide()
     {
         base.OnHide();
-        SDKTool.Instainnce.HideAd(AdType.Banner.ToString(), "1");
+        SDKTool.Instance.HideAd(AdType.Banner.ToString(), "1");
     }
 
     public void OnBtnListener(GameObject btn)
@@ -122,13 +122,13 @@ public class AdvancedDlg : BaseDlg
                 break;
             case "AdReceiveBtn":
 
-                SDKTool.Instainnce.UMStatistics(21, "坦克购买升到最高等级视频获取");
+                SDKTool.Instance.UMStatistics(21, "坦克购买升到最高等级视频获取");
                 // Failure handler: marks the failure and reports false immediately.
-                SDKTool.Instainnce.Temp(()=> {
+                SDKTool.Instance.Temp(()=> {
                     shibai = true;
                     callback(false);
                 });
-                SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400007",()=> {
+                SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400007",()=> {
                     if (callback != null) callback(true);
                     OnHide();
                 });

@@ -26,13 +26,13 @@ public class AirdropDlg : BaseDlg
         if (tmpType == 0)
         {
             isFourPlane = true;
-            SDKTool.Instainnce.UMStatistics(11, "空投界面4辆坦克展示");
+            SDKTool.Instance.UMStatistics(11, "空投界面4辆坦克展示");
 
         }
         else
         {
             isFourPlane = false;
-            SDKTool.Instainnce.UMStatistics(8, "空投界面5倍收益展示");
+            SDKTool.Instance.UMStatistics(8, "空投界面5倍收益展示");
         }
 
         fourPlane.SetActive(isFourPlane);
@@ -60,12 +60,12 @@ public class AirdropDlg : BaseDlg
                 {
                     AppData.Instance.airdropCount += 4;
                     UIMgr.Instance.ShowDlg(Enums.DlgId.DlgTip, "4台战机");
-                    SDKTool.Instainnce.UMStatistics(12, "空投界面4辆坦克钻石获取");
+                    SDKTool.Instance.UMStatistics(12, "空投界面4辆坦克钻石获取");
 
                 }
                 else
                 {
-                    SDKTool.Instainnce.UMStatistics(9, "空投界面5倍收益钻石获取");
+                    SDKTool.Instance.UMStatistics(9, "空投界面5倍收益钻石获取");
                     // Adds 60 seconds of boosted profit on top of any time already remaining.
                     AppData.Instance.ProfitRateTime += 60;
                     UIMgr.Instance.GetLayer<MainLayer>(Enums.LayerId.LayerMain).ProfitRate();
@@ -78,8 +78,8 @@ public class AirdropDlg : BaseDlg
 
                 if (isFourPlane)
                 {
-                    SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400002", () => {
-                        SDKTool.Instainnce.UMStatistics(13, "空投界面4辆坦克视频获取");
+                    SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400002", () => {
+                        SDKTool.Instance.UMStatistics(13, "空投界面4辆坦克视频获取");
                         AppData.Instance.airdropCount += 4;
                         UIMgr.Instance.ShowDlg(Enums.DlgId.DlgTip, "4台战机");
                         OnHide();
@@ -87,9 +87,9 @@ public class AirdropDlg : BaseDlg
                 }
                 else
                 {
-                    SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400003", () =>
+                    SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400003", () =>
                     {
-                        SDKTool.Instainnce.UMStatistics(10, "空投界面5倍收益视频获取");
+                        SDKTool.Instance.UMStatistics(10, "空投界面5倍收益视频获取");
                         AppData.Instance.airdropCount += 4;
                         UIMgr.Instance.ShowDlg(Enums.DlgId.DlgTip, "4台战机");
                         OnHide();

@@ -38,7 +38,7 @@ public class BossPeople : MonoBehaviour
         {
             CameraMove._instance.Init(10,15);
             CameraMove._instance.SetShake();
-            SDKTool.Instainnce.Vibrations(70);
+            SDKTool.Instance.Vibrations(70);
             go1 = true;
             other.gameObject.SetActive(false);
             MonoSingleton<SoundManager>.Instance.Play(Enums.SoundId.SuiLie, false, null, 6);

@@ -218,7 +218,7 @@ public class BulletItem : Pooled_BehaviorUnit
 
         if (other.gameObject.layer == ObjLayerId.Item4)
         {
-            SDKTool.Instainnce.Vibrations(100,true);
+            SDKTool.Instance.Vibrations(100,true);
             if (other.GetComponent<ObsItem>() != null)
             {
                 other.GetComponent<ObsItem>().OnBomb();
@@ -281,7 +281,7 @@ public class BulletItem : Pooled_BehaviorUnit
 
         if (other.gameObject.tag == "jindan")
         {
-            SDKTool.Instainnce.Vibrations(100, true);
+            SDKTool.Instance.Vibrations(100, true);
             other.GetComponent<ObsItem>().DesJindanBomb();
             restore();
 

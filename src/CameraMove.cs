@@ -42,7 +42,7 @@ public class CameraMove : MonoBehaviour
     public void SetShake()
     {
         _isShake = true;
-        SDKTool.Instainnce.Vibrations(100);
+        SDKTool.Instance.Vibrations(100);
     }
 
     void Update()

@@ -9,7 +9,7 @@ public class GetCoinDlg : BaseDlg
     public override void OnShow(object obj)
     {
         base.OnShow(obj);
-        SDKTool.Instainnce.UMStatistics(24, "金币不足界面展示");
+        SDKTool.Instance.UMStatistics(24, "金币不足界面展示");
     }
 
     public void OnBtnListener(GameObject obj)
@@ -25,7 +25,7 @@ public class GetCoinDlg : BaseDlg
                 obj.transform.GetComponent<Image>().raycastTarget = false;
                 if (AppData.Instance.diamonds >= 30)
                 {
-                    SDKTool.Instainnce.UMStatistics(25, "金币不足钻石获取");
+                    SDKTool.Instance.UMStatistics(25, "金币不足钻石获取");
                     AppData.Instance.diamonds -= 30;
                     UIMgr.Instance.AddTaskNum(TaskIndex.addDia, 30);
                     // Grants 30 minutes of average profit, for example 10 per second × 30 × 60 =
@@ -39,9 +39,9 @@ public class GetCoinDlg : BaseDlg
                 UIMgr.Instance.getDiamonds.SetActive(true);
                 break;
             case "AdReceiveBtn":
-                SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400009", () =>
+                SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400009", () =>
                 {
-                    SDKTool.Instainnce.UMStatistics(26, "金币不足广告获取");
+                    SDKTool.Instance.UMStatistics(26, "金币不足广告获取");
                     long coin = AppData.Instance.averageProfit * 30 * 60;
                     UIMgr.Instance.GetLayer<MainLayer>(Enums.LayerId.LayerMain).CoinCollect(coin);
                     OnHide();
@@ -57,6 +57,6 @@ public class GetCoinDlg : BaseDlg
     {
         base.OnHide();
         rewardBtn.transform.GetComponent<Image>().raycastTarget = true;
-        SDKTool.Instainnce.HideAd(AdType.Banner.ToString(), "1");
+        SDKTool.Instance.HideAd(AdType.Banner.ToString(), "1");
     }
 }

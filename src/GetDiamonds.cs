@@ -22,7 +22,7 @@ public class GetDiamonds : MonoBehaviour
         go = false;
         Info();
         no.SetActive(false);
-        SDKTool.Instainnce.UMStatistics(56,"钻石不足界面展示");
+        SDKTool.Instance.UMStatistics(56,"钻石不足界面展示");
     }
 
     public void Info()
@@ -53,7 +53,7 @@ public class GetDiamonds : MonoBehaviour
     {
         if(obj.name== "AdBtn")
         {
-            SDKTool.Instainnce.UMStatistics(57, "钻石不足广告获取");
+            SDKTool.Instance.UMStatistics(57, "钻石不足广告获取");
             if (AppData.Instance.adDian <= 0)
             {
                 Debug.Log(AppData.Instance.adDian);
@@ -63,7 +63,7 @@ public class GetDiamonds : MonoBehaviour
             }
             else
             {
-                SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "VIDEO_AD_UNIT_ID", AdBack);
+                SDKTool.Instance.ShowAd(AdType.Video.ToString(), "VIDEO_AD_UNIT_ID", AdBack);
             }
         }
 

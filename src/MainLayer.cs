@@ -229,7 +229,7 @@ public class MainLayer : BaseLayer
             // full 60 s away.
             if (!airdrop.activeSelf && AppData.Instance.curMaxTankLevel >= 5)
             {
-                SDKTool.Instainnce.UMStatistics(SDKTool.Event_ID_self.id64,"空投出现的次数" );
+                SDKTool.Instance.UMStatistics(SDKTool.Event_ID_self.id64,"空投出现的次数" );
                 airdrop.SetActive(true);
                 Invoke("HideQirdrop", Constants.Default.Second30Time);
             }
@@ -419,9 +419,9 @@ public class MainLayer : BaseLayer
             case "QuickBtn":
                 MonoSingleton<SoundManager>.Instance.Play(SoundId.UIBtn, false, null, 6);
 
-                SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400004",()=> {
+                SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400004",()=> {
 
-                    SDKTool.Instainnce.UMStatistics(SDKTool.Event_ID_self.id16,"双倍加速视频购买" );
+                    SDKTool.Instance.UMStatistics(SDKTool.Event_ID_self.id16,"双倍加速视频购买" );
                     // Each ad adds 150 s of double speed, capped at 1800 s in total.
                     AppData.Instance.curQuickTime += Constants.Default.Second150Time;
                     if (AppData.Instance.curQuickTime >= Constants.Default.Second1800Time)
@@ -435,15 +435,15 @@ public class MainLayer : BaseLayer
             case "AdDiaBtn":
                 idType =0;
                 //106主界面加号看视频获得钻石按钮点击次数
-                SDKTool.Instainnce.UMStatistics(SDKTool.Event_ID_self.id106,"主界面加号看视频获得钻石按钮点击次数" );
-                SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400017", AdBack);
+                SDKTool.Instance.UMStatistics(SDKTool.Event_ID_self.id106,"主界面加号看视频获得钻石按钮点击次数" );
+                SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400017", AdBack);
                
                 break;
             case "AdReliveCoinBtn":
                 //107主界面加号看视频获得爱心按钮点击次数
-                SDKTool.Instainnce.UMStatistics(SDKTool.Event_ID_self.id107, "主界面加号看视频获得爱心按钮点击次数");
+                SDKTool.Instance.UMStatistics(SDKTool.Event_ID_self.id107, "主界面加号看视频获得爱心按钮点击次数");
                 idType =2;
-                SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400018", AdBack);
+                SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400018", AdBack);
                 break;
             //选择坦克按钮
             case "TankBtn":

@@ -38,7 +38,7 @@ public class MergeDlg : BaseDlg
         // Switches the 3D showcase on before the base dialog shows; OnHide turns it back off.
         MonoSingleton<MainTanks>.Instance.ShowType(0, true);
         base.OnShow(obj);
-		SDKTool.Instainnce.UMStatistics(22, "解锁新坦克页面展示");
+		SDKTool.Instance.UMStatistics(22, "解锁新坦克页面展示");
         // The two halves start 260 units either side of centre so the reveal coroutine can slide
         // them together to x = 0.
         plane1.transform.localPosition = new Vector3(-260f,0f,0f);
@@ -124,7 +124,7 @@ public class MergeDlg : BaseDlg
         hideBg.SetActive(true);
         hide.transform.GetComponent<Text>().DOColor(Color.white, 1f);
         particle2.gameObject.SetActive(false);
-        SDKTool.Instainnce.UMPlayerLevel(AppData.Instance.curMaxTankLevel);
+        SDKTool.Instance.UMPlayerLevel(AppData.Instance.curMaxTankLevel);
         MonoSingleton<Attribute>.Instance.anim.Play("AttributeIn");
     }
 

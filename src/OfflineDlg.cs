@@ -25,7 +25,7 @@ public class OfflineDlg : BaseDlg
 	public override void OnShow(object obj)
 	{
 		base.OnShow(obj);
-		SDKTool.Instainnce.UMStatistics(3, "离线奖励页面展示");
+		SDKTool.Instance.UMStatistics(3, "离线奖励页面展示");
 		// "1" uses the stored average profit times switchTime; any other value recomputes from the
 		// owned tanks. A non-string argument throws on the cast.
 		if ((string)obj == "1") 
@@ -49,7 +49,7 @@ public class OfflineDlg : BaseDlg
 				OnHide();
 				break;
 			case "OfflineBtn":
-				SDKTool.Instainnce.UMStatistics(4, "离线奖励钻石翻倍");
+				SDKTool.Instance.UMStatistics(4, "离线奖励钻石翻倍");
 				// Diamonds are deducted and counted toward the task only when the balance covers
 				// the full 25.
 				if (AppData.Instance.diamonds >= 25f)
@@ -65,10 +65,10 @@ public class OfflineDlg : BaseDlg
 				}
 				break;
 			case "AdOfflineBtn":
-				SDKTool.Instainnce.UMStatistics(5, "离线奖励广告翻倍");
+				SDKTool.Instance.UMStatistics(5, "离线奖励广告翻倍");
 				// The reward is paid only inside the ad callback, so a dismissed or failed ad pays
 				// nothing and the dialog stays open.
-				SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400001", new System.Action(() =>
+				SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400001", new System.Action(() =>
                 {
                     MonoSingleton<UIMgr>.Instance.GetLayer<MainLayer>(LayerId.LayerMain).CoinCollect(tempCoin * 5);
                     OnHide();

@@ -672,7 +672,7 @@ public class Player : MonoSingleton<Player>
             // can overshoot the ground.
             if (obj.transform.localPosition.y <= 0.1f)
             {
-                SDKTool.Instainnce.Vibrations(100, true);
+                SDKTool.Instance.Vibrations(100, true);
                 SoundManager.Instance.Play(Enums.SoundId.DownGround, false, null, 6);
                 groundBool = true;
                 speedZ_2 = speedZ;

@@ -108,7 +108,7 @@ public class PlayerTrigger : MonoSingleton<PlayerTrigger>
             {
                 return;
             }
-            SDKTool.Instainnce.Vibrations(100);
+            SDKTool.Instance.Vibrations(100);
             // If the tank has already stopped moving (dead or finished), nothing after the
             // vibration happens.
             if (!MonoSingleton<Player>.Instance.moveZ)
@@ -154,7 +154,7 @@ public class PlayerTrigger : MonoSingleton<PlayerTrigger>
         //障碍物撞击检测
         if (other.gameObject.tag == "Cube" || other.gameObject.tag == "Item33")
         {
-            SDKTool.Instainnce.Vibrations(100);
+            SDKTool.Instance.Vibrations(100);
             if (MonoSingleton<App>.Instance.invincible)   //无敌
             {
                 return;
@@ -180,7 +180,7 @@ public class PlayerTrigger : MonoSingleton<PlayerTrigger>
             {
                 return;
             }
-            SDKTool.Instainnce.Vibrations(100);
+            SDKTool.Instance.Vibrations(100);
             other.gameObject.GetComponent<Collider>().isTrigger = true;
             if (other.gameObject.tag == "Tie")
             {

@@ -40,7 +40,7 @@ public class QuickenDlg : BaseDlg
     public override void OnShow(object obj)
     {
         base.OnShow(obj);
-		SDKTool.Instainnce.UMStatistics(14, "双倍加速界面展示");
+		SDKTool.Instance.UMStatistics(14, "双倍加速界面展示");
 	}
     public void OnBtnListener(GameObject btn)
     {
@@ -50,7 +50,7 @@ public class QuickenDlg : BaseDlg
                 OnHide();
                 break;
             case "GreenBtn":
-				SDKTool.Instainnce.UMStatistics(15, "双倍加速钻石购买");
+				SDKTool.Instance.UMStatistics(15, "双倍加速钻石购买");
                     if (AppData.Instance.diamonds < _num)
                     {
                         MonoSingleton<UIMgr>.Instance.getDiamonds.SetActive(true);
@@ -77,9 +77,9 @@ public class QuickenDlg : BaseDlg
                     break;
             case "YellowBtn":
 
-                SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400004", new System.Action(() =>
+                SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400004", new System.Action(() =>
                 {
-					SDKTool.Instainnce.UMStatistics(16, "双倍加速视频购买");
+					SDKTool.Instance.UMStatistics(16, "双倍加速视频购买");
 					if (AppData.Instance.curQuickTime >= 30 * 60)
 					{
 						AppData.Instance.curQuickTime = 30 * 60;

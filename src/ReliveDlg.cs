@@ -64,7 +64,7 @@ public class ReliveDlg : BaseDlg
         go = true;
         time1 = 0;
         skipBtn.SetActive(false);
-        SDKTool.Instainnce.UMStatistics(58, "复活界面展示");
+        SDKTool.Instance.UMStatistics(58, "复活界面展示");
         if (RunDlg._instance != null)
         {
             RunDlg._instance.PauseBtn.gameObject.SetActive(false);

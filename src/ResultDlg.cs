@@ -102,8 +102,8 @@ public class ResultDlg : BaseDlg
         if (MonoSingleton<UIMgr>.Instance.playAd)
         {
             //广告复活成功
-            SDKTool.Instainnce.UMStatistics(59, "广告复活成功");
-            SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400014", () => { });
+            SDKTool.Instance.UMStatistics(59, "广告复活成功");
+            SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400014", () => { });
         }
         MonoSingleton<UIMgr>.Instance.playAd = false;
         MonoSingleton<Player>.Instance.baohuzhao.SetActive(false);
@@ -228,7 +228,7 @@ public class ResultDlg : BaseDlg
         if (MonoSingleton<Player>.Instance.isPass)
         {
             //成功指标
-            SDKTool.Instainnce.UMStatistics(60, "通关成功界面展示");
+            SDKTool.Instance.UMStatistics(60, "通关成功界面展示");
             goAdd = true;
         }
         else
@@ -304,7 +304,7 @@ public class ResultDlg : BaseDlg
             DoubleBtn.gameObject.SetActive(true);
             ReturnBtn.gameObject.SetActive(false);
             levelName = "level-" + AppData.Instance.showLevel.ToString();
-            SDKTool.Instainnce.UMStartLevel(levelName);
+            SDKTool.Instance.UMStartLevel(levelName);
             MonoSingleton<UIMgr>.Instance.AddTaskNum(TaskIndex.addGuanKa, 0);
             //成功显示    
             Win.SetActive(true);
@@ -455,10 +455,10 @@ public class ResultDlg : BaseDlg
                 break;
             case "DoubleBtn":
                 //三倍
-                SDKTool.Instainnce.UMStatistics(61, "通关成功三倍领取");
+                SDKTool.Instance.UMStatistics(61, "通关成功三倍领取");
                 // Everything inside this callback runs only when the ad gives its callback; until
                 // then the buttons stay enabled.
-                SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400015", ()=>
+                SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400015", ()=>
                 {
                     addCoinInfo.SetActive(false);
                     addDiamondsInfo.SetActive(false);
@@ -524,7 +524,7 @@ public class ResultDlg : BaseDlg
                 }
                 break;
             case "AdPlayerBtn":
-                SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400016", AdBack);
+                SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400016", AdBack);
                 break;
             default:
                 break;

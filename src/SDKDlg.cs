@@ -379,7 +379,7 @@ public class SDKDlg : IDispatchBehavior
     void UMStatistics(int type, string eventName ="")
     {
         // type is the UmType value cast to int; eventName may be empty.
-        SDKTool.Instainnce.UMStatistics(type, eventName);
+        SDKTool.Instance.UMStatistics(type, eventName);
     }
 
 

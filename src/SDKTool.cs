@@ -14,7 +14,7 @@ public class SDKTool : MonoBehaviour
     /// Assigned in Awake; dialogs reach the SDK through this, so they must not run before this
     /// object has awoken.
     /// </summary>
-    public  static SDKTool Instainnce;
+    public  static SDKTool Instance;
 
     /// <summary>
     /// 友盟统计自定义事件id
@@ -87,12 +87,12 @@ public class SDKTool : MonoBehaviour
     public Action tmpCallback;
 
     /// <summary>
-    /// Instainnce is set first because the Init and query calls that follow can route results back
+    /// Instance is set first because the Init and query calls that follow can route results back
     /// to this object.
     /// </summary>
     public void Awake()
     {
-        Instainnce = this;
+        Instance = this;
         AndroidSDKControll.Ins.Init();
         isExit = IsExit();
         isVideo = IsVideo();

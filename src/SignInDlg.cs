@@ -52,7 +52,7 @@ public class SignInDlg : BaseDlg
         switch (btn.name)
         {
             case "OkBtn":
-                SDKTool.Instainnce.UMStatistics(17, "签到直接领取");
+                SDKTool.Instance.UMStatistics(17, "签到直接领取");
                 // Day index 1 grants no diamond animation; it only marks the day claimed and
                 // unlocks character 12.
                 if (AppData.Instance.yesDay == 1)
@@ -90,7 +90,7 @@ public class SignInDlg : BaseDlg
             // Watching the ad multiplies the daily amount by five, for example 40 becomes 200 on
             // day index 3.
             case "AdBtn":
-                SDKTool.Instainnce.UMStatistics(18, "签到双倍领取");
+                SDKTool.Instance.UMStatistics(18, "签到双倍领取");
                 // On day index 1 this branch skips the ad and unlocks character 12 as OkBtn does.
                 if (AppData.Instance.yesDay == 1)
                 {
@@ -117,7 +117,7 @@ public class SignInDlg : BaseDlg
                 }
                 // The reward, the claimed flag and the day's character are set only inside the
                 // ad-completion callback.
-                SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400005", () =>
+                SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400005", () =>
                 {
                     UIAnimPool._instance.Create(0, dayItemList[AppData.Instance.yesDay].transform.position, diamondsObj, 10, addNum*5, AddDiamonds, true);
                     AddDiamonds();
@@ -199,14 +199,14 @@ public class SignInDlg : BaseDlg
     {
         if (AppData.Instance.yesDay == 1)
         {
-            SDKTool.Instainnce.UMStatistics(54, "角色12解锁");
+            SDKTool.Instance.UMStatistics(54, "角色12解锁");
             AppData.Instance.peopleId = 12;
             AppData.Instance.peopleOk[12] = true;
             AppData.Instance.SaveData();
         }
         if (AppData.Instance.yesDay == 6)
         {
-            SDKTool.Instainnce.UMStatistics(55, "角色13解锁");
+            SDKTool.Instance.UMStatistics(55, "角色13解锁");
             AppData.Instance.peopleId = 13;
             AppData.Instance.peopleOk[13] = true;
             AppData.Instance.SaveData();

@@ -258,19 +258,19 @@ public class SkinItem : MonoBehaviour
                 {
                     // Unlock is passed in as the ad callback, so the item opens only when the ad
                     // SDK calls it back.
-                    SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400010", Unlock);
+                    SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400010", Unlock);
                 } 
                 if (uIItemType == UIItemType.bulletItem)
                 {
-                    SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400011", Unlock);
+                    SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400011", Unlock);
                 }
                 if (uIItemType == UIItemType.peopleItem)
                 {
-                    SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400012", Unlock);
+                    SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400012", Unlock);
                 }
                 if (uIItemType == UIItemType.animItem)
                 {
-                    SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400020", Unlock);
+                    SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400020", Unlock);
                 }
             }
         }
@@ -293,20 +293,20 @@ public class SkinItem : MonoBehaviour
             if (uIItemType == UIItemType.sceneItem)
             {
                 // The event id is the type offset plus index. For example, bullet 3 reports as 34.
-                SDKTool.Instainnce.UMStatistics(26 + index, "解锁场景" + index.ToString());
+                SDKTool.Instance.UMStatistics(26 + index, "解锁场景" + index.ToString());
                 AppData.Instance.scenetId = index;
                 AppData.Instance.scenetOk[index] = true;
             }
             if (uIItemType == UIItemType.bulletItem)
             {
-                SDKTool.Instainnce.UMStatistics(31 + index, "解锁子弹" + index.ToString());
+                SDKTool.Instance.UMStatistics(31 + index, "解锁子弹" + index.ToString());
                 AppData.Instance.bulletId = index;
                 AppData.Instance.bulletOk[index] = true;
                 MonoSingleton<ShowBullet>.Instance.Info(index);
             }
             if (uIItemType == UIItemType.peopleItem)
             {
-                SDKTool.Instainnce.UMStatistics(42 + index, "解锁角色" + index.ToString());
+                SDKTool.Instance.UMStatistics(42 + index, "解锁角色" + index.ToString());
                 AppData.Instance.peopleId = index;
                 AppData.Instance.peopleOk[index] =true;
                 MonoSingleton<ShowPeople>.Instance.Info(index);
@@ -314,7 +314,7 @@ public class SkinItem : MonoBehaviour
             if (uIItemType == UIItemType.animItem)
             {
                 // The dance label counts from 1, so dance 0 is reported as 1.
-                SDKTool.Instainnce.UMStatistics(107 + index, "舞蹈" + (index + 1).ToString() + "解锁次数");
+                SDKTool.Instance.UMStatistics(107 + index, "舞蹈" + (index + 1).ToString() + "解锁次数");
                 AppData.Instance.animationId = index;
                 AppData.Instance.animationOk[index] = true; 
             }

@@ -241,9 +241,9 @@ public class TankShopItem : MonoBehaviour
                 }
                 break;
         case "AdBtn":
-                SDKTool.Instainnce.UMStatistics(19, "商店广告购买坦克");
+                SDKTool.Instance.UMStatistics(19, "商店广告购买坦克");
                 // An ad purchase spends no currency and does not change coinRatesDic.
-                SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400006", delegate
+                SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400006", delegate
                 {
                     if (AirportManager.Instance.layoutBoxes.GetEmptyBox() == null)
                     {

@@ -48,16 +48,16 @@ public class TopLeft : MonoSingleton<TopLeft> {
         }
         if (obj.name == "TaskBtn") {
             UIMgr.Instance.taskInfo.SetActive(true);
-            SDKTool.Instainnce.UMStatistics(65, "主界面任务按钮点击次数");
+            SDKTool.Instance.UMStatistics(65, "主界面任务按钮点击次数");
         }
         if(obj.name == "TurntableBtn") {
             UIMgr.Instance.turntable.SetActive(true);
-            SDKTool.Instainnce.UMStatistics(101, "主界面转盘按钮点击次数");
+            SDKTool.Instance.UMStatistics(101, "主界面转盘按钮点击次数");
         }
         if(obj.name == "AnimBtn") {
             UIMgr.Instance.skinType = SkinType.anim;
             MainLayer.intiii.ShowSkin();
-            SDKTool.Instainnce.UMStatistics(105, "主界面舞蹈按钮点击次数");
+            SDKTool.Instance.UMStatistics(105, "主界面舞蹈按钮点击次数");
         }
     }
 

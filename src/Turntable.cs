@@ -199,7 +199,7 @@ public class Turntable : MonoSingleton<Turntable> {
             }));
         }
         if (obj.name == "FreeBtn") {
-            SDKTool.Instainnce.UMStatistics(102, "每天免费抽奖按钮点击次数");
+            SDKTool.Instance.UMStatistics(102, "每天免费抽奖按钮点击次数");
             // The count is only lowered while above zero, but the spin starts either way.
             if (AppData.Instance.turntableNum > 0) {
                 AppData.Instance.turntableNum--;
@@ -207,12 +207,12 @@ public class Turntable : MonoSingleton<Turntable> {
             AdBack();
         }
         if (obj.name == "AdBtn") {
-            SDKTool.Instainnce.UMStatistics(103, "看视频抽奖按钮点击次数");
-            SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400019", AdBack);
+            SDKTool.Instance.UMStatistics(103, "看视频抽奖按钮点击次数");
+            SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400019", AdBack);
         }
 
         if (obj.name == "DiamondsBtn") {
-            SDKTool.Instainnce.UMStatistics(104, "钻石抽奖按钮点击次数");
+            SDKTool.Instance.UMStatistics(104, "钻石抽奖按钮点击次数");
             // The 20-diamond check comes before the task counter and the balance are changed, so
             // an insufficient balance only opens the get-diamonds panel.
             if (AppData.Instance.diamonds < 20) {

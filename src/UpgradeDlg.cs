@@ -35,7 +35,7 @@ public class UpgradeDlg : BaseDlg
     public override void OnShow(object obj)
     {
         base.OnShow(obj);
-        SDKTool.Instainnce.UMStatistics(6, "玩家升级界面展示");
+        SDKTool.Instance.UMStatistics(6, "玩家升级界面展示");
         // The slot is added every time the dialog is shown below level 10.
         LoadAirPort();
         //播放音效
@@ -133,8 +133,8 @@ public class UpgradeDlg : BaseDlg
                 break;
             case "AdGetBtn"://视频领取
                 Debug.Log("视频获得...");
-                SDKTool.Instainnce.UMStatistics(7, "玩家升级奖励广告领取");
-                SDKTool.Instainnce.ShowAd(AdType.Video.ToString(), "400006", () => {
+                SDKTool.Instance.UMStatistics(7, "玩家升级奖励广告领取");
+                SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400006", () => {
                     // The video reward adds five times the normal ticket amount, so level 7 gives
                     // 4 * 5 = 20. From level 10 the shown coins fly in through CoinCollect; then
                     // both counters are refreshed and the dialog closes.

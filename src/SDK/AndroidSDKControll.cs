@@ -56,7 +56,7 @@ namespace SDK
                 Debug.Log("添加回调....");
                 // A callback is stored only when given; a null ac keeps the earlier callback in
                 // SDKTool.
-                SDKTool.Instainnce.adCallback = ac;
+                SDKTool.Instance.adCallback = ac;
             }
             // The three-argument native call; the overload below sends only two.
             jc.CallStatic("showAd", type, adid, sceneType);
@@ -75,7 +75,7 @@ namespace SDK
             if (ac != null)
             {
                 Debug.Log("添加回调....");
-                SDKTool.Instainnce.adCallback = ac;
+                SDKTool.Instance.adCallback = ac;
             }
             jc.CallStatic("showAd", type, adid);
         }
@@ -120,7 +120,7 @@ namespace SDK
             if (ac != null)
             {
                 Debug.Log("添加回调....");
-                SDKTool.Instainnce.payCallback = ac;
+                SDKTool.Instance.payCallback = ac;
 
                 jc.CallStatic("pay", type, id);
             }
@@ -144,7 +144,7 @@ namespace SDK
             if (ac != null)
             {
                 Debug.Log("添加回调....");
-                SDKTool.Instainnce.orderDetaiCallback = ac;
+                SDKTool.Instance.orderDetaiCallback = ac;
                 jc.CallStatic("getOrderDetail");
 
             }
@@ -168,7 +168,7 @@ namespace SDK
             if (ac != null)
             {
                 Debug.Log("添加回调....");
-                SDKTool.Instainnce.redeemCodeCallback = ac;
+                SDKTool.Instance.redeemCodeCallback = ac;
                 jc.CallStatic("redeemCode", redeemCode);
             }
         }
@@ -263,7 +263,7 @@ namespace SDK
             if (ac != null)
             {
                 Debug.Log("添加回调....");
-                SDKTool.Instainnce.shareCallback = ac;
+                SDKTool.Instance.shareCallback = ac;
 
             }
             jc.CallStatic("share", type);
@@ -287,7 +287,7 @@ namespace SDK
             if (ac != null)
             {
                 Debug.Log("添加回调....");
-                SDKTool.Instainnce.invitationFriendCallback = ac;
+                SDKTool.Instance.invitationFriendCallback = ac;
 
             }
 
@@ -448,14 +448,14 @@ namespace SDK
 
                 // Without a controller the last cached value in SDKTool is returned; each
                 // successful call refreshes that cache.
-                return SDKTool.Instainnce.isExit;
+                return SDKTool.Instance.isExit;
             }
 
 
-            SDKTool.Instainnce.isExit = jc.CallStatic<bool>("isExit");
+            SDKTool.Instance.isExit = jc.CallStatic<bool>("isExit");
 
-            Debug.Log("IsExit---->" + SDKTool.Instainnce.isExit);
-            return SDKTool.Instainnce.isExit;
+            Debug.Log("IsExit---->" + SDKTool.Instance.isExit);
+            return SDKTool.Instance.isExit;
         }
 
         /// <summary>
@@ -467,13 +467,13 @@ namespace SDK
             if (jc == null)
             {
                 Debug.Log("控制器为空....");
-                return SDKTool.Instainnce.isBanner;
+                return SDKTool.Instance.isBanner;
             }
 
-            SDKTool.Instainnce.isBanner = jc.CallStatic<bool>("isBanner");
+            SDKTool.Instance.isBanner = jc.CallStatic<bool>("isBanner");
 
-            Debug.Log("IsBanner---->" + SDKTool.Instainnce.isBanner);
-            return SDKTool.Instainnce.isBanner;
+            Debug.Log("IsBanner---->" + SDKTool.Instance.isBanner);
+            return SDKTool.Instance.isBanner;
         }
 
         /// <summary>
@@ -485,13 +485,13 @@ namespace SDK
             if (jc == null)
             {
                 Debug.Log("控制器为空....");
-                return SDKTool.Instainnce.isInterstitial;
+                return SDKTool.Instance.isInterstitial;
             }
 
-            SDKTool.Instainnce.isInterstitial = jc.CallStatic<bool>("isInterstitial");
+            SDKTool.Instance.isInterstitial = jc.CallStatic<bool>("isInterstitial");
 
-            Debug.Log("IsInterstitial---->" + SDKTool.Instainnce.isInterstitial);
-            return SDKTool.Instainnce.isInterstitial;
+            Debug.Log("IsInterstitial---->" + SDKTool.Instance.isInterstitial);
+            return SDKTool.Instance.isInterstitial;
         }
 
         /// <summary>
@@ -503,13 +503,13 @@ namespace SDK
             if (jc == null)
             {
                 Debug.Log("控制器为空....");
-                return SDKTool.Instainnce.isVideo;
+                return SDKTool.Instance.isVideo;
             }
 
-            SDKTool.Instainnce.isVideo = jc.CallStatic<bool>("isVideo");
+            SDKTool.Instance.isVideo = jc.CallStatic<bool>("isVideo");
 
-            Debug.Log("IsVideo---->" + SDKTool.Instainnce.isVideo);
-            return SDKTool.Instainnce.isVideo;
+            Debug.Log("IsVideo---->" + SDKTool.Instance.isVideo);
+            return SDKTool.Instance.isVideo;
         }
         /// <summary>
         /// 聚合是否有插屏视频
@@ -520,13 +520,13 @@ namespace SDK
             if (jc == null)
             {
                 Debug.Log("控制器为空....");
-                return SDKTool.Instainnce.isScreenVide;
+                return SDKTool.Instance.isScreenVide;
             }
 
-            SDKTool.Instainnce.isScreenVide = jc.CallStatic<bool>("isScreenVideo");
+            SDKTool.Instance.isScreenVide = jc.CallStatic<bool>("isScreenVideo");
 
-            Debug.Log("IsScreenVide---->" + SDKTool.Instainnce.isScreenVide);
-            return SDKTool.Instainnce.isScreenVide;
+            Debug.Log("IsScreenVide---->" + SDKTool.Instance.isScreenVide);
+            return SDKTool.Instance.isScreenVide;
         }
 
         /// <summary>
@@ -538,13 +538,13 @@ namespace SDK
             if (jc == null)
             {
                 Debug.Log("控制器为空....");
-                return SDKTool.Instainnce.isFPS;
+                return SDKTool.Instance.isFPS;
             }
 
-            SDKTool.Instainnce.isFPS = jc.CallStatic<bool>("isFPS");
+            SDKTool.Instance.isFPS = jc.CallStatic<bool>("isFPS");
 
-            Debug.Log("IsFPS---->" + SDKTool.Instainnce.isFPS);
-            return SDKTool.Instainnce.isFPS;
+            Debug.Log("IsFPS---->" + SDKTool.Instance.isFPS);
+            return SDKTool.Instance.isFPS;
         }
 
         /// <summary>
@@ -556,13 +556,13 @@ namespace SDK
             if (jc == null)
             {
                 Debug.Log("控制器为空....");
-                return SDKTool.Instainnce.isNetwork;
+                return SDKTool.Instance.isNetwork;
             }
 
-            SDKTool.Instainnce.isNetwork = jc.CallStatic<bool>("getIsNetwork");
+            SDKTool.Instance.isNetwork = jc.CallStatic<bool>("getIsNetwork");
 
-            Debug.Log("IsNetwork---->" + SDKTool.Instainnce.isNetwork);
-            return SDKTool.Instainnce.isNetwork;
+            Debug.Log("IsNetwork---->" + SDKTool.Instance.isNetwork);
+            return SDKTool.Instance.isNetwork;
         }
 
         /// <summary>
@@ -627,9 +627,9 @@ namespace SDK
 
             // The native string is written into SDKTool's version text, so that text field must be
             // assigned before this call.
-            SDKTool.Instainnce.version.text = jc.CallStatic<string>("getAppVersion");
+            SDKTool.Instance.version.text = jc.CallStatic<string>("getAppVersion");
 
-            Debug.Log("GetAppVersion---->" + SDKTool.Instainnce.version.text);
+            Debug.Log("GetAppVersion---->" + SDKTool.Instance.version.text);
         }
     }
 }

@@ -97,8 +97,8 @@ namespace SDK
             {
                 Debug.Log("添加回调....");
                 // SDKTool owns the callback and runs it when the native side reports the result,
-                // so SDKTool.Instainnce must already exist before this call.
-                SDKTool.Instainnce.adCallback = ac;
+                // so SDKTool.Instance must already exist before this call.
+                SDKTool.Instance.adCallback = ac;
             }
             showAd(type,adid);
         }
@@ -121,7 +121,7 @@ namespace SDK
             if (ac != null)
             {
                 Debug.Log("添加回调....");
-                SDKTool.Instainnce.payCallback = ac;
+                SDKTool.Instance.payCallback = ac;
             }
             pay(type, id);
         }
@@ -148,7 +148,7 @@ namespace SDK
             if (ac != null)
             {
                 Debug.Log("添加回调....");
-                SDKTool.Instainnce.shareCallback = ac;
+                SDKTool.Instance.shareCallback = ac;
             }
             share(type);
         }
@@ -163,7 +163,7 @@ namespace SDK
             if (ac != null)
             {
                 Debug.Log("添加回调....");
-                SDKTool.Instainnce.invitationFriendCallback = ac;
+                SDKTool.Instance.invitationFriendCallback = ac;
             }
             invitationFriend(type);
         }
@@ -222,11 +222,11 @@ namespace SDK
             Debug.Log("IsBanner----> str :" + str);
             if (str == "true")
             {
-                SDKTool.Instainnce.isBanner = true;
+                SDKTool.Instance.isBanner = true;
             }
             if (str == "false")
             {
-                SDKTool.Instainnce.isBanner = false;
+                SDKTool.Instance.isBanner = false;
             }
 
         }
@@ -235,11 +235,11 @@ namespace SDK
             Debug.Log("IsInterstitial----> str :" + str);
             if (str == "true")
             {
-                SDKTool.Instainnce.isInterstitial = true;
+                SDKTool.Instance.isInterstitial = true;
             }
             if (str == "false")
             {
-                SDKTool.Instainnce.isInterstitial = false;
+                SDKTool.Instance.isInterstitial = false;
             }
         }
         public void IsVideo(string str)
@@ -247,11 +247,11 @@ namespace SDK
             Debug.Log("IsVideo----> str :" + str);
             if (str == "true")
             {
-                SDKTool.Instainnce.isVideo = true;
+                SDKTool.Instance.isVideo = true;
             }
             if (str == "false")
             {
-                SDKTool.Instainnce.isVideo = false;
+                SDKTool.Instance.isVideo = false;
             }
         }
         public void IsScreenVide(string str)
@@ -259,11 +259,11 @@ namespace SDK
             Debug.Log("IsScreenVide----> str :" + str);
             if (str == "true")
             {
-                SDKTool.Instainnce.isScreenVide = true;
+                SDKTool.Instance.isScreenVide = true;
             }
             if (str == "false")
             {
-                SDKTool.Instainnce.isScreenVide = false;
+                SDKTool.Instance.isScreenVide = false;
             }
         }
         public void IsFPS(string str)
@@ -271,11 +271,11 @@ namespace SDK
             Debug.Log("IsFPS----> str :" + str);
             if (str == "true")
             {
-                SDKTool.Instainnce.isFPS = true;
+                SDKTool.Instance.isFPS = true;
             }
             if (str == "false")
             {
-                SDKTool.Instainnce.isFPS = false;
+                SDKTool.Instance.isFPS = false;
             }
         }
         public void IsNetwork(string str)
@@ -283,11 +283,11 @@ namespace SDK
             Debug.Log("IsNetwork----> str :" + str);
             if (str == "true")
             {
-                SDKTool.Instainnce.isNetwork = true;
+                SDKTool.Instance.isNetwork = true;
             }
             if (str == "false")
             {
-                SDKTool.Instainnce.isNetwork = false;
+                SDKTool.Instance.isNetwork = false;
             }
 
         }
