@@ -113,7 +113,7 @@ public class SDKDlg : IDispatchBehavior
     Transform activityRedCircle;
 
     Transform technology;
-    Transform leval;
+    Transform level;
     /// <summary>
     /// Returns false without touching the scene when base initialisation fails.
     /// </summary>
@@ -150,7 +150,7 @@ public class SDKDlg : IDispatchBehavior
 
         activityRedCircle = dlgObject.Find("Acvitity/redCircle");
         technology = dlgObject.Find("TanksTechnology");
-        leval = dlgObject.Find("TanksLevel");
+        level = dlgObject.Find("TanksLevel");
         // The task badge is shown when showRedTask is set.
         if(AppData.Instance.showRedTask)
         {
