@@ -68,24 +68,24 @@ public class AdPlayer : MonoBehaviour {
             gameObject.SetActive(false);
   
             UIMgr.Instance.ShowDlg(Enums.DlgId.StatusBarDlg);
-            MainLayer.intiii.ShowAirportManager();
+            MainLayer.Instance.ShowAirportManager();
         }
         if (obj.name == "CloseBtn2")
         {
             UIMgr.Instance.caidai.SetActive(false);
             gameObject.SetActive(false);
             UIMgr.Instance.ShowDlg(Enums.DlgId.StatusBarDlg);
-            MainLayer.intiii.ShowAirportManager();
+            MainLayer.Instance.ShowAirportManager();
 
             // Once the BuyTankBtn guide is done, closing opens the character skin screen with the
             // new skin. Before that it returns to the main tank view.
             if (AppData.Instance.completeGuids.Contains(Constants.GuideId.BuyTankBtn))
             {
                 UIMgr.Instance.skinType = SkinType.peoploe;
-                MainLayer.intiii.ShowHide(false);
+                MainLayer.Instance.ShowHide(false);
 
                 MainTanks.Instance.ShowType(99,false);
-                MainLayer.intiii.skinInfo.SetActive(true);
+                MainLayer.Instance.skinInfo.SetActive(true);
                 SkinInfo.Instance.ChangeName(UIItemType.peopleItem, AppData.Instance.peopleId);
                 MainTanks.Instance.ShowType(2,false);
                 SkinInfo.Instance.ShowPeopleItem();

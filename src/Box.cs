@@ -98,8 +98,8 @@ public class Box : MonoBehaviour
             curTankProfit = (long)(System.Math.Pow(2, airPort.GetComponentInChildren<DragOnPic>().id - 1) * 25 * AppData.Instance.tankProfitRate) / 2;
             tankCoin.GetComponent<Text>().text = "+" + SetNumGUI(curTankProfit) + string.Empty;
             AppData.Instance.coinCount += curTankProfit;
-            MainLayer.intiii.OnRefresh();   // 更新金币
-            MainLayer.intiii.CoinBeat();     // 金币跳动
+            MainLayer.Instance.OnRefresh();   // 更新金币
+            MainLayer.Instance.CoinBeat();     // 金币跳动
         }
     }
 
@@ -311,7 +311,7 @@ public class Box : MonoBehaviour
 		img2.transform.DOPath (vs, 0.2f, PathType.CatmullRom).SetEase (Ease.InSine).OnComplete (delegate {
 
 
-			partic.transform.DOMove (MainLayer.intiii.tankMergePoint.position, 0.39f).OnComplete (HidePartic);
+			partic.transform.DOMove (MainLayer.Instance.tankMergePoint.position, 0.39f).OnComplete (HidePartic);
 			img1.gameObject.SetActive (false);
 			img2.gameObject.SetActive (false);
 			particle.Play ();
@@ -382,8 +382,8 @@ public class Box : MonoBehaviour
 			AppData.Instance.playerLevel++;
 			MonoSingleton<UIMgr>.Instance.ShowDlg (Enums.DlgId.DlgUpgrade);
 		}
-		MainLayer.intiii.OnRefresh ();
-		MainLayer.intiii.ShowCurExp ();
+		MainLayer.Instance.OnRefresh ();
+		MainLayer.Instance.ShowCurExp ();
 	}
 	void ShowUpLv()
 	{

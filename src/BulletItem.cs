@@ -288,7 +288,7 @@ public class BulletItem : Pooled_BehaviorUnit
             // A golden egg pays half of averageProfit; with averageProfit 1000 that adds 500
             // coins. The cast truncates any fraction.
             MonoSingleton<Player>.Instance.getCoin += (long)(AppData.Instance.averageProfit * 0.5f);
-            RunDlg._instance.coinGet.text = MainLayer.intiii.SetNumGUI(MonoSingleton<Player>.Instance.getCoin);
+            RunDlg._instance.coinGet.text = MainLayer.Instance.SetNumGUI(MonoSingleton<Player>.Instance.getCoin);
         }
 
         if (other.gameObject.tag == "Door")

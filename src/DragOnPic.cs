@@ -133,7 +133,7 @@ public class DragOnPic : BaseImage, IBeginDragHandler, IDragHandler, IEndDragHan
 			AirportManager.Instance.SaveAirInfo();
 
 			cg.blocksRaycasts = true;
-			MainLayer.intiii.OnRefresh();
+			MainLayer.Instance.OnRefresh();
 		} else {
 			if (target && target.tag == "Box" || target.transform.parent.tag == "Box") {
 				if (target.tag == "Box") {
@@ -157,7 +157,7 @@ public class DragOnPic : BaseImage, IBeginDragHandler, IDragHandler, IEndDragHan
 							target.transform.localPosition = Vector3.zero;
 							AirportManager.Instance.SaveAirInfo();
 							cg.blocksRaycasts = true;
-							MainLayer.intiii.OnRefresh();
+							MainLayer.Instance.OnRefresh();
 							return;
 						}
 
@@ -228,7 +228,7 @@ public class DragOnPic : BaseImage, IBeginDragHandler, IDragHandler, IEndDragHan
 			AirportManager.Instance.SaveAirInfo();
 
 			cg.blocksRaycasts = true;
-			MainLayer.intiii.OnRefresh();
+			MainLayer.Instance.OnRefresh();
 		}
 	}
 

@@ -85,7 +85,7 @@ public class GetDiamonds : MonoBehaviour
     public void AdBack()
     {
         // The diamond total label updates only when the flying-diamonds effect calls AddDiamonds.
-        UIAnimPool._instance.Create(0, diamondsObj.position, MainLayer.intiii.diamondsImg.gameObject, 10, 20f, AddDiamonds, true);
+        UIAnimPool._instance.Create(0, diamondsObj.position, MainLayer.Instance.diamondsImg.gameObject, 10, 20f, AddDiamonds, true);
         AppData.Instance.adDian--;
         AppData.Instance.SaveData();
         Info();
@@ -93,6 +93,6 @@ public class GetDiamonds : MonoBehaviour
 
     void AddDiamonds()
     {
-        MainLayer.intiii.diamondsCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.diamonds);
+        MainLayer.Instance.diamondsCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.diamonds);
     }
 }

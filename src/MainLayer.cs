@@ -101,7 +101,7 @@ public class MainLayer : BaseLayer
     List<int> tempAirIds = new List<int>();
 
     //开场
-    public static MainLayer intiii;
+    public static MainLayer Instance;
 
     //皮肤选择界面
     [Header("皮肤选择界面")]
@@ -175,7 +175,7 @@ public class MainLayer : BaseLayer
 
     void Awake()
     {
-        intiii = this;
+        Instance = this;
     }
 
     public override void OnShow(object obj)

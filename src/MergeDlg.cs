@@ -161,8 +161,8 @@ public class MergeDlg : BaseDlg
             AppData.Instance.playerLevel++;
             MonoSingleton<UIMgr>.Instance.ShowDlg(DlgId.DlgUpgrade, null);
         }
-        MainLayer.intiii.OnRefresh();
-        MainLayer.intiii.ShowCurExp();
+        MainLayer.Instance.OnRefresh();
+        MainLayer.Instance.ShowCurExp();
         MonoSingleton<MainTanks>.Instance.stage.SetActive(false);
         AirportManager.Instance.ShowEffectNewPlane();
         // Fires the start-button guide only until that guide is recorded as complete.

@@ -149,7 +149,7 @@ public class PlayerTrigger : MonoSingleton<PlayerTrigger>
             // A gold coin is worth five times the average profit; for example, an averageProfit of
             // 20 adds 100.
             MonoSingleton<Player>.Instance.getCoin = MonoSingleton<Player>.Instance.getCoin + (AppData.Instance.averageProfit * 5);
-            RunDlg._instance.coinGet.text = MainLayer.intiii.SetNumGUI(MonoSingleton<Player>.Instance.getCoin);
+            RunDlg._instance.coinGet.text = MainLayer.Instance.SetNumGUI(MonoSingleton<Player>.Instance.getCoin);
         }
         //障碍物撞击检测
         if (other.gameObject.tag == "Cube" || other.gameObject.tag == "Item33")

@@ -238,10 +238,10 @@ public class ResultDlg : BaseDlg
         huidiao = false;
         uiBombAnim.gameObject.SetActive(false);
         addDiamond.gameObject.SetActive(false);
-        coinNum.text = MainLayer.intiii.SetNumGUI(AppData.Instance.coinCount);
-        diamondNum.text = MainLayer.intiii.SetNumGUI(AppData.Instance.diamonds);
+        coinNum.text = MainLayer.Instance.SetNumGUI(AppData.Instance.coinCount);
+        diamondNum.text = MainLayer.Instance.SetNumGUI(AppData.Instance.diamonds);
         addDiamondNum.text = "+" + MonoSingleton<Player>.Instance.getDiamondsNum.ToString();
-        addCoinNum.text = "+" + MainLayer.intiii.SetNumGUI(MonoSingleton<Player>.Instance.getCoin).ToString();
+        addCoinNum.text = "+" + MainLayer.Instance.SetNumGUI(MonoSingleton<Player>.Instance.getCoin).ToString();
         // The buttons stay disabled until the strip tween finishes on a win, or until the end of
         // the loss branch. This stops a claim while the layout is still moving.
         GetBtn.enabled = false;
@@ -520,7 +520,7 @@ public class ResultDlg : BaseDlg
                     {
                     RunDlg._instance.OnHide();
                     OnHide();
-                    MainLayer.intiii.ShowAirportManager();
+                    MainLayer.Instance.ShowAirportManager();
                 }
                 break;
             case "AdPlayerBtn":
@@ -543,8 +543,8 @@ public class ResultDlg : BaseDlg
 
     void RefreshNum()
     {
-         diamondNum.text = MainLayer.intiii.SetNumGUI(AppData.Instance.diamonds);
-        coinNum.text = MainLayer.intiii.SetNumGUI(AppData.Instance.coinCount);
+         diamondNum.text = MainLayer.Instance.SetNumGUI(AppData.Instance.diamonds);
+        coinNum.text = MainLayer.Instance.SetNumGUI(AppData.Instance.coinCount);
     }
 
     /// <summary>
@@ -555,11 +555,11 @@ public class ResultDlg : BaseDlg
     {
         // The main layer's counters are updated at once, before the 2 s wait, so they already show
         // the new totals while the icons fly.
-        MainLayer.intiii.coinCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.coinCount);
-        MainLayer.intiii.diamondsCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.diamonds);
+        MainLayer.Instance.coinCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.coinCount);
+        MainLayer.Instance.diamondsCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.diamonds);
         yield return new WaitForSeconds(2f);
-        diamondNum.text = MainLayer.intiii.SetNumGUI(AppData.Instance.diamonds);
-        coinNum.text = MainLayer.intiii.SetNumGUI(AppData.Instance.coinCount);
+        diamondNum.text = MainLayer.Instance.SetNumGUI(AppData.Instance.diamonds);
+        coinNum.text = MainLayer.Instance.SetNumGUI(AppData.Instance.coinCount);
         RunDlg._instance.OnHide();
 
         if (MonoSingleton<Player>.Instance.isPass)
@@ -573,14 +573,14 @@ public class ResultDlg : BaseDlg
             {
                 MonoSingleton<MainTanks>.Instance.ShowType(0, false);
                 MonoSingleton<UIMgr>.Instance.ShowDlg(Enums.DlgId.StatusBarDlg, null);
-                MainLayer.intiii.ShowAirportManager();
+                MainLayer.Instance.ShowAirportManager();
             }
         }
         else
         {
             MonoSingleton<MainTanks>.Instance.ShowType(0, false);
             MonoSingleton<UIMgr>.Instance.ShowDlg(Enums.DlgId.StatusBarDlg, null);
-            MainLayer.intiii.ShowAirportManager();
+            MainLayer.Instance.ShowAirportManager();
         }
         OnHide();
     }

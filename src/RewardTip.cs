@@ -32,11 +32,11 @@ public class RewardTip : MonoSingleton<RewardTip>
         {
             if (aixin == 0)
             {
-                UIAnimPool._instance.Create(2, startPosition, MainLayer.intiii.reliveCoinImg.gameObject, 3, 3, MainLayer.intiii.RefreshNum);
+                UIAnimPool._instance.Create(2, startPosition, MainLayer.Instance.reliveCoinImg.gameObject, 3, 3, MainLayer.Instance.RefreshNum);
             }
             else
             {
-                UIAnimPool._instance.Create(2, startPosition, MainLayer.intiii.reliveCoinImg.gameObject, aixin, aixin, MainLayer.intiii.RefreshNum);
+                UIAnimPool._instance.Create(2, startPosition, MainLayer.Instance.reliveCoinImg.gameObject, aixin, aixin, MainLayer.Instance.RefreshNum);
             }
         }
         if (showIndex == 4)
@@ -49,16 +49,16 @@ public class RewardTip : MonoSingleton<RewardTip>
             // Index 5 pays diamonds. A zuanshi of 0 means the default of 100.
             if (zuanshi == 0)
             {
-                UIAnimPool._instance.Create(0, startPosition, MainLayer.intiii.diamondsImg.gameObject, 10, 100, MainLayer.intiii.RefreshNum);
+                UIAnimPool._instance.Create(0, startPosition, MainLayer.Instance.diamondsImg.gameObject, 10, 100, MainLayer.Instance.RefreshNum);
             }
             else
             {
-                UIAnimPool._instance.Create(0, startPosition, MainLayer.intiii.diamondsImg.gameObject, 10, zuanshi, MainLayer.intiii.RefreshNum);
+                UIAnimPool._instance.Create(0, startPosition, MainLayer.Instance.diamondsImg.gameObject, 10, zuanshi, MainLayer.Instance.RefreshNum);
             }
         }
         if (showIndex == 6 || showIndex == 7)
         {
-            UIAnimPool._instance.Create(0, startPosition, MainLayer.intiii.diamondsImg.gameObject, 10, 50, MainLayer.intiii.RefreshNum);
+            UIAnimPool._instance.Create(0, startPosition, MainLayer.Instance.diamondsImg.gameObject, 10, 50, MainLayer.Instance.RefreshNum);
         }
 
     }

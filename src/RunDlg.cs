@@ -243,7 +243,7 @@ public class RunDlg : BaseDlg
 
         TeachObj.SetActive(false);
         // The coin text shows the running total as formatted by MainLayer.SetNumGUI.
-        coinGet.text = MainLayer.intiii.SetNumGUI(MonoSingleton<Player>.Instance.getCoin);
+        coinGet.text = MainLayer.Instance.SetNumGUI(MonoSingleton<Player>.Instance.getCoin);
 
         PauseBtn.gameObject.SetActive(false);
 
@@ -501,14 +501,14 @@ public class RunDlg : BaseDlg
                 }));
                 break;
             case "ExitBtn":
-                MainLayer.intiii.RefreshNum();
+                MainLayer.Instance.RefreshNum();
                 MonoSingleton<MainTanks>.Instance.ShowType(0,false);
                 PauseUI.SetActive(false);
                 // timeScale must go back to 1 before leaving, or the main screen stays frozen.
                 Time.timeScale = 1;
                 OnHide();
                 MonoSingleton<UIMgr>.Instance.ShowDlg(DlgId.StatusBarDlg, null);
-                MainLayer.intiii.ShowAirportManager();
+                MainLayer.Instance.ShowAirportManager();
                 break;
         }
     }

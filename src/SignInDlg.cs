@@ -81,7 +81,7 @@ public class SignInDlg : BaseDlg
                     addNum = 50;
                 }
                 // dayItemList is indexed by yesDay, so the list needs at least yesDay+1 entries.
-                UIAnimPool._instance.Create(0, dayItemList[AppData.Instance.yesDay].transform.position, MainLayer.intiii.diamondsImg, 10, addNum, AddDiamonds, true);
+                UIAnimPool._instance.Create(0, dayItemList[AppData.Instance.yesDay].transform.position, MainLayer.Instance.diamondsImg, 10, addNum, AddDiamonds, true);
                 // Marks the day claimed at once rather than waiting for the animation; the
                 // animation's callback calls AddDiamonds again, which only repeats the refresh.
                 AddDiamonds();
@@ -148,8 +148,8 @@ public class SignInDlg : BaseDlg
     /// 刷新
     /// </summary>
     public void Refresh() {
-        MainLayer.intiii.coinCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.coinCount);
-        MainLayer.intiii.diamondsCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.diamonds);
+        MainLayer.Instance.coinCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.coinCount);
+        MainLayer.Instance.diamondsCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.diamonds);
         if (AppData.Instance.nowDayHave == true)
         {
             haveBtn.SetActive(false);

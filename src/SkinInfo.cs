@@ -153,7 +153,7 @@ public class SkinInfo : MonoSingleton<SkinInfo>
             case "CloseBtn":
                 // Shows the main layer and resets the preview before this panel hides. OnDisable
                 // resets the preview again.
-                MainLayer.intiii.ShowHide(true);
+                MainLayer.Instance.ShowHide(true);
                 MonoSingleton<MainTanks>.Instance.ShowType(0);
                
                 gameObject.SetActive(false);

@@ -244,7 +244,7 @@ public class SkinItem : MonoBehaviour
                     // The task progress is recorded before the diamonds are taken off.
                     MonoSingleton<UIMgr>.Instance.AddTaskNum(TaskIndex.addDia, num);
                     AppData.Instance.diamonds -= num;
-                    MainLayer.intiii.diamondsCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.diamonds);
+                    MainLayer.Instance.diamondsCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.diamonds);
                     Unlock();
                 }
                 else

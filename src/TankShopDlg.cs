@@ -74,8 +74,8 @@ public class TankShopDlg : BaseDlg {
     }
 
     public void OnRefresh() {
-        MainLayer.intiii.coinCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.coinCount);
-        MainLayer.intiii.diamondsCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.diamonds);
+        MainLayer.Instance.coinCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.coinCount);
+        MainLayer.Instance.diamondsCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.diamonds);
     }
 
     public void OnBtnListener(GameObject btn)

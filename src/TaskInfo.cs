@@ -169,7 +169,7 @@ public class TaskInfo : MonoSingleton<TaskInfo> {
         anim.Play("TankShopDlg_Exit");
         StartCoroutine(UIMgr.Instance.AnimListener(anim, "TankShopDlg_Exit", () => {
             if (_startGame) {
-                MainLayer.intiii.StartGame();
+                MainLayer.Instance.StartGame();
             }
             UIMgr.Instance.ShowRed1();
             this.gameObject.SetActive(false);

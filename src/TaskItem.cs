@@ -144,7 +144,7 @@ public class TaskItem : MonoBehaviour {
 
             // The statistics event id is 66 plus the task id.
             SDKTool.Instance.UMStatistics(id + 66, str2);
-            UIAnimPool._instance.Create(0, image.transform.position, MainLayer.intiii.diamondsImg.gameObject, 10, _diamondsNum, MainLayer.intiii.RefreshNum, true);
+            UIAnimPool._instance.Create(0, image.transform.position, MainLayer.Instance.diamondsImg.gameObject, 10, _diamondsNum, MainLayer.Instance.RefreshNum, true);
             // Marks the task as claimed as soon as the diamond fly-in starts; the diamond total is
             // refreshed through the RefreshNum callback.
             AppData.Instance.taskBool[id] = true;

@@ -56,7 +56,7 @@ public class TopLeft : MonoSingleton<TopLeft> {
         }
         if(obj.name == "AnimBtn") {
             UIMgr.Instance.skinType = SkinType.anim;
-            MainLayer.intiii.ShowSkin();
+            MainLayer.Instance.ShowSkin();
             SDKTool.Instance.UMStatistics(105, "主界面舞蹈按钮点击次数");
         }
     }

@@ -238,7 +238,7 @@ public class Turntable : MonoSingleton<Turntable> {
             anim.Play("TankShopDlg_Exit");
             StartCoroutine(UIMgr.Instance.AnimListener(anim, "TankShopDlg_Exit", () => {
                 peopleInfo.SetActive(false);
-                MainLayer.intiii.ShowSkin();
+                MainLayer.Instance.ShowSkin();
                 this.gameObject.SetActive(false);
             }));
         }

@@ -121,8 +121,8 @@ public class UpgradeDlg : BaseDlg
                     // range; the same expression is passed as a float to CoinCollect on the next line.
                     AppData.Instance.coinCount += (double)(Mathf.Pow(3.3f, AppData.Instance.playerLevel- 10) * 400000);
                     MonoSingleton<UIMgr>.Instance.GetLayer<MainLayer>(Enums.LayerId.LayerMain).CoinCollect(Mathf.Pow(3.3f, AppData.Instance.playerLevel - 10) * 400000);
-                    MainLayer.intiii.coinCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.coinCount);
-                    MainLayer.intiii.diamondsCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.diamonds);
+                    MainLayer.Instance.coinCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.coinCount);
+                    MainLayer.Instance.diamondsCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.diamonds);
                 }
                 #endregion
                 #region 喂鱼券领取
@@ -143,8 +143,8 @@ public class UpgradeDlg : BaseDlg
                     {
                         MonoSingleton<UIMgr>.Instance.GetLayer<MainLayer>(Enums.LayerId.LayerMain).CoinCollect(Mathf.Pow(3.3f, AppData.Instance.playerLevel - 10) * 400000);
                     }
-                    MainLayer.intiii.coinCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.coinCount);
-                    MainLayer.intiii.diamondsCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.diamonds);
+                    MainLayer.Instance.coinCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.coinCount);
+                    MainLayer.Instance.diamondsCount.text = MonoSingleton<UIMgr>.Instance.SetNumGUI(AppData.Instance.diamonds);
                     OnHide();
                 });
                 break;

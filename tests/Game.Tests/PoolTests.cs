@@ -47,7 +47,7 @@ namespace Game.Tests
         {
             Launcher.Host host = LauncherScene.Boot();
             UIAnimPool pool = UIAnimPool._instance;
-            GameObject counter = MainLayer.intiii.diamondsImg;
+            GameObject counter = MainLayer.Instance.diamondsImg;
             AppData app = AppData.Instance;
             double before = app.diamonds;
             pool.Create(0, Vector3.zero, counter, 4, 20);
