@@ -557,15 +557,15 @@ public class MainLayer : BaseLayer
             // Price of one purchase of level k. Level 1 costs 100*1.07^n and level k>=2 costs
             // 3.1^(k-2)*1600*1.175^n, where n is how many times level k has been bought. For
             // example, level 3 bought twice costs 3.1*1600*1.380 ≈ 6845.
-            double ddd = k == 1 ? (100f * Mathf.Pow(1.07f, AppData.Instance.coinRatesDic[k])) : (Mathf.Pow(3.1f, k - 2) * 1600f * Mathf.Pow(1.175f, AppData.Instance.coinRatesDic[k]));
+            double levelCost = k == 1 ? (100f * Mathf.Pow(1.07f, AppData.Instance.coinRatesDic[k])) : (Mathf.Pow(3.1f, k - 2) * 1600f * Mathf.Pow(1.175f, AppData.Instance.coinRatesDic[k]));
             // Only the comparison is divided, by 2^maxLv, and maxLv rises by one per level. Each
             // higher level is therefore judged at half the weight of the one below. costCoin keeps
             // the undivided price.
-            ddd /= Math.Pow(2, maxLv);
-            if (ddd < tempCost)
+            levelCost /= Math.Pow(2, maxLv);
+            if (levelCost < tempCost)
             {
                 nowTankLevel = k;
-                tempCost = ddd;
+                tempCost = levelCost;
                 costCoin = k == 1 ? (100f * Mathf.Pow(1.07f, AppData.Instance.coinRatesDic[k])) : (Mathf.Pow(3.1f, k - 2) * 1600f * Mathf.Pow(1.175f, AppData.Instance.coinRatesDic[k]));
             }
             k++;
