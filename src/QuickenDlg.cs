@@ -61,9 +61,9 @@ public class QuickenDlg : BaseDlg
                         AppData.Instance.diamonds -= _num;
                         // Already at the 30-minute cap: diamonds are still spent and the time is
                         // only clamped, with no time added.
-                        if (AppData.Instance.curQuickTime >= 30 * 60)
+                        if (AppData.Instance.curQuickTime >= Constants.Default.Second1800Time)
                         {
-                            AppData.Instance.curQuickTime = 30 * 60;
+                            AppData.Instance.curQuickTime = Constants.Default.Second1800Time;
                         }
                         else
                         {
@@ -79,10 +79,10 @@ public class QuickenDlg : BaseDlg
 
                 SDKTool.Instance.ShowAd(AdType.Video.ToString(), "400004", new System.Action(() =>
                 {
-					SDKTool.Instance.UMStatistics(16, "双倍加速视频购买");
-					if (AppData.Instance.curQuickTime >= 30 * 60)
+					SDKTool.Instance.UMStatistics(SDKTool.Event_ID_self.id16, "双倍加速视频购买");
+					if (AppData.Instance.curQuickTime >= Constants.Default.Second1800Time)
 					{
-						AppData.Instance.curQuickTime = 30 * 60;
+						AppData.Instance.curQuickTime = Constants.Default.Second1800Time;
 					}
 					else
 					{
@@ -109,9 +109,9 @@ public class QuickenDlg : BaseDlg
         {
             tempT -= Time.deltaTime;
             AppData.Instance.curQuickTime += tempTime;
-            if (AppData.Instance.curQuickTime >= 30 * 60)
+            if (AppData.Instance.curQuickTime >= Constants.Default.Second1800Time)
             {
-                AppData.Instance.curQuickTime = 30 * 60;
+                AppData.Instance.curQuickTime = Constants.Default.Second1800Time;
             }
             yield return null;
         }
@@ -122,7 +122,7 @@ public class QuickenDlg : BaseDlg
         yield return null;
         while (true)
         {
-            green.fillAmount = AppData.Instance.curQuickTime * 1f / (30 * 60);
+            green.fillAmount = AppData.Instance.curQuickTime * 1f / Constants.Default.Second1800Time;
 
             if (AppData.Instance.curQuickTime > 0)
             {
@@ -139,7 +139,7 @@ public class QuickenDlg : BaseDlg
     private void Update()
     {
         //游戏加速
-        green.fillAmount = AppData.Instance.curQuickTime * 1f / (30 * 60);
+        green.fillAmount = AppData.Instance.curQuickTime * 1f / Constants.Default.Second1800Time;
         if (AppData.Instance.curQuickTime > 0)
         {
             greenTime.text = string.Format("{0:D2}:{1:D2}", (int)AppData.Instance.curQuickTime / 60, (int)AppData.Instance.curQuickTime % 60);
