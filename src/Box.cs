@@ -418,7 +418,7 @@ public class Box : MonoBehaviour
         if (giftBox)
         {
             MonoSingleton<SoundManager>.Instance.Play (SoundId.BoxOpen);
-            GameObject plane = (GameObject)Instantiate(Resources.Load<GameObject>("TankUIPrefabs/Tank"), giftBox.transform.parent);
+            GameObject plane = Instantiate(Resources.Load<GameObject>("TankUIPrefabs/Tank"), giftBox.transform.parent);
             DragOnPic dragOnPic = plane.GetComponent<DragOnPic>();
             // The level is set only when a gift level was assigned.
             if (giftBox.GetComponent<DragOnPic>().giftId != -1)
@@ -450,7 +450,7 @@ public class Box : MonoBehaviour
         if (giftBox)
         {
             MonoSingleton<SoundManager>.Instance.Play(SoundId.BoxOpen);
-            GameObject plane = (GameObject)Instantiate(Resources.Load<GameObject>("TankUIPrefabs/Tank"), giftBox.transform.parent);
+            GameObject plane = Instantiate(Resources.Load<GameObject>("TankUIPrefabs/Tank"), giftBox.transform.parent);
             DragOnPic dragOnPic = plane.GetComponent<DragOnPic>();
             dragOnPic.id = id;
             dragOnPic.Refresh();
@@ -478,7 +478,7 @@ public class Box : MonoBehaviour
         if (giftBox)
         {
             MonoSingleton<SoundManager>.Instance.Play(SoundId.BoxOpen);
-            GameObject plane = (GameObject)Instantiate(Resources.Load<GameObject>("TankUIPrefabs/Tank"), giftBox.transform.parent);
+            GameObject plane = Instantiate(Resources.Load<GameObject>("TankUIPrefabs/Tank"), giftBox.transform.parent);
             DragOnPic dragOnPic = plane.GetComponent<DragOnPic>();
             dragOnPic.id = giftBox.GetComponent<DragOnPic>().giftId;
             dragOnPic.GetComponent<Image>().sprite = Resources.Load<Sprite>(string.Format("TankSprites/{0}", dragOnPic.id));

@@ -40,8 +40,6 @@ public class DragOnPic : BaseImage, IBeginDragHandler, IDragHandler, IEndDragHan
 	}
 
 	public void OnBeginDrag(PointerEventData eventData) {
-		GameObject target = eventData.pointerEnter;
-
 		if (id == -1) return;
 
 

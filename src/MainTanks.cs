@@ -74,7 +74,7 @@ public class MainTanks : MonoSingleton<MainTanks>
     /// </summary>
     public void TankResPos()
     {
-        door.transform.localPosition = Vector3.zero; ;
+        door.transform.localPosition = Vector3.zero;
     }
     /// <summary>
     /// Rotates the tank by one-finger horizontal drag, scaled by speed. Both branches apply the
