@@ -394,12 +394,12 @@ public class Box : MonoBehaviour
 	public int PlaneID()
     {
         // Returns -1 when empty, unlike GetId, which returns -2.
-        int reslut = -1;
+        int result = -1;
         if (airPort.transform.childCount != 0)
         {
-            reslut = airPort.GetComponentInChildren<BaseImage>().id;
+            result = airPort.GetComponentInChildren<BaseImage>().id;
         }
-        return reslut;
+        return result;
     }
 
     #endregion

@@ -282,9 +282,9 @@ public class MainTanks : MonoSingleton<MainTanks>
         }
     }
 
-    public void PlayInAnim(int _id4)
+    public void PlayInAnim(int index)
     {
-        inAnim[_id4].Play("ChangeSize");
+        inAnim[index].Play("ChangeSize");
     }
     /// <summary>
     /// 随机
@@ -292,11 +292,11 @@ public class MainTanks : MonoSingleton<MainTanks>
     int _id = 0;
     int id = 0;
     /// <summary>
-    /// _id2 indexes anim, and _animIndex indexes AppData.animNameStr. Both must be in range.
+    /// peopleIndex indexes anim, and _animIndex indexes AppData.animNameStr. Both must be in range.
     /// </summary>
-    public void RandomNum(int _id2, int _animIndex)
+    public void RandomNum(int peopleIndex, int _animIndex)
     {
-        _id = _id2;
+        _id = peopleIndex;
         id = _animIndex;
         animIndex = id;
         anim[_id].Play(AppData.Instance.animNameStr[animIndex]);

@@ -130,10 +130,10 @@ public class OfflineDlg : BaseDlg
         if (num >= 1000 && num < 1000000)
         {
             double d = num / 1000;
-            bool bool001 = false;
+            bool flag = false;
             foreach (char item in d.ToString(CultureInfo.InvariantCulture))
             {
-                if (bool001)
+                if (flag)
                 {
                     numGUI += item;
                     break;
@@ -141,7 +141,7 @@ public class OfflineDlg : BaseDlg
                 }
                 if (item == '.')
                 {
-                    bool001 = true;
+                    flag = true;
                 }
                 numGUI += item;
 
@@ -152,10 +152,10 @@ public class OfflineDlg : BaseDlg
         if (num >= 1000000 && num < 1000000000)
         {
             double d = num / 1000000;
-            bool bool001 = false;
+            bool flag = false;
             foreach (char item in d.ToString(CultureInfo.InvariantCulture))
             {
-                if (bool001)
+                if (flag)
                 {
                     numGUI += item;
                     break;
@@ -163,7 +163,7 @@ public class OfflineDlg : BaseDlg
                 }
                 if (item == '.')
                 {
-                    bool001 = true;
+                    flag = true;
                 }
                 numGUI += item;
 
@@ -174,10 +174,10 @@ public class OfflineDlg : BaseDlg
         if (num >= 1000000000 && num < 1000000000000)
         {
             double d = num / 1000000000;
-            bool bool001 = false;
+            bool flag = false;
             foreach (char item in d.ToString(CultureInfo.InvariantCulture))
             {
-                if (bool001)
+                if (flag)
                 {
                     numGUI += item;
                     break;
@@ -185,7 +185,7 @@ public class OfflineDlg : BaseDlg
                 }
                 if (item == '.')
                 {
-                    bool001 = true;
+                    flag = true;
                 }
                 numGUI += item;
 
@@ -196,10 +196,10 @@ public class OfflineDlg : BaseDlg
         if (num >= 1000000000000f && num < 1000000000000000f)
         {
             double d = num / 1000000000000f;
-            bool bool001 = false;
+            bool flag = false;
             foreach (char item in d.ToString(CultureInfo.InvariantCulture))
             {
-                if (bool001)
+                if (flag)
                 {
                     numGUI += item;
                     break;
@@ -207,7 +207,7 @@ public class OfflineDlg : BaseDlg
                 }
                 if (item == '.')
                 {
-                    bool001 = true;
+                    flag = true;
                 }
                 numGUI += item;
 
@@ -218,10 +218,10 @@ public class OfflineDlg : BaseDlg
         if (num >= 1000000000000000f && num < 1000000000000000000f)
         {
             double d = num / 1000000000000000f;
-            bool bool001 = false;
+            bool flag = false;
             foreach (char item in d.ToString(CultureInfo.InvariantCulture))
             {
-                if (bool001)
+                if (flag)
                 {
                     numGUI += item;
                     break;
@@ -229,7 +229,7 @@ public class OfflineDlg : BaseDlg
                 }
                 if (item == '.')
                 {
-                    bool001 = true;
+                    flag = true;
                 }
                 numGUI += item;
 
@@ -240,10 +240,10 @@ public class OfflineDlg : BaseDlg
         if (num >= 1000000000000000000f && num < 1000000000000000000000f)
         {
             double d = num / 1000000000000000000f;
-            bool bool001 = false;
+            bool flag = false;
             foreach (char item in d.ToString(CultureInfo.InvariantCulture))
             {
-                if (bool001)
+                if (flag)
                 {
                     numGUI += item;
                     break;
@@ -251,7 +251,7 @@ public class OfflineDlg : BaseDlg
                 }
                 if (item == '.')
                 {
-                    bool001 = true;
+                    flag = true;
                 }
                 numGUI += item;
 
@@ -262,10 +262,10 @@ public class OfflineDlg : BaseDlg
         if (num >= 1000000000000000000000f && num < 1000000000000000000000000f)
         {
             double d = num / 1000000000000000000000f;
-            bool bool001 = false;
+            bool flag = false;
             foreach (char item in d.ToString(CultureInfo.InvariantCulture))
             {
-                if (bool001)
+                if (flag)
                 {
                     numGUI += item;
                     break;
@@ -273,7 +273,7 @@ public class OfflineDlg : BaseDlg
                 }
                 if (item == '.')
                 {
-                    bool001 = true;
+                    flag = true;
                 }
                 numGUI += item;
 
@@ -284,10 +284,10 @@ public class OfflineDlg : BaseDlg
         if (num >= 1000000000000000000000000f && num < 1000000000000000000000000000f)
         {
             double d = num / 1000000000000000000000000f;
-            bool bool001 = false;
+            bool flag = false;
             foreach (char item in d.ToString(CultureInfo.InvariantCulture))
             {
-                if (bool001)
+                if (flag)
                 {
                     numGUI += item;
                     break;
@@ -295,7 +295,7 @@ public class OfflineDlg : BaseDlg
                 }
                 if (item == '.')
                 {
-                    bool001 = true;
+                    flag = true;
                 }
                 numGUI += item;
 
@@ -306,10 +306,10 @@ public class OfflineDlg : BaseDlg
         if (num >= 1000000000000000000000000000f && num < 1000000000000000000000000000000f)
         {
             double d = num / (1000000000000000000000000000f);
-            bool bool001 = false;
+            bool flag = false;
             foreach (char item in d.ToString(CultureInfo.InvariantCulture))
             {
-                if (bool001)
+                if (flag)
                 {
                     numGUI += item;
                     break;
@@ -317,7 +317,7 @@ public class OfflineDlg : BaseDlg
                 }
                 if (item == '.')
                 {
-                    bool001 = true;
+                    flag = true;
                 }
                 numGUI += item;
 
