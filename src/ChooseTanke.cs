@@ -94,7 +94,7 @@ public class ChooseTanke : MonoSingleton<ChooseTanke>
         {
             // showTankId is set elsewhere as the carousel scrolls.
             AppData.Instance.curTank = showTankId;
-            scrollHelper.ChangeSize(); ;
+            scrollHelper.ChangeSize();
             MonoSingleton<MainTanks>.Instance.showPlayer.SelectTank(AppData.Instance.curTank);
         }
     }
