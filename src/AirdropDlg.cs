@@ -67,7 +67,7 @@ public class AirdropDlg : BaseDlg
                 {
                     SDKTool.Instance.UMStatistics(9, "空投界面5倍收益钻石获取");
                     // Adds 60 seconds of boosted profit on top of any time already remaining.
-                    AppData.Instance.ProfitRateTime += 60;
+                    AppData.Instance.ProfitRateTime += Constants.Default.Second60Time;
                     UIMgr.Instance.GetLayer<MainLayer>(Enums.LayerId.LayerMain).ProfitRate();
                     MonoSingleton<SoundManager>.Instance.Play(Enums.SoundId.UiOut ,false,null,6);
                     UIMgr.Instance.ShowDlg(Enums.DlgId.DlgSkillTip, "5倍收益60s");

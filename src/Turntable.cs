@@ -365,10 +365,10 @@ public class Turntable : MonoSingleton<Turntable> {
         }
         if (index == 2) {
             showIndex = 2;
-            AppData.Instance.curQuickTime += 150;
+            AppData.Instance.curQuickTime += Constants.Default.Second150Time;
             // Boost time is capped at 1800, so 1750 + 150 becomes 1800.
-            if (AppData.Instance.curQuickTime >= 1800) {
-                AppData.Instance.curQuickTime = 1800;
+            if (AppData.Instance.curQuickTime >= Constants.Default.Second1800Time) {
+                AppData.Instance.curQuickTime = Constants.Default.Second1800Time;
             }
             UIMgr.Instance.GetLayer<MainLayer>(Enums.LayerId.LayerMain).QuickRate();
             str = "恭喜获得双倍加速150s";
@@ -394,7 +394,7 @@ public class Turntable : MonoSingleton<Turntable> {
         }
         if (index == 4) {
             showIndex = 3;
-            AppData.Instance.ProfitRateTime += 60;
+            AppData.Instance.ProfitRateTime += Constants.Default.Second60Time;
             UIMgr.Instance.GetLayer<MainLayer>(Enums.LayerId.LayerMain).ProfitRate();
             str = "恭喜获得5倍收益60s";
         }
