@@ -19,7 +19,7 @@ public class CTankItem : MonoBehaviour
     [Header("放大缩小的节点")]
     public Transform infoObj;
 
-    public void InFo(int _id)
+    public void Info(int _id)
     {
         id = _id;
         // Ids 0 and 28 are blank slots with no icon, lock or tick.

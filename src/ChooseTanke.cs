@@ -47,7 +47,7 @@ public class ChooseTanke : MonoSingleton<ChooseTanke>
         {
             for (int i = 0; i < cTankItemList.Count; i++)
             {
-                cTankItemList[i].InFo(i);
+                cTankItemList[i].Info(i);
             }
         }
     }
@@ -70,7 +70,7 @@ public class ChooseTanke : MonoSingleton<ChooseTanke>
             // The same item goes into both this list and the scroll helper's list, keeping their
             // indices the same.
             cTankItemList.Add(go.GetComponent<CTankItem>());
-            go.GetComponent<CTankItem>().InFo(i);
+            go.GetComponent<CTankItem>().Info(i);
             scrollHelper.skinInfoList.Add(go.GetComponent<CTankItem>());
         }
     }

@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// </summary>
 public class ScrollHelper : MonoBehaviour, UnityEngine.EventSystems.IBeginDragHandler, UnityEngine.EventSystems.IEndDragHandler
 {
-    float smooting = 5;
+    float smoothing = 5;
     float normalSpeed = 5;
     float highSpeed = 100;
     int pageCount = 1;
@@ -50,7 +50,7 @@ public class ScrollHelper : MonoBehaviour, UnityEngine.EventSystems.IBeginDragHa
         yield return new WaitForSeconds(0.1f);
         sRect = GetComponent<ScrollRect>();
         ListPageValueInit();
-        smooting = normalSpeed;
+        smoothing = normalSpeed;
         ShowNowPlayer();
     }
     private void OnEnable()
@@ -81,9 +81,9 @@ public class ScrollHelper : MonoBehaviour, UnityEngine.EventSystems.IBeginDragHa
         m_targetPos = listPageValue[tarIndex];
         // High smoothing for a single frame makes the jump to the target nearly instant, then it
         // drops back to normal speed.
-        smooting = highSpeed;
+        smoothing = highSpeed;
         yield return null;
-        smooting = normalSpeed;
+        smoothing = normalSpeed;
     }
 
     private void Update()
@@ -92,7 +92,7 @@ public class ScrollHelper : MonoBehaviour, UnityEngine.EventSystems.IBeginDragHa
         {
             // Only eases toward the target while the user is not dragging, so easing does not
             // fight the finger.
-            sRect.horizontalNormalizedPosition = Mathf.Lerp(sRect.horizontalNormalizedPosition, m_targetPos, Time.deltaTime * smooting);
+            sRect.horizontalNormalizedPosition = Mathf.Lerp(sRect.horizontalNormalizedPosition, m_targetPos, Time.deltaTime * smoothing);
         } 
     }
 

@@ -30,7 +30,7 @@ public class SkinItem : MonoBehaviour
     public Animation lockImgAnim;
 
     bool show = false;
-    int _scenetId;
+    int _usedId;
     [Header("文字")]
     public GameObject signText;
     [Header("钻石购买所需要的钻石")]
@@ -83,22 +83,22 @@ public class SkinItem : MonoBehaviour
         if (uIItemType == UIItemType.sceneItem)
         {
             show = AppData.Instance.scenetOk[index];
-            _scenetId = AppData.Instance.scenetId;
+            _usedId = AppData.Instance.scenetId;
         }
         if (uIItemType == UIItemType.bulletItem)
         { 
             show = AppData.Instance.bulletOk[index];
-            _scenetId = AppData.Instance.bulletId;
+            _usedId = AppData.Instance.bulletId;
         }
         if (uIItemType == UIItemType.peopleItem)
         {
             show = AppData.Instance.peopleOk[index];
-            _scenetId = AppData.Instance.peopleId;
+            _usedId = AppData.Instance.peopleId;
         }
         if (uIItemType == UIItemType.animItem)
         {
             show = AppData.Instance.animationOk[index];
-            _scenetId = AppData.Instance.animationId;
+            _usedId = AppData.Instance.animationId;
         }
         // Owned items hide every purchase control. The check mark shows only on the item in use.
         if (show)
@@ -106,7 +106,7 @@ public class SkinItem : MonoBehaviour
             diamBuyBtn.SetActive(false);
             adBuyBtn.SetActive(false);
             lockImg.SetActive(false);
-            if (index == _scenetId)
+            if (index == _usedId)
             {
                 selectOk.SetActive(true);
             }

@@ -181,7 +181,7 @@ public class Turntable : MonoSingleton<Turntable> {
 
     // Update is called once per frame
     void Update(){
-        TurnIng();
+        Turning();
         ShowTip();
     }
 
@@ -292,7 +292,7 @@ public class Turntable : MonoSingleton<Turntable> {
     /// Runs every frame while spinning. Speed rises by 1 per frame up to turnSpeed, then once
     /// within 720 degrees of the target it falls by 0.3 per frame to a floor of 5.
     /// </summary>
-    void TurnIng() {
+    void Turning() {
         if (turnBool) {
             // Reads the quaternion's z component rather than an angle, so the shown rotation
             // follows _end, not the previous frame.
