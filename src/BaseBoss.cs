@@ -17,7 +17,7 @@ public class BaseBoss : MonoBehaviour
         // Levels past the end of a table reuse its last entry; with 10 entries, levelId 15 reads
         // index 9. BossSkin is clamped the same way.
         boss.Id = Constants.Default.BossId[AppData.Instance.levelId > Constants.Default.BossId.Length - 1 ? Constants.Default.BossId.Length - 1 : AppData.Instance.levelId];
-        bossSkinType = Constants.Default.BossSkin[AppData.Instance.levelId > Constants.Default.BossSkin.Length - 1 ? Constants.Default.BossSkin.Length - 1 : AppData.Instance.levelId]; ;
+        bossSkinType = Constants.Default.BossSkin[AppData.Instance.levelId > Constants.Default.BossSkin.Length - 1 ? Constants.Default.BossSkin.Length - 1 : AppData.Instance.levelId];
         //改模型
         var skinName = "CiWei";
         switch (bossSkinType)

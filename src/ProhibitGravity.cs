@@ -57,7 +57,7 @@ public class ProhibitGravity : MonoBehaviour
             go = true;
             // Hammer boxes also start the 60-frame window, but they are cleared whether or not a
             // window is already running.
-            other.transform.transform.GetComponent<DaChuiBox>().mRestore();
+            other.transform.GetComponent<DaChuiBox>().mRestore();
         }
     }
 }

@@ -241,7 +241,7 @@ public class ResultDlg : BaseDlg
         coinNum.text = MainLayer.Instance.SetNumGUI(AppData.Instance.coinCount);
         diamondNum.text = MainLayer.Instance.SetNumGUI(AppData.Instance.diamonds);
         addDiamondNum.text = "+" + MonoSingleton<Player>.Instance.getDiamondsNum.ToString();
-        addCoinNum.text = "+" + MainLayer.Instance.SetNumGUI(MonoSingleton<Player>.Instance.getCoin).ToString();
+        addCoinNum.text = "+" + MainLayer.Instance.SetNumGUI(MonoSingleton<Player>.Instance.getCoin);
         // The buttons stay disabled until the strip tween finishes on a win, or until the end of
         // the loss branch. This stops a claim while the layout is still moving.
         GetBtn.enabled = false;

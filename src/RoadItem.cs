@@ -166,7 +166,7 @@ public class RoadItem: Pooled_BehaviorUnit
 					obsItem.power = obsTypeChoose.power;
 					
 										
-					obsItem.GetComponent<ObsItem>().Info();
+					obsItem.Info();
 					
 					
 					// Reparenting to the marker's parent puts the obstacle in the same local space

@@ -273,7 +273,7 @@ public class RunDlg : BaseDlg
             {
                 ReadyAnima.gameObject.SetActive(false);
                 MonoSingleton<Player>.Instance.cameUpBool = true;
-                MonoSingleton<Player>.Instance.peopleObj.transform.localRotation = Quaternion.Euler(0, 00, 0);
+                MonoSingleton<Player>.Instance.peopleObj.transform.localRotation = Quaternion.Euler(0, 0, 0);
                 MonoSingleton<Player>.Instance.peopleList[AppData.Instance.peopleId].GetComponent<Animation>().Play("Run");
 
                 // On level 1, before the arrow tutorial has run, StartGame is not called here; it
