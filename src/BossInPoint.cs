@@ -109,7 +109,7 @@ public class BossInPoint : MonoSingleton<BossInPoint>
         farFromBool = true;
         // The retreat target is recomputed 31 units ahead of the player after the 3 second pause.
         v3 = new Vector3(0, 0, (MonoSingleton<Player>.Instance.obj.position.z) + 31f);
-        BossPool._instance.bossItemList[0].BossInBcak();
+        BossPool._instance.bossItemList[0].BossInBack();
     }
 
 

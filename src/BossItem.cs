@@ -284,7 +284,7 @@ public partial class BossItem : Pooled_BehaviorUnit
         inBool = false;
         // Movement and shooting are gated on inBool, so the boss stays passive until BossInPoint
         // sets it.
-        MonoSingleton<BossInPoint>.Instance.Info(transform, BossInBcak);
+        MonoSingleton<BossInPoint>.Instance.Info(transform, BossInBack);
         backBool = false;
         time4 = 0;
         noWeapon = 0;
@@ -297,7 +297,7 @@ public partial class BossItem : Pooled_BehaviorUnit
         AppData.Instance.bossHit = (int)(15f + 1.5f* ((AppData.Instance.levelId + 1) / 5 - 1));
     }
 
-    public void BossInBcak()
+    public void BossInBack()
     {
         moveObj2Anim.Play("BossTankeIn");        
         StartCoroutine(MonoSingleton<UIMgr>.Instance.AnimListener(moveObj2Anim, "moveObj2Anim", delegate

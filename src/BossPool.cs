@@ -132,23 +132,23 @@ public class BossPool : BaseBehavior
         m_bossPool.transform.parent = transform;
 
         //逐条实例化
-        BossItem m_bullet = m_bossPool.takeUnit<BossItem>();
+        BossItem bossItem = m_bossPool.takeUnit<BossItem>();
         m_bossPool.transform.localPosition = v0;
         m_bossPool.transform.localScale = v1;
-        m_bullet.transform.localScale = v1;
-        m_bullet.transform.localRotation = Quaternion.Euler(0, 0, 0);        
+        bossItem.transform.localScale = v1;
+        bossItem.transform.localRotation = Quaternion.Euler(0, 0, 0);        
 
         if (hide)
         {
-            bossItemList2.Add(m_bullet.GetComponent<BossItem>());
+            bossItemList2.Add(bossItem.GetComponent<BossItem>());
         }
         else
         {
             // Hidden warm-up instances skip Info and positioning. Only real spawns go into
             // bossItemList.
-            m_bullet.transform.position = v3;
-            m_bullet.GetComponent<BossItem>().Info(_id);
-            bossItemList.Add(m_bullet.GetComponent<BossItem>());
+            bossItem.transform.position = v3;
+            bossItem.GetComponent<BossItem>().Info(_id);
+            bossItemList.Add(bossItem.GetComponent<BossItem>());
         }
      }
 }

@@ -51,15 +51,15 @@ public class ObsControl : BaseBehavior
         obsPool.transform.parent = this.transform;
         obsPool.transform.localPosition = new Vector3(0, 0, 0);
         obsPool.transform.localScale = new Vector3(1, 1, 1);
-        var createBullet = obsPool.takeUnit<ObsItem>();
-        createBullet.gameObject.SetActive(true);
-        createBullet.transform.SetParent(target);
-        createBullet.transform.localScale = new Vector3(1, 1, 1);
-        createBullet.transform.localPosition = new Vector3(0, 0, 0);
-        createBullet.transform.localRotation = Quaternion.identity;
+        var obsItem = obsPool.takeUnit<ObsItem>();
+        obsItem.gameObject.SetActive(true);
+        obsItem.transform.SetParent(target);
+        obsItem.transform.localScale = new Vector3(1, 1, 1);
+        obsItem.transform.localPosition = new Vector3(0, 0, 0);
+        obsItem.transform.localRotation = Quaternion.identity;
         // Kept so DesObjAll can return every spawned obstacle to its pool.
-        createObsList.Add(createBullet.gameObject);
-        return createBullet;
+        createObsList.Add(obsItem.gameObject);
+        return obsItem;
     }
     /// <summary>
     /// Physics is frozen before each obstacle goes back to its pool, so a reused obstacle does not

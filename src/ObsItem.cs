@@ -712,7 +712,7 @@ public class ObsItem:Pooled_BehaviorUnit
 
     //6.--砖块--3.有出现概率（-爆炸）--引爆后消失（定时）
     //爆炸-由上面炸弹带动爆炸
-    public void DesItem6Bomb(Transform str)
+    public void DesItem6Bomb(Transform bullet)
     {
         // Extra hits after death are ignored, so the death animation and restore run only once.
         if (_bloodVolume >= item6BloodVolume)
@@ -748,7 +748,7 @@ public class ObsItem:Pooled_BehaviorUnit
     }
 
     //**********************3.打到往前运动--爆炸---消失**********************
-    public void DesItem9Bomb(Transform str)
+    public void DesItem9Bomb(Transform bullet)
     {
         if (hitChangeColor != null)
         {
@@ -773,25 +773,25 @@ public class ObsItem:Pooled_BehaviorUnit
     }
 
 
-    public void DesItem8Bomb(Transform str)
+    public void DesItem8Bomb(Transform bullet)
     {
         if (hitChangeColor != null)
         {
             hitChangeColor.ChangeBool();
         }
-        Vector3 explosionPos = str.transform.position;
+        Vector3 explosionPos = bullet.transform.position;
 
         GetComponent<Rigidbody>().AddExplosionForce(0.5f, explosionPos, 1, 0, ForceMode.VelocityChange);
     }
 
     #region  4.固定不动的--砖块+爆炸（+沿外表面往前运动）
-    public void DesItem10Bomb(Transform str,GameObject obj)
+    public void DesItem10Bomb(Transform bullet,GameObject obj)
     {
         if (hitChangeColor != null)
         {
             hitChangeColor.ChangeBool();
         }
-        Vector3 explosionPos = str.transform.position;
+        Vector3 explosionPos = bullet.transform.position;
 
         obj.GetComponent<Rigidbody>().AddExplosionForce(4, explosionPos, 1, 0, ForceMode.VelocityChange);
     }

@@ -135,7 +135,7 @@ public class ResultDlg : BaseDlg
             if (nowLv % 5 == 0)
             {
                 barObj.fillAmount = fillAmount[5];
-                // Zero sends AddFillAnout toward fillAmount[0], which the bar is already above, so
+                // Zero sends AddFillAmount toward fillAmount[0], which the bar is already above, so
                 // it snaps back down on the first frame.
                 index2 = 0;
                 for (int i = 0; i < 5; i++)
@@ -392,7 +392,7 @@ public class ResultDlg : BaseDlg
         // Moves the marker along the bar. With _num = 1/1200, one unit of fill equals 1200 local
         // units, offset by 0.028.
         biaoDian.localPosition = new Vector3((barObj.fillAmount - 0.028f) / _num, 0f, 0f);
-        AddFillAnout();
+        AddFillAmount();
         if (shibaiGo)
         {
             time += 1;
@@ -585,7 +585,7 @@ public class ResultDlg : BaseDlg
         OnHide();
     }
 
-    private void AddFillAnout()
+    private void AddFillAmount()
     {
         if (goAdd)
         {

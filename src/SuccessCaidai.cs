@@ -11,7 +11,7 @@ public class SuccessCaidai : MonoSingleton<SuccessCaidai> {
     [Header("测路终点")]
     public List<Vector3> targetV3;
     [Header("测路起始")]
-    List<Vector3> starttV3 = new List<Vector3>();
+    List<Vector3> startV3 = new List<Vector3>();
     [Header("开始移动")]
     public bool move;
     // Start is called before the first frame update
@@ -19,16 +19,16 @@ public class SuccessCaidai : MonoSingleton<SuccessCaidai> {
         // Start positions are captured once, so hengluList must already be at its start layout
         // when this first runs.
         for (int i = 0; i < hengluList.Count; i++) {
-            starttV3.Add(hengluList[i].localPosition);
+            startV3.Add(hengluList[i].localPosition);
         }
     }
 
     private void OnEnable() {
         move = false;
-        // Iterates starttV3 rather than hengluList, so on the first enable, before Start has
+        // Iterates startV3 rather than hengluList, so on the first enable, before Start has
         // filled it, nothing is reset.
-        for (int i = 0; i < starttV3.Count; i++) {
-            hengluList[i].localPosition = starttV3[i];
+        for (int i = 0; i < startV3.Count; i++) {
+            hengluList[i].localPosition = startV3[i];
         }
     }
 

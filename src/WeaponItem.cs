@@ -285,12 +285,12 @@ public class WeaponItem : Pooled_BehaviorUnit
                 transform.position = new Vector3(0, -0.2f, transform.position.z);
                 // goUp is cleared before starting the coroutine, so the animations start once per
                 // Info.
-                StartCoroutine(OutTim3());
+                StartCoroutine(OutTime3());
             }
         }
     }
 
-    IEnumerator OutTim3()
+    IEnumerator OutTime3()
     {
         yield return new WaitForSeconds(0.2f);
         // daChuiAnimList needs as many entries as shown hammers.
